@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class IAPRestore : MonoBehaviour {
+
+	public void RestorePurchase()
+    {
+        UM_InAppPurchaseManager.instance.RestorePurchases();
+    }
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class InitFirebase : MonoBehaviour {
+
+	void Start () {
+        FirebaseAnalytics.Init();
+	}
+	
+	
+	void Update () {
+	
+	}
+}

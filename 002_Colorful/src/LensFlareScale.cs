@@ -1,0 +1,27 @@
+using UnityEngine;
+
+public class LensFlareScale : MonoBehaviour {
+
+
+    public LensFlare _LensFlare;
+    public float _value;
+    float _dist;
+    Transform _cam;
+
+
+    void Start()
+    {
+        _cam = GameManager.Instance.player.transform;
+        _LensFlare.fadeSpeed = 500f;
+        _value = _value / 14f;
+    }
+
+
+    void LateUpdate()
+    {
+        Vector3 relativePos = transform.position - _cam.transform.position;
+        _dist = Mathf.Abs(relativePos.magnitude / 70);
+        _dist = Mathf.Clamp01(_dist);   
+        _LensFlare.brightness = _value * (1 - _dist);
+    }
+}

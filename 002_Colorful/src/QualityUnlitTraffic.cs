@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class QualityUnlitTraffic : MonoBehaviour
+{
+    void Start()
+    {
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SendSupportEmail : MonoBehaviour
+{
+
+    public void SendEmail()
+    {
+        UM_ShareUtility.SendMail("Street Racing game", "", "support@studio.example");
+    }
+}

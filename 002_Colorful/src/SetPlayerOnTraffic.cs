@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class SetPlayerOnTraffic : MonoBehaviour
+{
+    trafic[] car;
+
+	void Start ()
+    {
+
+
+        
+        
+    }
+
+    
+}

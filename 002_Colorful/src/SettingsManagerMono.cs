@@ -1,0 +1,26 @@
+using UnityEngine;
+using SA.Common.Pattern;
+
+public class SettingsManagerMono : MonoBehaviour
+{
+    public SettingsManager initCarManager;
+    private void Awake()
+    {
+        SettingsManager.Instance = initCarManager;
+        DontDestroyOnLoad(this.gameObject);
+        if (!SaveLoadData.LoadSettings())
+        {
+            AndroidNativeUtility.LocaleInfoLoaded += LocaleInfoLoaded;
+            Singleton<AndroidNativeUtility>.Instance.LoadLocaleInfo();
+        }
+    }
+    private void LocaleInfoLoaded(AN_Locale locale)
+    {
+        if (locale.CountryCode == "Locale.US" || locale.CountryCode == "Locale.UK")
+        {
+            SettingsManager.Instance.units = 1;
+        }
+        SaveLoadData.SaveSettings();
+        AndroidNativeUtility.LocaleInfoLoaded -= LocaleInfoLoaded;
+    }
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class StoreBodyTexture : MonoBehaviour
+{
+    public Texture2D[] textureBody;
+    void Awake()
+    {
+        DontDestroyOnLoad(gameObject);
+    }
+}

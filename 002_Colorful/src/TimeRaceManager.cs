@@ -1,0 +1,136 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class TimeRaceManager : MonoBehaviour {
+
+	[HideInInspector]
+	public bool startRace;
+	float startTime;
+
+	float crashDeltaStart;
+	float crashDelta;
+
+	public float finishTime;
+	
+	[Space(10)]
+	public Text currentTimeText;
+	public Text currentDistanceText;
+
+	public float startDelay = 3f;
+
+	Transform finishLine;
+
+	Transform player;
+	
+	float startDistance;
+
+	void Start ()
+	{
+		startTime = Time.time;
+		TriggerEndRace temp = FindObjectOfType(typeof(TriggerEndRace)) as TriggerEndRace;
+
+		if(temp)
+		{
+			finishLine = temp.transform;
+		}
+
+		SetPlayerOnTraffic temp2 = FindObjectOfType(typeof(SetPlayerOnTraffic)) as SetPlayerOnTraffic;
+
+		player = temp2.transform;
+
+		currentTimeText.text = string.Empty;
+
+		if(GameManager.Instance.currentGameMode == GameManager.GameMode.Hunter)
+		{
+			GameManager.onEndRace += FinishTimeRace;
+		}
+
+		if(GameManager.Instance.currentGameMode == GameManager.GameMode.TimeRace)
+		{
+			GameManager.onCrash += DisableCount;
+			GameManager.onRestart += EnableCount;
+		}
+
+		if(!PlayerPrefs.HasKey("EndTutorial"))
+		{
+			GameManager.onCrash += LoadMenu;
+			GameManager.onEndRace += LoadMenu;
+		}
+
+		currentTimeText.text = string.Format("{0}:{1:00}", Mathf.Floor(GetCurrentTime()), (GetCurrentTime()%1)*100);
+
+		if(finishLine)
+		{
+			startDistance = Chapters.Instance.GetCurrentRace().starsReqirements[0].distanceToFinish;
+		}
+	}
+	void Update ()
+	{
+		if(Time.time - startTime > startDelay && !startRace && !GameManager.Instance.endRace)
+		{
+			startRace = true;
+		}
+
+		if(startRace)
+		{
+			currentTimeText.text = GetFormat(GetCurrentTime());
+		}
+
+		if(currentDistanceText)
+		{
+			currentDistanceText.text = Mathf.Floor((startDistance - Vector3.Distance(finishLine.position,player.position))/startDistance*100) + "%";
+		}
+	}
+
+	void DisableCount ()
+	{
+		startRace = false;
+		crashDeltaStart = Time.time;
+	}
+
+	void EnableCount ()
+	{
+		crashDelta = Time.time - crashDeltaStart;
+		startRace = true;
+	}
+
+	void LoadMenu ()
+	{
+		PlayerPrefs.SetString("LoadLevelName","MainMenu");
+		PlayerPrefs.SetInt("EnableSelectChapter",1);
+		
+		GameManager.Instance.ExitGameplay();
+		
+		Application.LoadLevel("LoadingScene");
+	}
+
+	void FinishTimeRace ()
+	{
+		if(!PlayerPrefs.HasKey("EndTutorial"))
+		{
+			LoadMenu();
+			return;
+		}
+		finishTime = GetCurrentTime();
+
+		Chapters.StarRequirements temp = new Chapters.StarRequirements();
+		temp.time = finishTime;
+		temp.timeToKill = finishTime;
+		Debug.Log("Finish time " + finishTime);
+		Chapters.Instance.GetCurrentRace().CheckResult(temp);
+
+		if(!GameManager.Instance.endRace)
+			GameManager.Instance.EndRace();
+		startRace = false;
+	}
+
+	public float GetCurrentTime ()
+	{
+		return Mathf.Clamp(Time.time - startTime - startDelay - crashDelta, 0, 9999);
+	}
+
+	string GetFormat (float val)
+	{
+		return (val%60 > 9 ? "" + (int)(val%60) : "0" + (int)(val%60)) + ":" + ((val%1*100)>9 ? "" + (int)(val%1*100) : "0" + (int)(val%1*100));
+	}
+}
