@@ -331,6 +331,7 @@ namespace Cinemachine
                         // therefore captures the outgoing camera's pose, and it sees the new
                         // camera at index 0 as the target.
                         mBlendStartedAt = DateTime.Now;
+                        mTimeInBlend = 0f;
                         mActiveBlend = CreateDefaultBlend(currentTopCamera);
                     }
 
@@ -387,6 +388,7 @@ namespace Cinemachine
                     virtualCamera.OnTransitionFromCamera(currentTopCamera);
 
                     mBlendStartedAt = DateTime.Now;
+                    mTimeInBlend = 0f;
                     mActiveBlend = blendProvider;
                 }
             }
@@ -437,6 +439,7 @@ namespace Cinemachine
                 if (top != null)
                 {
                     mBlendStartedAt = DateTime.Now;
+                    mTimeInBlend = 0f;
                     // The removed camera is the blend source, and the new index 0 is the target.
                     mActiveBlend = CreateDefaultBlend(virtualCamera);
 
@@ -680,6 +683,7 @@ namespace Cinemachine
             if (!IsSuspended)
                 return;
 
+            mTimeInBlend = 0f;
             mActiveBlend = CreateDefaultBlend(fromCamera);
             IsSuspended = false;
         }

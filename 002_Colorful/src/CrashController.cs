@@ -170,6 +170,12 @@ public class CrashController : MonoBehaviour {
 		carController.canControl = false;
 	}
 
+	void DefRotation ()
+	{
+		transform.rotation = Quaternion.Euler(0, 180, 0);
+		rb.angularVelocity = new Vector3(0, 0, 0);
+	}
+
 	void RestartLevel ()
 	{
 		SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex); 

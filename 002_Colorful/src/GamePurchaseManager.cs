@@ -28,13 +28,13 @@ public class GamePurchaseManager
     public void AddNitro (int value)
     {
         nitro += value;
-        onPurchaseNitro();
+        if (onPurchaseNitro != null) onPurchaseNitro();
         SaveLoadData.SavePurchaser();
     }
     public void UseNitro ()
     {
         nitro--;
-        onPurchaseNitro();
+        if (onPurchaseNitro != null) onPurchaseNitro();
         SaveLoadData.SavePurchaser();
     }
 

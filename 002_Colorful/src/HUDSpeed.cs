@@ -44,7 +44,7 @@ public class HUDSpeed : MonoBehaviour
 
 	void Update ()
     {
-        if (SettingsManager.Instance.units == SettingsManager.Unit.Metric)
+        if ((SettingsManager.Unit)SettingsManager.Instance.units == SettingsManager.Unit.Metric)
         {
             speedText.text = Mathf.Floor(player.speed) + "";
             prefixText.text = "kmh";

@@ -56,7 +56,7 @@ public class IAPGetItems : MonoBehaviour {
         SaveLoadData.SaveCar();
         UIChangeCar ui = FindObjectOfType(typeof(UIChangeCar)) as UIChangeCar;
         ui.ChangeClassCars((int)ui.currentClass);
-        ui.ChangeCar(ui.currentShowCar);
+        ui.ChangeCar(ui.GetIntShowCar());
     }
 
     public void IAP_class_b()
@@ -72,7 +72,7 @@ public class IAPGetItems : MonoBehaviour {
         SaveLoadData.SaveCar();
         UIChangeCar ui = FindObjectOfType(typeof(UIChangeCar)) as UIChangeCar;
         ui.ChangeClassCars((int)ui.currentClass);
-        ui.ChangeCar(ui.currentShowCar);
+        ui.ChangeCar(ui.GetIntShowCar());
     }
 
     public void IAP_class_c()
@@ -88,7 +88,7 @@ public class IAPGetItems : MonoBehaviour {
         SaveLoadData.SaveCar();
         UIChangeCar ui = FindObjectOfType(typeof(UIChangeCar)) as UIChangeCar;
         ui.ChangeClassCars((int)ui.currentClass);
-        ui.ChangeCar(ui.currentShowCar);
+        ui.ChangeCar(ui.GetIntShowCar());
     }
 
     public void IAP_class_d()
@@ -104,7 +104,7 @@ public class IAPGetItems : MonoBehaviour {
         SaveLoadData.SaveCar();
         UIChangeCar ui = FindObjectOfType(typeof(UIChangeCar)) as UIChangeCar;
         ui.ChangeClassCars((int)ui.currentClass);
-        ui.ChangeCar(ui.currentShowCar);
+        ui.ChangeCar(ui.GetIntShowCar());
     }
 
     public void IAP_class_vip()
@@ -120,7 +120,7 @@ public class IAPGetItems : MonoBehaviour {
         SaveLoadData.SaveCar();
         UIChangeCar ui = FindObjectOfType(typeof(UIChangeCar)) as UIChangeCar;
         ui.ChangeClassCars((int)ui.currentClass);
-        ui.ChangeCar(ui.currentShowCar);
+        ui.ChangeCar(ui.GetIntShowCar());
     }
 
     public void IAP_all_cars()
@@ -133,6 +133,6 @@ public class IAPGetItems : MonoBehaviour {
         SaveLoadData.SaveCar();
         UIChangeCar ui = FindObjectOfType(typeof(UIChangeCar)) as UIChangeCar;
         ui.ChangeClassCars((int)ui.currentClass);
-        ui.ChangeCar(ui.currentShowCar);
+        ui.ChangeCar(ui.GetIntShowCar());
     }
 }

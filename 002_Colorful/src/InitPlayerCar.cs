@@ -13,10 +13,10 @@ public class InitPlayerCar : MonoBehaviour {
             CarManager.Instance.currentCar = CarManager.PlayerCar.Audi_R8;
             GameManager.Instance.currentPlayerCar = CarManager.PlayerCar.Audi_R8;
         }
-        rb = Instantiate(playerCars[(int)GameManager.Instance.currentPlayerCar]).GetComponent<Rigidbody>();
+        rb = Instantiate(playerCars[(int)CarManager.Instance.currentCar]).GetComponent<Rigidbody>();
         rb.transform.rotation = Quaternion.Euler(0, 180, 0);
         rb.transform.position = new Vector3(3.61f, 1f, 71.41f);
-        Debug.Log("Instiate player car" + GameManager.Instance.currentPlayerCar.ToString());
+        Debug.Log("Instiate player car" + CarManager.Instance.currentCar.ToString());
     }
 
     void FixedUpdate()

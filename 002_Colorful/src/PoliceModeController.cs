@@ -56,6 +56,7 @@ public class PoliceModeController : MonoBehaviour
 			} else if (valueChase >= 1) {
 				SendResult ();
 				GameManager.Instance.EndRace ();
+				endGame = true;
 			}
 
 			if(player.speed > minSpeed + 20 * Mathf.Clamp(Mathf.Sqrt(Chapters.Instance.currentChapter), 1, 4))

@@ -55,7 +55,7 @@ public class ScoreManager : MonoBehaviour
         
         GameManager.onEndRace += AchivRace;
         GameManager.onRestart += RestartCountingScore;
-        if(GameManager.Instance.currentGameMode == GameManager.GameMode.FreeRide || GameManager.Instance.currentGameMode == GameManager.GameMode.Mission)
+        if(GameManager.Instance.currentGameMode == GameManager.GameMode.Freeride || GameManager.Instance.currentGameMode == GameManager.GameMode.Mission)
         {
             GameManager.onCrash += FinishGame;
         }
@@ -65,7 +65,7 @@ public class ScoreManager : MonoBehaviour
     void FinishGame()
     {
         Chapters.StarRequirements temp = new Chapters.StarRequirements();
-        if(Chapters.Instance.GetCurrentRace().mode== GameManager.GameMode.FreeRide)
+        if(Chapters.Instance.GetCurrentRace().mode== GameManager.GameMode.Freeride)
         {
             temp.points = (int)playerScore;
         }

@@ -3,6 +3,8 @@ using UnityEngine;
 [System.Serializable]
 public class SettingsManager
 {
+    public enum Unit { Metric, Imperial }
+
     public static SettingsManager Instance;
     public string languageCode;
     public int controls;

@@ -27,6 +27,7 @@ public class TrafficLods : MonoBehaviour
 
 	private void Update()
 	{
+		distance = Vector3.Distance(base.transform.position, GameManager.Instance.player.transform.position);
 		if (distance < lod1distance && !lod0showed)
 		{
 			lod0.SetActive(value: true);

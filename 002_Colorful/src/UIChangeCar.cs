@@ -230,6 +230,16 @@ public class UIChangeCar : MonoBehaviour
         return 0;
     }
 
+    public int GetIntShowCar()
+    {
+        for (int i = 0; i < 4; i++)
+        {
+            if ((int)currentClassCars[i].nameCar == currentShowCar)
+                return i;
+        }
+        return 0;
+    }
+
     private int GetIntCurrentClass()
     {
         return (int)CarManager.Instance.GetCurrentCar().classCar;

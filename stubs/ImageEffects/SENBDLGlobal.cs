@@ -1,0 +1,19 @@
+// Stand-in for the SE Natural Bloom & Dirty Lens demo (not its code): the shared main cube whose glow colour
+// the game's SENBDLGlowingOrbitingCube follows. The main cube is a component that holds its colour and, when
+// it wakes, becomes SENBDLGlobal.mainCube.
+using UnityEngine;
+
+public static class SENBDLGlobal
+{
+    public static SENBDLMainCube mainCube;
+}
+
+public class SENBDLMainCube : MonoBehaviour
+{
+    public Color glowColor = Color.white;
+
+    void Awake()
+    {
+        SENBDLGlobal.mainCube = this;
+    }
+}
