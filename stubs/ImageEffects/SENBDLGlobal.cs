@@ -1,4 +1,4 @@
-// Stand-in for the SE Natural Bloom & Dirty Lens demo (not its code): the shared main cube whose glow colour
+// Stand-in for the SENBDL image effects package (not its code): the shared main cube whose glow colour
 // the game's SENBDLGlowingOrbitingCube follows. The main cube is a component that holds its colour and, when
 // it wakes, becomes SENBDLGlobal.mainCube.
 using UnityEngine;

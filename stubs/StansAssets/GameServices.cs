@@ -1,5 +1,7 @@
 // Stand-in for Stan's Assets' Ultimate Mobile game services (not their code): there are no achievements
-// service or players here, so each unlock and increment is written to the log and kept for the run.
+// service or players here, so each unlock and increment is written to the log and kept for the run. Unlocking
+// an achievement that is already unlocked changes nothing and is not logged again (the game asks every frame
+// while the condition holds).
 using System.Collections.Generic;
 using SA.Common.Pattern;
 using UnityEngine;
@@ -12,7 +14,6 @@ public class UM_GameServiceManager : Singleton<UM_GameServiceManager>
     public void UnlockAchievement(string id)
     {
         if (mUnlocked.Add(id)) Debug.Log("Game services: achievement " + id + " unlocked");
-        else Debug.Log("Game services: achievement " + id + " was already unlocked");
     }
 
     public void IncrementAchievement(string id, float steps)

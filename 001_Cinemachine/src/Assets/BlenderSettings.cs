@@ -42,7 +42,7 @@ namespace Cinemachine.Assets
             {
                 foreach (var blend in m_CustomBlends)
                 {
-                    if (blend != null && blend.Curve != null && blend.From == toName && blend.To == fromName)
+                    if (blend != null && blend.Curve != null && blend.From == fromName && blend.To == toName)
                         return blend.Curve;
                 }
             }

@@ -28,10 +28,14 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
+        public enum Type { Simple, Sliced, Tiled, Filled }
+
         [SerializeField] Sprite m_Sprite;
+        [SerializeField] Type m_Type;
         [SerializeField] float m_FillAmount = 1f;
 
         public Sprite sprite { get { return m_Sprite; } set { m_Sprite = value; } }
+        public Type type { get { return m_Type; } set { m_Type = value; } }
         /// <summary>Clamped to 0..1.</summary>
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
     }
