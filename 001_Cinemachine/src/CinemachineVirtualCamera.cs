@@ -429,7 +429,7 @@ namespace Cinemachine
         {
             // Noise is only built and removed in play mode, so edit-mode updates never accumulate
             // shake.
-            bool applyPerlin = true;
+            bool applyPerlin = Application.isPlaying;
 
             // Remove the noise from the previous update so that it can rebuild its state.
             if (mNoiseMover != null && applyPerlin)

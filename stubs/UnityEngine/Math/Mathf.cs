@@ -80,6 +80,7 @@ namespace UnityEngine
             return Math.Cos(angle) * dx + Math.Sin(angle) * dy;
         }
     }
+
     // ToString helper for the math types: fixed decimals, rounding the shortest decimal form of the
     // float half away from zero (so 2.25 prints as 2.3), invariant culture.
     internal static class MathFormat
