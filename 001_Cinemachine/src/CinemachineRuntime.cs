@@ -534,7 +534,7 @@ namespace Cinemachine
 
             // Interrupting a running blend starts the new one from the live camera's current
             // mid-blend pose, so the picture does not jump back to fromCamera.
-            if (false)
+            if (mActiveBlend != null)
             {
                 if (mActiveVirtualCameras.Count > 0)
                 {

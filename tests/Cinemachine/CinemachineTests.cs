@@ -273,9 +273,11 @@ namespace Tests
         {
             var vc = VCam("Shaky", 1, new Vector3(0f, 1f, 0f), cam =>
             {
-                var axis = new NoiseSettings.NoiseParams { Frequency = 2f, Amplitude = 1f };
+                var metre = new NoiseSettings.NoiseParams { Frequency = 2f, Amplitude = 1f };
+                var degrees = new NoiseSettings.NoiseParams { Frequency = 2f, Amplitude = 30f };
                 var noise = ScriptableObject.CreateInstance<NoiseSettings>();
-                noise.PositionNoise = noise.OrientationNoise = new[] { new NoiseSettings.TransformNoiseParams { X = axis, Y = axis, Z = axis } };
+                noise.PositionNoise = new[] { new NoiseSettings.TransformNoiseParams { X = metre, Y = metre, Z = metre } };
+                noise.OrientationNoise = new[] { new NoiseSettings.TransformNoiseParams { X = degrees, Y = degrees, Z = degrees } };
                 cam.m_NoiseSettings = noise;
             });
             Func<Vector3> shake = () => { Player.Step(); return vc.CameraPosition - vc.transform.position; };
