@@ -18,6 +18,7 @@ public class TriggerEndRace : MonoBehaviour {
 			Debug.Log("End game trigger");
 
 			temp.SendMessage("FinishTimeRace");
+			gameObject.SetActive(false);
 		}
 	}
 	void OnTriggerStay (Collider other)
@@ -26,6 +27,7 @@ public class TriggerEndRace : MonoBehaviour {
 		{
 			Debug.Log("End game trigger");
 			temp.SendMessage("FinishTimeRace");
+			gameObject.SetActive(false);
 		}
 	}
 }

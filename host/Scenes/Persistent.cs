@@ -41,8 +41,9 @@ namespace Host
             return t;
         }
 
-        /// <summary>20 cars, four a class (A, B, C, D, VIP); the first is open and bought.</summary>
-        static CarManager Cars()
+        /// <summary>20 cars, four a class (A, B, C, D, VIP); the first is open and bought. Chapter n opens car n;
+        /// the second car (Mini_Copper) is given for a video, so it costs nothing.</summary>
+        public static CarManager Cars()
         {
             var cars = new CarManager.CarParametrs[20];
             for (int i = 0; i < cars.Length; i++)
@@ -51,7 +52,7 @@ namespace Host
                 cars[i] = new CarManager.CarParametrs
                 {
                     classCar = (CarManager.ClassCar)cls,
-                    cost = i == 0 ? 0 : new[] { 4000, 15000, 40000, 90000, 250000 }[cls] + 2500 * (i % 4) * (cls + 1),
+                    cost = i <= 1 ? 0 : new[] { 4000, 15000, 40000, 90000, 250000 }[cls] + 2500 * (i % 4) * (cls + 1),
                     isOpened = i == 0,
                     isBought = i == 0,
                     maxSpeed = Spec(180 + 8 * i, 1.05f, 1.1f, 1.15f, i),
@@ -103,11 +104,11 @@ namespace Host
                         starsReqirements = new[] { Stars(x, g, 0), Stars(x, g, 1), Stars(x, g, 2) },
                         lastRecord = new Chapters.StarRequirements(),
                         lastRace = new Chapters.StarRequirements(),
-                        stepsDificultTraffic = new[]
+                        stepsDificultTraffic = new[] // from the start, then each after the one before
                         {
-                            new TrafficDificult.Step { delay = 15, procentCar = 0.6f },
-                            new TrafficDificult.Step { delay = 30, procentCar = 0.8f + 0.05f * x },
-                            new TrafficDificult.Step { delay = 45, procentCar = 1f + 0.1f * x },
+                            new TrafficDificult.Step { delay = 0, procentCar = 0.6f },
+                            new TrafficDificult.Step { delay = 20, procentCar = 0.8f + 0.05f * x },
+                            new TrafficDificult.Step { delay = 20, procentCar = 1f + 0.1f * x },
                         },
                     };
                 }
