@@ -29,6 +29,10 @@ namespace Host
                 {
                     Console.WriteLine("error: " + e.Message);
                 }
+                catch (Exception e)
+                {
+                    Debug.LogException(e is System.Reflection.TargetInvocationException && e.InnerException != null ? e.InnerException : e);
+                }
             }
             if (!Player.Quitting) Player.Quit();
             return 0;

@@ -72,7 +72,7 @@ namespace Host
         static void Ai(GameObject go, float maxSpeed)
         {
             Body(go, "AI", 0).maxspeed = maxSpeed;
-            go.Add<RCC_AICarController>(a => a.forwardDistanceLine = new float[Traffic.Lanes.Length]);
+            go.Add<RCC_AICarController>(a => { a.forwardDistanceLine = new float[Traffic.Lanes.Length]; a.usePositionAliginment = false; });
             go.Add<AIRestart>();
         }
 

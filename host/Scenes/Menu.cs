@@ -1,6 +1,6 @@
 // MainMenu (build index 1), built from code with the objects and inspector values that the game's menu
-// scripts read (blank placeholders for art). The garage is the home page; Play and Tuning swap it for
-// their page, Shop and Settings open over it; offers and notices are popups. Parts in Menu*.cs.
+// scripts read (blank placeholders for art). The garage is the home page; Play and Tuning swap its panel
+// for their page, Shop and Settings open over it; offers and notices are popups. Parts in Menu*.cs.
 using UnityEngine;
 using UnityEngine.UI;
 using Object = UnityEngine.Object;
@@ -10,7 +10,8 @@ namespace Host
     public static partial class Menu
     {
         static ClickSoundOnScene sClick;
-        static GameObject sPurchaseFailed;
+        static GameObject sPurchaseFailed, sGaragePanel;
+        static UIChangeCar sCars;
 
         public static void Build()
         {
@@ -22,10 +23,12 @@ namespace Host
             canvas.Add<InitFirebase>();
             canvas.Add<AnaliticsOnScene>();
 
-            // The home page comes first, so that the garage shows the current car before the rest wakes.
+            // The garage comes first, so that it shows the current car before the rest wakes. It stays up (the
+            // shown car's way out runs on it); pages swap its panel.
             GameObject garage = Kit.Ui("Garage", c);
-            UIChangeCar cars = garage.Add<UIChangeCar>();
+            UIChangeCar cars = sCars = garage.Add<UIChangeCar>();
             garage.Add<Swype>();
+            sGaragePanel = Kit.Ui("GaragePanel", garage.transform);
 
             GameObject top = Kit.Ui("TopBar", c);
             Kit.Label("Cash", top.transform).gameObject.Add<ShowCash>();
@@ -36,10 +39,10 @@ namespace Host
 
             sPurchaseFailed = Popup("PurchaseFailed", c, "The purchase did not go through.");
             GameObject shop = Shop(c), settings = Settings(c, canvas.Add<SendSupportEmail>());
-            GameObject raceWindow = RaceWindow(c), chapters = Chapters(c, garage, raceWindow), tuning = Tuning(c, garage);
+            GameObject raceWindow = RaceWindow(c), chapters = Chapters(c, raceWindow), tuning = Tuning(c);
             B("Shop", top.transform, shop, "SetActive", true);
             B("Settings", top.transform, settings, "SetActive", true);
-            BuildGarage(cars, garage, chapters, tuning);
+            BuildGarage(cars, chapters, tuning);
 
             GameObject cashVideo = Popup("NotEnoughCash", c, "Short of cash: watch a video for $300.");
             GameObject cashShop = Popup("NotEnoughShop", c, "Not enough cash: get more in the shop.");
@@ -77,6 +80,25 @@ namespace Host
             foreach (GameObject h in hide) Kit.Wire(b.onClick, h, "SetActive", false);
             Kit.Wire(b.onClick, show, "SetActive", true);
             Kit.Wire(b.onClick, sClick, "ClickSoundPlay");
+            return b;
+        }
+
+        /// <summary>Leaves the garage for a page. UIChangeCar's OnDisable and OnEnable are public: leaving shows the
+        /// current car again (the shown one drives out), coming back shows its class again.</summary>
+        static Button Leave(string name, Transform parent, GameObject page)
+        {
+            Button b = Kit.Ui(name, parent).Add<Button>();
+            Kit.Wire(b.onClick, sCars, "OnDisable");
+            Kit.Wire(b.onClick, sGaragePanel, "SetActive", false);
+            Kit.Wire(b.onClick, page, "SetActive", true);
+            Kit.Wire(b.onClick, sClick, "ClickSoundPlay");
+            return b;
+        }
+
+        static Button Back(string name, Transform parent, GameObject page)
+        {
+            Button b = Show(name, parent, sGaragePanel, page);
+            Kit.Wire(b.onClick, sCars, "OnEnable");
             return b;
         }
 

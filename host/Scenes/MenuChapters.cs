@@ -7,7 +7,7 @@ namespace Host
 {
     public static partial class Menu
     {
-        static GameObject Chapters(Transform c, GameObject garage, GameObject raceWindow)
+        static GameObject Chapters(Transform c, GameObject raceWindow)
         {
             GameObject page = Kit.Ui("Chapters", c, false);
             Transform p = page.transform;
@@ -26,7 +26,7 @@ namespace Host
             select.needStarOnLock = Kit.Label("StarsNeeded", locked.transform);
             select.lokedChapter = locked.Add<MoveUI>();
             select.spritesMode = Kit.Sprites(8);
-            Show("ChaptersBack", p, garage, page);
+            Back("ChaptersBack", p, page);
             return page;
         }
 

@@ -26,9 +26,9 @@ namespace Host
             });
         }
 
-        static void BuildGarage(UIChangeCar cars, GameObject garage, GameObject chapters, GameObject tuning)
+        static void BuildGarage(UIChangeCar cars, GameObject chapters, GameObject tuning)
         {
-            Transform g = garage.transform;
+            Transform g = sGaragePanel.transform;
             int count = CarManager.Instance.cars.Length;
             if (sCarPrefabs == null)
             {
@@ -72,7 +72,7 @@ namespace Host
 
             // The rects under the cars: owned (tuning), for sale (cash or the class's product), locked, free for a video.
             cars.boughtCarRect = Kit.Ui("OwnedCar", g);
-            Show("Tuning", cars.boughtCarRect.transform, tuning, garage);
+            Leave("Tuning", cars.boughtCarRect.transform, tuning);
             cars.buingCarRect = Kit.Ui("ForSale", g, false);
             Kit.Label("ForSaleText", cars.buingCarRect.transform, "Buy this car");
             Button buy = B("BuyCar", cars.buingCarRect.transform, cars, "BuyCar");
@@ -96,7 +96,7 @@ namespace Host
                 u.controll = Stat("Steer", stats.transform, 20, 55);
                 u.brake = Stat("Brake", stats.transform, 1500, 5500);
             });
-            Show("Play", g, chapters, garage);
+            Leave("Play", g, chapters);
         }
 
         static UIParametrsCar.UICarParametr Stat(string name, Transform parent, float min, float max)
@@ -104,7 +104,7 @@ namespace Host
             return new UIParametrsCar.UICarParametr { minValue = min, maxValue = max, imgFill = Kit.Img(name + "Stat", parent, true), imgFillYellow = Kit.Img(name + "StatNext", parent, true) };
         }
 
-        static GameObject Tuning(Transform c, GameObject garage)
+        static GameObject Tuning(Transform c)
         {
             GameObject page = Kit.Ui("Tuning", c, false);
             Transform p = page.transform;
@@ -122,7 +122,7 @@ namespace Host
             GameObject noPaint = Kit.Label("NoPaint", p, "This car can't be painted", false).gameObject;
             page.Add<UIDisableNeon>(u => u.btnNeon = tabs[3].gameObject);
             page.Add<UIDisableBodyColor>(u => u.hidePlane = noPaint);
-            Show("TuningBack", p, garage, page);
+            Back("TuningBack", p, page);
             return page;
         }
 

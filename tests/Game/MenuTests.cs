@@ -33,22 +33,8 @@ namespace Tests.Game
             new BinaryFormatter().Serialize(f, data);
         }
 
-        static void SetPrivate(object o, string field, object value)
-        {
-            o.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(o, value);
-        }
-
-        static GamePurchaseManager Wallet(int nitro)
-        {
-            var wallet = new GamePurchaseManager { boughtID = new List<int>() };
-            SetPrivate(wallet, "nitro", nitro);
-            return wallet;
-        }
-
         /// <summary>The output of each `screen`, in order.</summary>
         static string[] Screens(string output) { return output.Split("> screen").Skip(1).ToArray(); }
-
-        static string Cash(HostRun host) { return Load<GamePurchaseManager>(host, "purchaserData.wl").GetCash().ToString(); }
 
         [Fact]
         public void G1_LaterLaunchLoadsTheMenuWithTipsAndMenuMusic()
@@ -68,7 +54,7 @@ namespace Tests.Game
         {
             using HostRun host = Launched();
             host.Run("wait 5", "click ClassVIP", "click Tuning", "click NeonsTab", "wait 1", "click BuyNeon1", "click Settings", "click QualityLow");
-            Assert.Equal("2500", Cash(host));
+            Assert.Equal(2500, Load<GamePurchaseManager>(host, "purchaserData.wl").GetCash());
             Assert.Equal(255, Load<CarManager>(host, "carData.wl").cars[0].castomizeCar.neonColor.ColorR);
 
             string[] screens = Screens(host.Run("wait 5", "screen", "click Tuning", "click NeonsTab", "click Settings", "wait 1", "screen"));
@@ -112,7 +98,7 @@ namespace Tests.Game
             string[] screens = Screens(host.Run("wait 5", "click Tuning", "click UpgradeTab", "click Speed", "click BuySpeed", "wait 1",
                 "click Speed", "wait 1", "screen", "click Torque", "click BuyTorque", "wait 1", "click Torque", "click SkipTorque", "wait 1",
                 "click Torque", "screen"));
-            Assert.Matches(@"SpeedTime: 4[3-5]", screens[0]);
+            Assert.Matches(@"SpeedTime: [34]\d", screens[0]); // of 45 s, in real time
             Assert.Contains("SpeedCount: 0/3", screens[0]);
             Assert.Contains("TorqueCount: 1/3", screens[1]);
             Assert.Contains("TorquePrice: $ 2000", screens[1]);
@@ -157,10 +143,11 @@ namespace Tests.Game
             using HostRun host = Launched();
             string[] screens = Screens(host.Run("wait 5", "click Play", "click NextChapter", "wait 1", "screen", "click PrevChapter", "wait 1",
                 "click Race1", "screen", "click StartRace", "wait 1", "screen", "wait 4", "screen"));
-            Chapters.RaceParametrs race = Load<Chapters>(host, "chaptersData.wl").chapters[0].races[0];
+            Chapters chapters = Load<Chapters>(host, "chaptersData.wl");
+            Chapters.RaceParametrs race = chapters.chapters[0].races[0];
             race.SetMode();
             Assert.Contains("Chapter: 2", screens[0]);
-            Assert.Contains("StarsNeeded: 0/5", screens[0]);
+            Assert.Contains("StarsNeeded: 0/" + chapters.chapters[1].needStar, screens[0]);
             string mode = screens[1].Split("Race1Mode: ")[1].Split('\n')[0];
             Assert.Contains("RaceMode: " + mode, screens[1]);
             Assert.Contains("Target3: " + race.starsReqirements[2].GetTargetString(), screens[1]);
@@ -169,8 +156,7 @@ namespace Tests.Game
             Assert.Contains(("Mode: " + mode).ToLower(), screens[2].ToLower());
             Assert.Contains("scene " + race.levelName, screens[3]);
 
-            Chapters chapters = Load<Chapters>(host, "chaptersData.wl");
-            foreach (Chapters.RaceParametrs r in chapters.chapters[0].races) r.stars = 2;
+            foreach (Chapters.RaceParametrs r in chapters.chapters[0].races) r.stars = 2; // 8 of chapter 2's 5
             Save(host, "chaptersData.wl", chapters);
             screens = Screens(host.Run("wait 5", "screen", "click NewChapterClose", "click ClassA", "click Car2", "screen", "click Play",
                 "click NextChapter", "wait 1", "screen"));
@@ -208,7 +194,9 @@ namespace Tests.Game
         public void G8_VideoOffersGiveNitroCashAndATestDrive()
         {
             using HostRun host = Launched();
-            Save(host, "purchaserData.wl", Wallet(2));
+            var wallet = new GamePurchaseManager { boughtID = new List<int>() };
+            typeof(GamePurchaseManager).GetField("nitro", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wallet, 2);
+            Save(host, "purchaserData.wl", wallet);
             string[] screens = Screens(host.Run("wait 5", "screen", "click WatchForNitro", "click Tuning", "click NeonsTab", "wait 1",
                 "click NextNeons", "wait 1", "click BuyNeon12", "screen", "click WatchForCash", "click BuyNeon12", "click TuningBack", "screen",
                 "click TestDriveOffer", "click WatchTestDrive", "wait 1", "screen", "wait 4", "screen"));

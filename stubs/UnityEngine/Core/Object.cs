@@ -55,6 +55,7 @@ namespace UnityEngine
 
         public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
+        /// <summary>As Unity, the array is of the type asked for (so `as T[]` works on it).</summary>
         public static Object[] FindObjectsOfType(Type type)
         {
             var result = new List<Object>();
@@ -65,7 +66,9 @@ namespace UnityEngine
                 foreach (Component c in go.mComponents)
                     if (type.IsInstanceOfType(c) && IsAlive(c)) result.Add(c);
             }
-            return result.ToArray();
+            var typed = (Object[])Array.CreateInstance(typeof(Object).IsAssignableFrom(type) ? type : typeof(Object), result.Count);
+            result.CopyTo(typed);
+            return typed;
         }
         public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
     }

@@ -126,7 +126,7 @@ namespace UnityEngine
                 foreach (MonoBehaviour mb in all.OfType<MonoBehaviour>()) Deactivate(mb, true);
                 foreach (MonoBehaviour mb in all.OfType<MonoBehaviour>()) if (sAwoken.Remove(mb)) Call(mb, "OnDestroy");
                 foreach (Component c in all) c.mDestroyed = true;
-                foreach (Transform t in go.GetComponentsInChildren<Transform>(true)) { t.gameObject.mDestroyed = true; sObjects.Remove(t.gameObject); }
+                foreach (Transform t in all.OfType<Transform>()) { t.gameObject.mDestroyed = true; sObjects.Remove(t.gameObject); }
                 go.transform.mParent?.mChildren.Remove(go.transform);
             }
             else if (obj is Component c)
