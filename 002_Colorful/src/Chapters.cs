@@ -278,7 +278,7 @@ public class Chapters
                     count = starsReqirements.Length - 1;
                     for (; count >= 0; count--)
                     {
-                        if ((result.placeBot) <= (count + 1) && result.placeBot != 0)
+                        if ((result.placeBot) <= starsReqirements[count].placeBot && result.placeBot != 0)
                         {
                             return count + 1;
                         }

@@ -45,6 +45,7 @@ public class DailyMissionController : MonoBehaviour
     private void OnRestart()
     {
         timeToEnd += 15;
+        PlayerPrefs.SetInt("CountThrowCar", 0);
         Time.timeScale = 1f;
     }
 

@@ -12,8 +12,8 @@ namespace Host
         /// <summary>Indexed by CarManager.PlayerCar.</summary>
         public static GameObject[] Player => sPlayer ??= Enumerable.Range(0, 20).Select(i => Kit.Prefab("Car_" + (CarManager.PlayerCar)i, go => PlayerCar(go, i))).ToArray();
 
-        /// <summary>Five rivals of rising top speed; InitBots draws three.</summary>
-        public static GameObject[] Bots => sBots ??= Enumerable.Range(0, 5).Select(i => Kit.Prefab("Rival_" + i, go => Ai(go, 150 + 8 * i))).ToArray();
+        /// <summary>Five rivals of rising top speed (all a little under the first car's); InitBots draws three.</summary>
+        public static GameObject[] Bots => sBots ??= Enumerable.Range(0, 5).Select(i => Kit.Prefab("Rival_" + i, go => Ai(go, 140 + 8 * i))).ToArray();
 
         /// <summary>The car's Rigidbody, box and controller, with specs that grow with the car's number.</summary>
         static RCC_CarControllerV3 Body(GameObject go, string tag, int i)
@@ -76,12 +76,12 @@ namespace Host
             go.Add<AIRestart>();
         }
 
-        /// <summary>The hunter's target, 40 m ahead in the lane beside the start: an AI car held under 80 km/h.</summary>
+        /// <summary>The hunter's target, 40 m ahead in lane 4: an AI car held under 80 km/h.</summary>
         public static void Target(Transform parent, UnityEngine.UI.Image health)
         {
             GameObject go = Kit.Go("Target", parent);
             Ai(go, 160);
-            go.transform.position = new Vector3(Traffic.Lanes[3], 0.7f, 71.41f - 40);
+            go.transform.position = new Vector3(Traffic.Lanes[4], 0.7f, 71.41f - 40);
             go.transform.rotation = Quaternion.Euler(0, 180, 0);
             RCC_AICarController ai = go.GetComponent<RCC_AICarController>();
             ai.limitSpeed = true;

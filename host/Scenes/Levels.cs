@@ -1,4 +1,4 @@
-// The race levels Level_01..03 (the same road in three weathers; Level_02 is also the tutorial) and TestDrive
+// The race levels Level_01..03 (the same road under its own fog colour; Level_02 is also the tutorial) and TestDrive
 // (the daily bonus and the VIP test drive: the FlipFlop, the ramp car, throws the traffic for money). Art is
 // left out: objects the scripts don't read are bare placeholders.
 using System.Collections.Generic;
@@ -19,6 +19,8 @@ namespace Host
             else Modes.Fill(Kit.Go("InitGameMode").Add<InitGameMode>());
             Road(level);
             Traffic.Place();
+            // the nitro ramp's body (TramplineRB): parked under the road, it rides ahead of the car while the nitro
+            // burns; tagged Player, it makes the traffic it hits dynamic, for the car's ramp trigger to throw
             GameObject ramp = Kit.Go("Trmpline", null, "Player");
             ramp.transform.position = new Vector3(0, -2, 0);
             ramp.Add<Rigidbody>(r => { r.useGravity = false; r.mass = 10000; r.constraints = RigidbodyConstraints.FreezePositionY; });

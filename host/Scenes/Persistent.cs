@@ -87,7 +87,7 @@ namespace Host
         };
 
         /// <summary>Eight chapters of four races; every mode comes up in the first two chapters.</summary>
-        static Chapters Chapters()
+        public static Chapters Chapters()
         {
             var chapters = new Chapters.ChapterParametrs[8];
             for (int x = 0; x < chapters.Length; x++)

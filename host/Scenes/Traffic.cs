@@ -1,6 +1,5 @@
 // The level's traffic: the cars and the truck that trafic drives, the police cars of the chase, and the
 // traffic root (TrafficDificult, TrafficFillControll) holding the cars on the road at the start.
-using System.Linq;
 using UnityEngine;
 
 namespace Host
@@ -10,7 +9,9 @@ namespace Host
         /// <summary>Six lanes of 4 m: 0-2 the oncoming side (left of the player's start at x 3.61), 3-5 the player's side.</summary>
         public static readonly float[] Lanes = { 13.6f, 9.6f, 5.6f, 1.6f, -2.4f, -6.4f };
 
-        /// <summary>trafic and PoliceCar drive along their local -y: this pose points it down the road (-z), local z up.</summary>
+        /// <summary>trafic and PoliceCar drive along their local -y: this pose points it down the road (-z), the way
+        /// the player drives, with local z up. On the oncoming side trafic's Rotate(0, 180, 0) turns the car about that
+        /// same axis, so it rolls over and still drives down the road (its target pose, Euler y + 180, is that pose).</summary>
         public static readonly Quaternion DownTheRoad = Quaternion.Euler(-90, 180, 0);
 
         static GameObject[] sCars, sPolice;
@@ -25,14 +26,14 @@ namespace Host
 
         public static GameObject[] Police => sPolice ??= new[] { Kit.Prefab("PoliceCar", PoliceCar) };
 
-        /// <summary>The traffic root with its cars on the road from 130 m ahead of the start, the truck first (the
-        /// first steps of TrafficDificult switch some of the last ones off; lane 3, the hunter's, starts clear).</summary>
+        /// <summary>The traffic root with its cars on the road from 130 m ahead of the start, the truck first in the
+        /// outer lane (the first step of TrafficDificult switches the last ones off; lane 4, the hunter's, starts clear).</summary>
         public static void Place()
         {
             GameObject root = Kit.Go("Traffic");
             root.Add<TrafficDificult>(t => t.prefabsTrafficCar = Cars);
             root.Add<TrafficFillControll>();
-            int[] lanes = { 4, 2, 5, 1, 0, 2, 4, 3, 1, 5, 0, 3, 2 };
+            int[] lanes = { 5, 2, 3, 1, 2, 3, 0, 4, 1, 5, 0, 4, 3 };
             for (int i = 0; i < lanes.Length; i++)
             {
                 GameObject car = Object.Instantiate(Cars[i == 0 ? 2 : i % 2], root.transform);
