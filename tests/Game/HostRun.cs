@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 
 namespace Tests.Game
 {
@@ -27,6 +29,37 @@ namespace Tests.Game
             p.WaitForExit();
             return output + error.Result;
         }
+
+        /// <summary>A run that starts at the menu (the tutorial is over); chapter2 opens the second chapter too.</summary>
+        public static HostRun Launched(bool chapter2 = false)
+        {
+            var host = new HostRun();
+            Directory.CreateDirectory(host.DataPath);
+            File.WriteAllText(Path.Combine(host.DataPath, "playerprefs.txt"), "EndTutorial=i1\n");
+            if (chapter2)
+            {
+                Chapters chapters = Host.Persistent.Chapters();
+                chapters.chapters[1].isLoked = false;
+                Save(host, "chaptersData.wl", chapters);
+            }
+            return host;
+        }
+
+        /// <summary>A save file of this run, read as SaveLoadData reads it.</summary>
+        public static T Load<T>(HostRun host, string file)
+        {
+            using FileStream f = File.OpenRead(Path.Combine(host.DataPath, file));
+            return (T)new BinaryFormatter().Deserialize(f);
+        }
+
+        public static void Save(HostRun host, string file, object data)
+        {
+            using FileStream f = File.Create(Path.Combine(host.DataPath, file));
+            new BinaryFormatter().Serialize(f, data);
+        }
+
+        /// <summary>The output of each `screen`, in order.</summary>
+        public static string[] Screens(string output) { return output.Split("> screen").Skip(1).ToArray(); }
 
         /// <summary>The lines printed by the last `screen` command.</summary>
         public static string LastScreen(string output)

@@ -7,35 +7,12 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
+using static Tests.Game.HostRun;
 
 namespace Tests.Game
 {
     public class MenuTests
     {
-        /// <summary>A run whose data folder says the tutorial is over, so the app starts at the menu.</summary>
-        static HostRun Launched()
-        {
-            var host = new HostRun();
-            Directory.CreateDirectory(host.DataPath);
-            File.WriteAllText(Path.Combine(host.DataPath, "playerprefs.txt"), "EndTutorial=i1\n");
-            return host;
-        }
-
-        static T Load<T>(HostRun host, string file)
-        {
-            using FileStream f = File.OpenRead(Path.Combine(host.DataPath, file));
-            return (T)new BinaryFormatter().Deserialize(f);
-        }
-
-        static void Save(HostRun host, string file, object data)
-        {
-            using FileStream f = File.Create(Path.Combine(host.DataPath, file));
-            new BinaryFormatter().Serialize(f, data);
-        }
-
-        /// <summary>The output of each `screen`, in order.</summary>
-        static string[] Screens(string output) { return output.Split("> screen").Skip(1).ToArray(); }
-
         [Fact]
         public void G1_LaterLaunchLoadsTheMenuWithTipsAndMenuMusic()
         {

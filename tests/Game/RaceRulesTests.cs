@@ -4,6 +4,7 @@ using System;
 using System.IO;
 using UnityEngine;
 using Xunit;
+using static Tests.Game.HostRun;
 using static Tests.Game.RaceRun;
 using Mode = GameManager.GameMode;
 using Result = Chapters.StarRequirements;

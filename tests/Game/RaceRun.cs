@@ -1,32 +1,15 @@
-// What the race tests share: a data folder past the tutorial (with the second chapter open if asked), the
-// commands that start a race from the menu as a player does, a lane change, and the saved progress.
+// What the race tests share: the commands that start a race from the menu as a player does, a lane
+// change, and the saved progress.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using System.IO;
 using System.Linq;
-using System.Runtime.Serialization.Formatters.Binary;
+using static Tests.Game.HostRun;
 
 namespace Tests.Game
 {
     static class RaceRun
     {
-        /// <summary>A run that starts at the menu; chapter2 opens the second chapter (Police, Hunter, Duel, Time Race).</summary>
-        public static HostRun Launched(bool chapter2 = false)
-        {
-            var host = new HostRun();
-            Directory.CreateDirectory(host.DataPath);
-            File.WriteAllText(Path.Combine(host.DataPath, "playerprefs.txt"), "EndTutorial=i1\n");
-            if (chapter2)
-            {
-                Chapters chapters = Host.Persistent.Chapters();
-                chapters.chapters[1].isLoked = false;
-                using FileStream f = File.Create(Path.Combine(host.DataPath, "chaptersData.wl"));
-                new BinaryFormatter().Serialize(f, chapters);
-            }
-            return host;
-        }
-
         /// <summary>From the menu (once the loading screen has brought it), race n of the chapter's four is started,
         /// and the gas is floored as soon as the level is there (a car left standing 2 s counts as crashed).</summary>
         public static IEnumerable<string> Start(int race, bool chapter2 = false, bool loading = true)
@@ -54,21 +37,12 @@ namespace Tests.Game
             return parts.SelectMany(p => p is string s ? new[] { s } : (IEnumerable<string>)p).ToArray();
         }
 
-        public static T Load<T>(HostRun host, string file)
-        {
-            using FileStream f = File.OpenRead(Path.Combine(host.DataPath, file));
-            return (T)new BinaryFormatter().Deserialize(f);
-        }
-
         public static Chapters.RaceParametrs Race(HostRun host, int chapter, int race)
         {
             return Load<Chapters>(host, "chaptersData.wl").chapters[chapter].races[race];
         }
 
         public static int Cash(HostRun host) { return Load<GamePurchaseManager>(host, "purchaserData.wl").GetCash(); }
-
-        /// <summary>The output of each `screen`, in order.</summary>
-        public static string[] Screens(string output) { return output.Split("> screen").Skip(1).ToArray(); }
 
         /// <summary>The number a screen line shows after "name: " (e.g. "PrizeTotal: $ 3430" gives 3430).</summary>
         public static int Shown(string screen, string name)

@@ -3,6 +3,7 @@
 // player's car starts on the line between the two directions, where the traffic in the lanes passes it by.
 using System.Linq;
 using Xunit;
+using static Tests.Game.HostRun;
 using static Tests.Game.RaceRun;
 
 namespace Tests.Game
