@@ -21,7 +21,7 @@ namespace Host
                 case "swipe": Swipe(a[1]); break;
                 case "slider": Slider(a[1], Number(a[2])); break;
                 case "drive": Drive(Number(a[1]), Number(a[2]), a.Length > 3 ? Number(a[3]) : 0); break;
-                case "wait": Player.Run(Number(a[1])); break;
+                case "wait": Wait(Number(a[1])); break;
                 case "online": Application.internetReachability = a[1] == "off" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; break;
                 case "quit": Player.Quit(); break;
                 default: throw new ArgumentException("unknown command " + a[0]);
@@ -89,16 +89,38 @@ namespace Host
             for (int i = 0; i < 4; i++) Player.Step();
         }
 
-        /// <summary>Sets the player car's inputs; they hold until the next drive or until the game changes them.</summary>
+        static float[] sHeldInputs;
+
+        /// <summary>Sets the player car's inputs; they hold until the next drive or until the game changes them.
+        /// Typed before the car is there (while a race loads), they are held for it, as a finger on the pedal.</summary>
         static void Drive(float gas, float steer, float brake)
         {
-            var car = UnityEngine.Object.FindObjectOfType<SetPlayerOnTraffic>();
-            if (car == null) throw new InvalidOperationException("no player car in scene " + SceneManager.GetActiveScene().name);
-            RCC_CarControllerV3 controller = car.GetComponent<RCC_CarControllerV3>();
-            controller.gasInput = gas;
-            controller.steerInput = steer;
-            controller.brakeInput = brake;
+            sHeldInputs = new[] { gas, steer, brake };
+            if (!ApplyHeldInputs()) Console.WriteLine("(held for the player car)");
             Player.Step();
+        }
+
+        static bool ApplyHeldInputs()
+        {
+            var car = UnityEngine.Object.FindObjectOfType<SetPlayerOnTraffic>();
+            if (sHeldInputs == null || car == null) return false;
+            RCC_CarControllerV3 controller = car.GetComponent<RCC_CarControllerV3>();
+            controller.gasInput = sHeldInputs[0];
+            controller.steerInput = sHeldInputs[1];
+            controller.brakeInput = sHeldInputs[2];
+            sHeldInputs = null;
+            return true;
+        }
+
+        /// <summary>Runs simulated seconds, handing held inputs to the player car once it is there.</summary>
+        static void Wait(float seconds)
+        {
+            float until = Time.unscaledTime + seconds - Player.FrameTime * 0.5f;
+            while (Time.unscaledTime < until && !Player.Quitting)
+            {
+                Player.Step();
+                if (sHeldInputs != null) ApplyHeldInputs();
+            }
         }
     }
 }
