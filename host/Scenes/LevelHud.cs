@@ -100,7 +100,13 @@ namespace Host
             GameObject rig = Kit.Go("RCCCamera", root);
             rig.Add<RCC_Camera>();
             GameObject rain = Kit.Go("Rain", rig.transform, new Vector3(0, 4, 6));
-            Kit.Go("Main Camera", rig.transform, tag: "MainCamera").Add<Camera>();
+            GameObject cam = Kit.Go("Main Camera", rig.transform, tag: "MainCamera");
+            cam.Add<Camera>();
+            // the post effects that the quality steps switch (and the game raises on a fast device)
+            CoolMotionBlur blur = cam.Add<CoolMotionBlur>();
+            BloomPro bloom = cam.Add<BloomPro>();
+            GameObject reflection = Kit.Go("Reflection", cam.transform);
+            cam.Add<QualtyPostEffects>(q => { q.blur = blur; q.bloom = bloom; q.reflection = reflection; q.rtCubemap = new Cubemap(64, TextureFormat.RGB24, false); });
             Transform fast = Kit.Go("RainHighSpeed", rig.transform, new Vector3(0, 3, 12)).transform;
             fast.localRotation = Quaternion.Euler(-40, 0, 0);
             rain.Add<ParticleSystem>();

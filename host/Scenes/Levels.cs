@@ -18,6 +18,7 @@ namespace Host
             if (testDrive) LevelHud.Build(Kit.Go("DailyBonus").transform, daily);
             else Modes.Fill(Kit.Go("InitGameMode").Add<InitGameMode>());
             Road(level);
+            Kit.Go("StreetLights").Add<QuallityLightOnLevel>();
             Traffic.Place();
             // the nitro ramp's body (TramplineRB): parked under the road, it rides ahead of the car while the nitro
             // burns; tagged Player, it makes the traffic it hits dynamic, for the car's ramp trigger to throw
@@ -59,6 +60,9 @@ namespace Host
                 sPieces[name] = prefab = Kit.Prefab(name, go =>
                 {
                     go.Add<DisableAfterPlayer>();
+                    // roadside props by distance (the quality step's LOD multiplier scales the distances)
+                    GameObject near = Kit.Go("PropsNear", go.transform), far = Kit.Go("PropsFar", go.transform);
+                    go.Add<DistanceLOD>(d => d.LODs = new[] { new DistanceLOD.LOD { objectLOD = near, distance = 150 }, new DistanceLOD.LOD { objectLOD = far, distance = 400 } });
                     if (rain.HasValue)
                         Traffic.Trigger("RainTrigger", go.transform, new Vector3(0, 3, -2), new Vector3(40, 6, 2)).Add<TriggerTumelRain>(t => t.entranceTunel = rain.Value);
                 });

@@ -63,6 +63,7 @@ namespace Host
                     c.shadow = Part("Shadow");
                 });
                 go.Add<TrafficLods>(l => { l.lod0 = Part("LOD0"); l.lod1 = Part("LOD1"); l.lod2 = Part("LOD2"); });
+                Part("InsideGlass").Add<QualityTrafficGlass>();
                 if (!truck) return;
                 go.Add<TruckHelper>(h => h.traficScript = t);
                 Trigger("Ramp", go.transform, new Vector3(0, size.y / 2 + 1.5f, 0), new Vector3(2, 3, 2));
