@@ -41,6 +41,7 @@ namespace Host
 
             // pause: the game all but stops and the pause camera turns round the car
             ChangePause pause = play.Add<ChangePause>();
+            play.Add<EngineVolumePause>();
             GameObject paused = Kit.Ui("CanvasPause", hud.transform, false);
             paused.Add<PauseCamera>(p => { p.cam = rig; p.posOffset = new Vector3(4, 2, -6); p.rotOffset = new Vector3(10, -30, 0); });
             Kit.Wire(Kit.Btn("Pause", play.transform, pause, "ChangePauseGame").onClick, paused, "SetActive", true);
