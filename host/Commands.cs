@@ -53,26 +53,25 @@ namespace Host
                 if (child.gameObject.activeSelf) Print(child, b != null || text != null ? depth + 1 : depth);
         }
 
-        static T Find<T>(string name) where T : Component
+        /// <summary>The first active object of that name whose T passes the check.</summary>
+        static T Find<T>(string name, Func<T, bool> usable, string what) where T : Component
         {
-            T found = Player.AllSceneObjects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<T>()).FirstOrDefault(c => c != null);
-            if (found == null) throw new ArgumentException("no active " + typeof(T).Name + " named " + name);
+            T found = Player.AllSceneObjects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<T>())
+                .FirstOrDefault(c => c != null && usable(c));
+            if (found == null) throw new ArgumentException("no " + what + " named " + name);
             return found;
         }
 
         /// <summary>A tap on the button: its onClick, if it is active and interactable, then a frame.</summary>
         static void Click(string name)
         {
-            Button b = Player.AllSceneObjects().Where(g => g.name == name && g.activeInHierarchy).Select(g => g.GetComponent<Button>())
-                .FirstOrDefault(c => c != null && c.IsInteractable());
-            if (b == null) throw new ArgumentException("no active, interactable button named " + name);
-            b.OnPointerClick(null);
+            Find<Button>(name, b => b.IsInteractable(), "active, interactable button").OnPointerClick(null);
             Player.Step();
         }
 
         static void Slider(string name, float value)
         {
-            Find<Slider>(name).value = value;
+            Find<Slider>(name, s => true, "active Slider").value = value;
             Player.Step();
         }
 
@@ -84,8 +83,8 @@ namespace Host
                 : throw new ArgumentException("swipe up, left or right");
             Input.QueueTouches(
                 new[] { new Touch { position = from, phase = TouchPhase.Began } },
-                new[] { new Touch { position = from + move * 0.5f, deltaPosition = move * 0.5f, phase = TouchPhase.Moved } },
-                new[] { new Touch { position = from + move, deltaPosition = move * 0.5f, phase = TouchPhase.Ended } });
+                new[] { new Touch { position = from + move * 0.5f, phase = TouchPhase.Moved } },
+                new[] { new Touch { position = from + move, phase = TouchPhase.Ended } });
             for (int i = 0; i < 4; i++) Player.Step();
         }
 
@@ -102,8 +101,9 @@ namespace Host
 
         static bool ApplyHeldInputs()
         {
+            if (sHeldInputs == null) return false;
             var car = UnityEngine.Object.FindObjectOfType<SetPlayerOnTraffic>();
-            if (sHeldInputs == null || car == null) return false;
+            if (car == null) return false;
             RCC_CarControllerV3 controller = car.GetComponent<RCC_CarControllerV3>();
             controller.gasInput = sHeldInputs[0];
             controller.steerInput = sHeldInputs[1];
@@ -115,12 +115,7 @@ namespace Host
         /// <summary>Runs simulated seconds, handing held inputs to the player car once it is there.</summary>
         static void Wait(float seconds)
         {
-            float until = Time.unscaledTime + seconds - Player.FrameTime * 0.5f;
-            while (Time.unscaledTime < until && !Player.Quitting)
-            {
-                Player.Step();
-                if (sHeldInputs != null) ApplyHeldInputs();
-            }
+            Player.Run(seconds, () => ApplyHeldInputs());
         }
     }
 }

@@ -18,9 +18,9 @@ namespace Host
             return go;
         }
 
-        public static GameObject Go(string name, Transform parent, Vector3 localPosition, string tag = null)
+        public static GameObject Go(string name, Transform parent, Vector3 localPosition)
         {
-            GameObject go = Go(name, parent, tag);
+            GameObject go = Go(name, parent);
             go.transform.localPosition = localPosition;
             return go;
         }
@@ -59,17 +59,14 @@ namespace Host
             {
                 case null: e.AddPersistentListener(target, method); break;
                 case int i: e.AddPersistentListener(target, method, i); break;
-                case float f: e.AddPersistentListener(target, method, f); break;
                 case bool flag: e.AddPersistentListener(target, method, flag); break;
-                case string s: e.AddPersistentListener(target, method, s); break;
-                case Object o: e.AddPersistentListener(target, method, o); break;
                 default: throw new ArgumentException("argument type " + argument.GetType().Name);
             }
         }
 
-        public static Image Img(string name, Transform parent, bool fill = false, bool active = true)
+        public static Image Img(string name, Transform parent, bool fill = false)
         {
-            return Ui(name, parent, active).Add<Image>(i => { i.sprite = Sprite; if (fill) { i.type = Image.Type.Filled; i.fillAmount = 0; } });
+            return Ui(name, parent).Add<Image>(i => { i.sprite = Sprite; if (fill) { i.type = Image.Type.Filled; i.fillAmount = 0; } });
         }
 
         public static Slider Sld(string name, Transform parent, float min, float max, float value)
@@ -86,8 +83,7 @@ namespace Host
         }
 
         // Blank placeholders for art, sound and textures.
-        public static readonly Texture2D Texture = new Texture2D(4, 4);
-        public static readonly Sprite Sprite = Sprite.Create(Texture, new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f));
+        public static readonly Sprite Sprite = Sprite.Create(new Texture2D(4, 4), new Rect(0, 0, 4, 4), new Vector2(0.5f, 0.5f));
         public static AudioClip Clip(string name, float seconds) { return AudioClip.Create(name, (int)(seconds * 44100), 1, 44100, false); }
         public static Sprite[] Sprites(int count) { var s = new Sprite[count]; for (int i = 0; i < count; i++) s[i] = Sprite; return s; }
     }

@@ -5,7 +5,6 @@
 //   wait SECONDS | online on|off | quit
 // Options: --data DIR (saved progress; else $UNITY_PERSISTENT_DATA_PATH, else ./savedata).
 using System;
-using System.IO;
 using UnityEngine;
 
 namespace Host

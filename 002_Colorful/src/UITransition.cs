@@ -9,10 +9,10 @@ using UnityEngine.Events;
 public abstract class UITransition : MonoBehaviour
 {
     public float delayIn;
-    public float duration = 0.3f;
     public bool disableOnOut = true;
     public UnityEvent onCompleteOut;
 
+    private const float duration = 0.3f;
     private float startTime;
     private bool playing;
     protected bool goingOut;
@@ -50,7 +50,7 @@ public abstract class UITransition : MonoBehaviour
     {
         if (!playing || Time.time < startTime)
             return;
-        float t = duration > 0 ? Mathf.Clamp01((Time.time - startTime) / duration) : 1;
+        float t = Mathf.Clamp01((Time.time - startTime) / duration);
         Apply(goingOut ? 1 - t : t);
         if (t < 1)
             return;

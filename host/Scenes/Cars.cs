@@ -60,30 +60,36 @@ namespace Host
             rig.Add<RCCWheelCamera>(w => w.interier = interier);
             Kit.Go("Camera", rig.transform).Add<RCCWheelCamera>(w => w.interier = interier);
             Kit.Go("Head Light Effect", go.transform);
-            go.Add<CarCastomize>(c =>
+            Customizable(go, (CarManager.PlayerCar)i);
+        }
+
+        /// <summary>The car's CarCastomize with its own body and neon materials, which it paints from the saved tuning.</summary>
+        public static CarCastomize Customizable(GameObject go, CarManager.PlayerCar car)
+        {
+            return go.Add<CarCastomize>(c =>
             {
-                c.car = (CarManager.PlayerCar)i;
-                c.bodyMat = new Material(Shader.Find("Standard")) { name = "Body_" + i };
-                c.neonMat = new Material(Shader.Find("Particles/Additive")) { name = "Neon_" + i };
+                c.car = car;
+                c.bodyMat = new Material(Shader.Find("Standard")) { name = car + "_body" };
+                c.neonMat = new Material(Shader.Find("Particles/Additive")) { name = car + "_neon" };
             });
         }
 
         /// <summary>An AI car: RCC_AICarController drives it on the lanes, AIRestart keeps it near the player.</summary>
-        static void Ai(GameObject go, float maxSpeed)
+        static RCC_AICarController Ai(GameObject go, float maxSpeed)
         {
             Body(go, "AI", 0).maxspeed = maxSpeed;
-            go.Add<RCC_AICarController>(a => { a.forwardDistanceLine = new float[Traffic.Lanes.Length]; a.usePositionAliginment = false; });
+            RCC_AICarController ai = go.Add<RCC_AICarController>(a => { a.forwardDistanceLine = new float[Traffic.Lanes.Length]; a.usePositionAliginment = false; });
             go.Add<AIRestart>();
+            return ai;
         }
 
         /// <summary>The hunter's target, 40 m ahead in lane 4: an AI car held under 80 km/h.</summary>
         public static void Target(Transform parent, UnityEngine.UI.Image health)
         {
             GameObject go = Kit.Go("Target", parent);
-            Ai(go, 160);
+            RCC_AICarController ai = Ai(go, 160);
             go.transform.position = new Vector3(Traffic.Lanes[4], 0.7f, 71.41f - 40);
             go.transform.rotation = Quaternion.Euler(0, 180, 0);
-            RCC_AICarController ai = go.GetComponent<RCC_AICarController>();
             ai.limitSpeed = true;
             ai.maximumSpeed = 80;
             go.GetComponent<Rigidbody>().drag = 0.5f; // the tyres bring it back to its pace after a push

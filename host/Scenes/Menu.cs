@@ -87,11 +87,8 @@ namespace Host
         /// current car again (the shown one drives out), coming back shows its class again.</summary>
         static Button Leave(string name, Transform parent, GameObject page)
         {
-            Button b = Kit.Ui(name, parent).Add<Button>();
+            Button b = Show(name, parent, page, sGaragePanel);
             Kit.Wire(b.onClick, sCars, "OnDisable");
-            Kit.Wire(b.onClick, sGaragePanel, "SetActive", false);
-            Kit.Wire(b.onClick, page, "SetActive", true);
-            Kit.Wire(b.onClick, sClick, "ClickSoundPlay");
             return b;
         }
 

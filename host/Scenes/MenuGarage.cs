@@ -16,13 +16,7 @@ namespace Host
             return Kit.Prefab("Showroom_" + car, go =>
             {
                 go.Add<Animator>();
-                go.Add<CarCastomize>(cc =>
-                {
-                    cc.car = car;
-                    cc.bodyMat = new Material(Shader.Find("Standard")) { name = car + "_body" };
-                    cc.neonMat = new Material(Shader.Find("Particles/Additive")) { name = car + "_neon" };
-                    cc.neonMat.SetColor("_TintColor", new Color(1, 1, 1, 1));
-                });
+                Cars.Customizable(go, car).neonMat.SetColor("_TintColor", new Color(1, 1, 1, 1));
             });
         }
 

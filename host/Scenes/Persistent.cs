@@ -34,7 +34,7 @@ namespace Host
             click.Add<ClickSound>(m => { m.source = clickSource; m.sound = Kit.Clip("click", 0.1f); });
         }
 
-        public static Texture2D[] Textures(int count)
+        static Texture2D[] Textures(int count)
         {
             var t = new Texture2D[count];
             for (int i = 0; i < count; i++) t[i] = new Texture2D(4, 4) { name = "body_" + i };

@@ -36,8 +36,9 @@ namespace Host
             int[] lanes = { 5, 2, 3, 1, 2, 3, 0, 4, 1, 5, 0, 4, 3 };
             for (int i = 0; i < lanes.Length; i++)
             {
-                GameObject car = Object.Instantiate(Cars[i == 0 ? 2 : i % 2], root.transform);
-                car.name = Cars[i == 0 ? 2 : i % 2].name + "_" + i;
+                GameObject prefab = Cars[i == 0 ? 2 : i % 2];
+                GameObject car = Object.Instantiate(prefab, root.transform);
+                car.name = prefab.name + "_" + i;
                 car.transform.position = new Vector3(Lanes[lanes[i]], car.transform.position.y, 71.41f - 130 - 12 * i);
             }
         }

@@ -30,8 +30,9 @@ namespace Tests.Game
             return output + error.Result;
         }
 
-        /// <summary>A run that starts at the menu (the tutorial is over); chapter2 opens the second chapter too.</summary>
-        public static HostRun Launched(bool chapter2 = false)
+        /// <summary>A run that starts at the menu (the tutorial is over); chapter2 opens the second chapter too, and
+        /// cars changes the game's first cars before they are saved.</summary>
+        public static HostRun Launched(bool chapter2 = false, Action<CarManager> cars = null)
         {
             var host = new HostRun();
             Directory.CreateDirectory(host.DataPath);
@@ -41,6 +42,12 @@ namespace Tests.Game
                 Chapters chapters = Host.Persistent.Chapters();
                 chapters.chapters[1].isLoked = false;
                 Save(host, "chaptersData.wl", chapters);
+            }
+            if (cars != null)
+            {
+                CarManager saved = Host.Persistent.Cars();
+                cars(saved);
+                Save(host, "carData.wl", saved);
             }
             return host;
         }
@@ -61,12 +68,20 @@ namespace Tests.Game
         /// <summary>The output of each `screen`, in order.</summary>
         public static string[] Screens(string output) { return output.Split("> screen").Skip(1).ToArray(); }
 
-        /// <summary>The lines printed by the last `screen` command.</summary>
-        public static string LastScreen(string output)
+        /// <summary>What a screen line shows after "name: " (e.g. "Race1Mode: TimeRace" gives TimeRace).</summary>
+        public static string Value(string screen, string name)
         {
-            int at = output.LastIndexOf("> screen", StringComparison.Ordinal);
-            return at < 0 ? "" : output.Substring(at);
+            string line = screen.Split('\n').First(l => l.TrimStart().StartsWith(name + ": "));
+            return line.Substring(line.IndexOf(": ", StringComparison.Ordinal) + 2);
         }
+
+        /// <summary>The number a screen line shows after "name: " (e.g. "PrizeTotal: $ 3430" gives 3430).</summary>
+        public static int Shown(string screen, string name)
+        {
+            return int.Parse(new string(Value(screen, name).Where(char.IsDigit).ToArray()));
+        }
+
+        public static int Cash(HostRun host) { return Load<GamePurchaseManager>(host, "purchaserData.wl").GetCash(); }
 
         public void Dispose()
         {

@@ -2,10 +2,7 @@
 // is over (the tutorial done), and what it prints and saves is read back.
 using System;
 using System.Collections.Generic;
-using System.IO;
-using System.Linq;
 using System.Reflection;
-using System.Runtime.Serialization.Formatters.Binary;
 using Xunit;
 using static Tests.Game.HostRun;
 
@@ -31,7 +28,7 @@ namespace Tests.Game
         {
             using HostRun host = Launched();
             host.Run("wait 5", "click ClassVIP", "click Tuning", "click NeonsTab", "wait 1", "click BuyNeon1", "click Settings", "click QualityLow");
-            Assert.Equal(2500, Load<GamePurchaseManager>(host, "purchaserData.wl").GetCash());
+            Assert.Equal(2500, Cash(host));
             Assert.Equal(255, Load<CarManager>(host, "carData.wl").cars[0].castomizeCar.neonColor.ColorR);
 
             string[] screens = Screens(host.Run("wait 5", "screen", "click Tuning", "click NeonsTab", "click Settings", "wait 1", "screen"));
@@ -46,16 +43,16 @@ namespace Tests.Game
         [Fact]
         public void G3_GarageBrowsesClassesBuysWithCashAndSelectsOwnedCars()
         {
-            using HostRun host = Launched();
-            CarManager cars = Host.Persistent.Cars();
-            cars.cars[2].isOpened = cars.cars[3].isOpened = true;
-            cars.cars[2].cost = 2500;
-            Save(host, "carData.wl", cars);
+            using HostRun host = Launched(cars: c =>
+            {
+                c.cars[2].isOpened = c.cars[3].isOpened = true;
+                c.cars[2].cost = 2500;
+            });
             string[] screens = Screens(host.Run("wait 5", "swipe left", "screen", "click ClassA", "click Car4", "wait 1", "screen",
                 "click BuyCar", "screen", "click NotEnoughShopClose", "click Car3", "click BuyCar", "click Car1", "screen"));
 
             Assert.Contains("Car1Price: $ 15000", screens[0]); // class B
-            float Speed(string s) => float.Parse(s.Split("SpeedStat: ")[1].Split('\n')[0], System.Globalization.CultureInfo.InvariantCulture);
+            float Speed(string s) => float.Parse(Value(s, "SpeedStat"), System.Globalization.CultureInfo.InvariantCulture);
             Assert.True(Speed(screens[1]) > Speed(screens[0])); // the shown car's stats
             Assert.Contains("BuyCarPrice: $11500", screens[1]);
             Assert.Contains("NotEnoughShopText", screens[2]);
@@ -85,7 +82,7 @@ namespace Tests.Game
             FieldInfo start = typeof(CarManager.Spec).GetField("timeStartUpgarde", BindingFlags.Instance | BindingFlags.NonPublic);
             start.SetValue(cars.cars[0].maxSpeed, ((DateTime)start.GetValue(cars.cars[0].maxSpeed)).AddHours(-1));
             Save(host, "carData.wl", cars);
-            string screen = HostRun.LastScreen(host.Run("wait 5", "click Tuning", "click UpgradeTab", "click Speed", "screen"));
+            string screen = Screens(host.Run("wait 5", "click Tuning", "click UpgradeTab", "click Speed", "screen"))[^1];
             Assert.Contains("SpeedCount: 1/3", screen);
             Assert.DoesNotContain("SpeedTime", screen);
         }
@@ -93,15 +90,15 @@ namespace Tests.Game
         [Fact]
         public void G5_TuningShopBuysAndEquipsOnTheCurrentCar()
         {
-            using HostRun host = Launched();
-            CarManager cars = Host.Persistent.Cars();
-            cars.cars[1].isOpened = cars.cars[1].isBought = true;
-            cars.cars[16].isOpened = cars.cars[16].isBought = true; // FlipFlop: VIP, can't be painted
-            Save(host, "carData.wl", cars);
-            string screen = HostRun.LastScreen(host.Run("wait 5", "click Tuning", "click TexturesTab", "wait 1", "click BuyTexture1",
+            using HostRun host = Launched(cars: c =>
+            {
+                c.cars[1].isOpened = c.cars[1].isBought = true;
+                c.cars[16].isOpened = c.cars[16].isBought = true; // FlipFlop: VIP, can't be painted
+            });
+            string screen = Screens(host.Run("wait 5", "click Tuning", "click TexturesTab", "wait 1", "click BuyTexture1",
                 "click RimsTab", "wait 1", "click BuyRim1", "click NeonsTab", "wait 1", "click BuyNeon1", "click TuningBack",
                 "click Car2", "click Tuning", "click PaintTab", "click Color3", "click TuningBack",
-                "click ClassVIP", "click Car1", "click Tuning", "screen"));
+                "click ClassVIP", "click Car1", "click Tuning", "screen"))[^1];
 
             Assert.Contains("Cash: 0", screen);
             Assert.Contains("NoPaint: This car can't be painted", screen);
@@ -125,7 +122,7 @@ namespace Tests.Game
             race.SetMode();
             Assert.Contains("Chapter: 2", screens[0]);
             Assert.Contains("StarsNeeded: 0/" + chapters.chapters[1].needStar, screens[0]);
-            string mode = screens[1].Split("Race1Mode: ")[1].Split('\n')[0];
+            string mode = Value(screens[1], "Race1Mode");
             Assert.Contains("RaceMode: " + mode, screens[1]);
             Assert.Contains("Target3: " + race.starsReqirements[2].GetTargetString(), screens[1]);
             Assert.Contains("Prize3: +$" + race.starsReqirements[2].prize, screens[1]);
@@ -156,7 +153,7 @@ namespace Tests.Game
             Assert.Contains("BuyNitro1: $ 0.99", screens[0]);
             Assert.Contains("BuyClassVIP: $ 9.99", screens[0]);
             Assert.Contains("OfferFullPrice: $ 23.95", screens[0]); // the five classes' prices summed
-            string Timer(string s) => s.Split("OfferTimer: ")[1].Split('\n')[0];
+            string Timer(string s) => Value(s, "OfferTimer");
             Assert.StartsWith("04:09:5", Timer(screens[0])); // 15000 s
             Assert.True(string.CompareOrdinal(Timer(screens[1]), Timer(screens[0])) < 0);
             Assert.Contains("Product IAP_cash_1 purchase Failed", output);
@@ -190,8 +187,8 @@ namespace Tests.Game
         public void G9_SettingsAreSaved()
         {
             using HostRun host = Launched();
-            string screen = HostRun.LastScreen(host.Run("wait 5", "click Settings", "click QualityHigh", "click Mph", "click ControlTilt",
-                "slider Music 0.2", "slider Sound 0.4", "slider Sensitivity 1.5", "screen"));
+            string screen = Screens(host.Run("wait 5", "click Settings", "click QualityHigh", "click Mph", "click ControlTilt",
+                "slider Music 0.2", "slider Sound 0.4", "slider Sensitivity 1.5", "screen"))[^1];
             Assert.Contains("QualityHighOn: selected", screen);
             Assert.DoesNotContain("QualityMediumOn", screen);
             Assert.Contains("Sensitivity = 1.5", screen);

@@ -16,9 +16,17 @@ namespace Tests.Game
         {
             var c = new List<string> { loading ? "wait 5" : "wait 0", "click Play" };
             if (chapter2) c.AddRange(new[] { "click NextChapter", "wait 1" });
-            c.AddRange(new[] { "click Race" + race, "click StartRace", "wait 3" });
-            for (int i = 0; i < 6; i++) c.AddRange(new[] { "drive 1 0", "wait 0.2" });
+            c.AddRange(new[] { "click Race" + race, "click StartRace" });
+            c.AddRange(GasOnArrival);
             return c;
+        }
+
+        /// <summary>The level's loading waited out, and the gas floored as the car arrives.</summary>
+        public static readonly string[] GasOnArrival = Commands("wait 3", Repeat(6, "drive 1 0", "wait 0.2"));
+
+        public static IEnumerable<string> Repeat(int times, params string[] commands)
+        {
+            return Enumerable.Repeat(commands, times).SelectMany(c => c);
         }
 
         /// <summary>A lane change of about the given metres to the right (negative: left), coasting at full grip: the
@@ -40,15 +48,6 @@ namespace Tests.Game
         public static Chapters.RaceParametrs Race(HostRun host, int chapter, int race)
         {
             return Load<Chapters>(host, "chaptersData.wl").chapters[chapter].races[race];
-        }
-
-        public static int Cash(HostRun host) { return Load<GamePurchaseManager>(host, "purchaserData.wl").GetCash(); }
-
-        /// <summary>The number a screen line shows after "name: " (e.g. "PrizeTotal: $ 3430" gives 3430).</summary>
-        public static int Shown(string screen, string name)
-        {
-            string line = screen.Split('\n').First(l => l.TrimStart().StartsWith(name + ": "));
-            return int.Parse(new string(line.Substring(line.IndexOf(':') + 1).Where(char.IsDigit).ToArray()));
         }
     }
 }

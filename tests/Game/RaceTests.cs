@@ -1,7 +1,6 @@
 // Tests of the race jobs G11-G20: each race is started from the menu as a player would, driven by the
 // car's inputs (drive, swipe) over simulated time, and judged by what the game prints and saves. The
 // player's car starts on the line between the two directions, where the traffic in the lanes passes it by.
-using System.Linq;
 using Xunit;
 using static Tests.Game.HostRun;
 using static Tests.Game.RaceRun;
@@ -14,8 +13,7 @@ namespace Tests.Game
         public void G11_TheTutorialRaceIsSetUpAndLeadsToTheMenu()
         {
             using var host = new HostRun(); // a first launch: no EndTutorial
-            string output = host.Run(Commands("wait 3", Enumerable.Repeat(new[] { "drive 1 0", "wait 0.2" }, 6).SelectMany(c => c),
-                "screen", "wait 24", "wait 5", "screen"));
+            string output = host.Run(Commands(GasOnArrival, "screen", "wait 24", "wait 5", "screen"));
             string[] screens = Screens(output);
             Assert.Contains("Instiate player carAudi_R8", output);
             Assert.Contains("scene Level_02", screens[0]);
@@ -132,7 +130,7 @@ namespace Tests.Game
         {
             using HostRun host = Launched(chapter2: true);
             string output = host.Run(Commands(Start(2, chapter2: true), "wait 1.5", Aside(6), "wait 6",
-                Enumerable.Repeat(new[] { "drive 0 0 1", "wait 2", "drive 1 0", "wait 5" }, 8).SelectMany(c => c), "screen"));
+                Repeat(8, "drive 0 0 1", "wait 2", "drive 1 0", "wait 5"), "screen"));
             Chapters.RaceParametrs race = Race(host, 1, 1);
             Assert.True(output.Split("Delta strength").Length > 5, "rams");
             Assert.Contains("end race bot damage", output);
@@ -157,8 +155,8 @@ namespace Tests.Game
         public void G20_TestDriveDailyBonusPaysForThrownCarsOnceAcrossASecondChance()
         {
             using HostRun host = Launched();
-            string output = host.Run(Commands("wait 5", "click TestDriveOffer", "click WatchTestDrive", "wait 3",
-                Enumerable.Repeat(new[] { "drive 1 0", "wait 0.2" }, 6).SelectMany(c => c), "wait 18", "screen", "click Yes", "drive 1 0", "wait 16", "screen"));
+            string output = host.Run(Commands("wait 5", "click TestDriveOffer", "click WatchTestDrive", GasOnArrival,
+                "wait 18", "screen", "click Yes", "drive 1 0", "wait 16", "screen"));
             string[] screens = Screens(output);
             int first = Shown(screens[0], "DailyCount"), thrown = output.Split("throw a car").Length - 1;
             Assert.Contains("Instiate player carFlipFlop", output);

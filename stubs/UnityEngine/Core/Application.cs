@@ -4,8 +4,7 @@ using System.IO;
 
 namespace UnityEngine
 {
-    public enum RuntimePlatform { WindowsPlayer, OSXPlayer, LinuxPlayer, Android, IPhonePlayer, WindowsEditor, OSXEditor, LinuxEditor }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -21,34 +20,27 @@ namespace UnityEngine
             }
             set { sDataPath = Path.GetFullPath(value); Directory.CreateDirectory(sDataPath); }
         }
-        public static string version { get; set; } = "1.0";
+        public static string version { get; } = "1.0";
         public static bool isPlaying { get; set; } = true;
-        public static bool isMobilePlatform { get { return true; } }
         public static int targetFrameRate { get; set; } = -1;
-        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
         /// <summary>Online by default; the host can switch it to run the offline branch.</summary>
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 
         public static string loadedLevelName { get { return SceneManagement.SceneManager.GetActiveScene().name; } }
-        public static int loadedLevel { get { return SceneManagement.SceneManager.GetActiveScene().buildIndex; } }
         public static void LoadLevel(string name) { Player.RequestLoad(name); }
-        public static void LoadLevel(int index) { Player.RequestLoad(index); }
         public static AsyncOperation LoadLevelAsync(string name) { return Player.RequestLoadAsync(name); }
         public static AsyncOperation LoadLevelAsync(int index) { return Player.RequestLoadAsync(index); }
-        public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
-        public static void Quit() { Player.Quit(); }
     }
 
     public class AsyncOperation : YieldInstruction
     {
-        internal readonly object mScene;
+        internal readonly string mScene;
         float mProgress;
-        public AsyncOperation(object scene) { mScene = scene; }
+        internal AsyncOperation(string scene) { mScene = scene; }
 
         public bool allowSceneActivation { get; set; } = true;
         public float progress { get { return mProgress; } }
         public bool isDone { get; private set; }
-        public int priority { get; set; }
 
         /// <summary>Loading takes a few frames: progress climbs to 0.9 and waits there for allowSceneActivation.</summary>
         internal void Advance() { mProgress = Mathf.Min(0.9f, mProgress + 0.15f); }
@@ -64,10 +56,7 @@ namespace UnityEngine.SceneManagement
         public Scene(string name, int buildIndex) { this.name = name; this.buildIndex = buildIndex; }
         public string name { get; }
         public int buildIndex { get; }
-        public bool IsValid() { return name != null; }
     }
-
-    public enum LoadSceneMode { Single, Additive }
 
     public static class SceneManager
     {
@@ -75,7 +64,5 @@ namespace UnityEngine.SceneManagement
         public static Scene GetActiveScene() { return sActive; }
         public static void LoadScene(string sceneName) { Player.RequestLoad(sceneName); }
         public static void LoadScene(int sceneBuildIndex) { Player.RequestLoad(sceneBuildIndex); }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return Player.RequestLoadAsync(sceneName); }
-        public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return Player.RequestLoadAsync(sceneBuildIndex); }
     }
 }

@@ -3,7 +3,7 @@ using System;
 
 namespace UnityEngine
 {
-    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum LogType { Error, Warning, Log, Exception }
 
     public static class Debug
     {
@@ -13,20 +13,10 @@ namespace UnityEngine
         static string Text(object message) { return message == null ? "Null" : message.ToString(); }
         static string Context(Object context) { return Object.IsAlive(context) ? " (" + context.name + ")" : ""; }
         public static void Log(object message) { Listener(LogType.Log, Text(message)); }
-        public static void Log(object message, Object context) { Listener(LogType.Log, Text(message) + Context(context)); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
-        public static void LogWarning(object message) { Listener(LogType.Warning, Text(message)); }
         public static void LogWarning(object message, Object context) { Listener(LogType.Warning, Text(message) + Context(context)); }
         public static void LogError(object message) { Listener(LogType.Error, Text(message)); }
         public static void LogError(object message, Object context) { Listener(LogType.Error, Text(message) + Context(context)); }
-        public static void LogErrorFormat(string format, params object[] args) { LogError(string.Format(format, args)); }
         public static void LogException(Exception exception) { Listener(LogType.Exception, exception.GetType().Name + ": " + exception.Message + "\n" + exception.StackTrace); }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
         public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void Break() { }
     }
 }

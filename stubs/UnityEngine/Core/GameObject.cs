@@ -16,7 +16,6 @@ namespace UnityEngine
         internal bool mIsAsset;
         Transform mTransform;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
         public GameObject(string name, params Type[] components) : this(name, false)
         {
@@ -32,11 +31,8 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return mTransform; } }
-        internal void SetTransform(Transform t) { mTransform = t; }
-        public GameObject gameObject { get { return this; } }
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
-        public bool isStatic { get; set; }
         public bool activeSelf { get { return mActiveSelf; } }
         public bool active { get { return activeInHierarchy; } set { SetActive(value); } }
         public bool activeInHierarchy
@@ -73,8 +69,7 @@ namespace UnityEngine
             SerializedFields.FillDefaults(c);
             mComponents.Add(c);
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (Type r in new[] { req.m_Type0, req.m_Type1 })
-                    if (r != null && GetComponent(r) == null) AddComponent(r);
+                if (GetComponent(req.m_Type0) == null) AddComponent(req.m_Type0);
             Player.ComponentAdded(c);
             return c;
         }
@@ -86,9 +81,7 @@ namespace UnityEngine
             return null;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component GetComponent(string type) { return mComponents.FirstOrDefault(c => c.GetType().Name == type && IsAlive(c)); }
         public Component[] GetComponents(Type type) { return mComponents.Where(c => type.IsInstanceOfType(c) && IsAlive(c)).ToArray(); }
-        public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
 
         public Component GetComponentInChildren(Type type, bool includeInactive = false)
         {
@@ -118,13 +111,6 @@ namespace UnityEngine
             return null;
         }
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-        public T[] GetComponentsInParent<T>(bool includeInactive = false)
-        {
-            var list = new List<T>();
-            for (Transform t = mTransform; t != null; t = t.mParent)
-                if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
-            return list.ToArray();
-        }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
         public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -144,30 +130,23 @@ namespace UnityEngine
             if (!received && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver! (" + name + ")");
         }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            foreach (Transform t in mTransform.mChildren.ToArray()) t.gameObject.BroadcastMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            SendMessage(methodName, value, options);
-        }
 
         public static GameObject Find(string name)
         {
             if (name.Contains("/"))
             {
                 string[] parts = name.Trim('/').Split('/');
-                foreach (GameObject root in Player.SceneObjects().Where(g => g.transform.parent == null && g.name == parts[0] && g.activeInHierarchy))
+                foreach (GameObject root in Player.SceneObjects().Where(g => g.transform.parent == null && g.name == parts[0]))
                 {
-                    Transform t = root.transform.Find(string.Join("/", parts.Skip(1)));
                     if (parts.Length == 1) return root;
+                    Transform t = root.transform.Find(string.Join("/", parts.Skip(1)));
                     if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
                 }
                 return null;
             }
-            return Player.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
+            return Player.SceneObjects().FirstOrDefault(g => g.name == name);
         }
-        public static GameObject FindGameObjectWithTag(string tag) { return Player.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy); }
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { return Player.SceneObjects().Where(g => g.tag == tag && g.activeInHierarchy).ToArray(); }
+        public static GameObject FindGameObjectWithTag(string tag) { return Player.SceneObjects().FirstOrDefault(g => g.tag == tag); }
     }
 
     /// <summary>Finds the engine's message methods (Update, OnTriggerEnter, a SendMessage name) by reflection.</summary>

@@ -26,7 +26,7 @@ namespace UnityEngine
         static readonly HashSet<Component> sEnabled = new HashSet<Component>();
         static List<MonoBehaviour> sDeferred;
         static SceneEntry sPendingLoad;
-        internal static readonly List<AsyncOperation> sLoads = new List<AsyncOperation>();
+        static readonly List<AsyncOperation> sLoads = new List<AsyncOperation>();
         static float sFixedAccumulator;
 
         /// <summary>Simulated seconds per frame (60 frames a second by default).</summary>
@@ -39,8 +39,6 @@ namespace UnityEngine
             sScenes.RemoveAll(s => s.Name == name || s.Index == buildIndex);
             sScenes.Add(new SceneEntry { Name = name, Index = buildIndex, Build = build });
         }
-        internal static bool HasScene(string name) { return sScenes.Any(s => s.Name == name); }
-        internal static string SceneName(int index) { return sScenes.FirstOrDefault(s => s.Index == index)?.Name; }
         static SceneEntry Entry(object scene)
         {
             SceneEntry e = scene is int i ? sScenes.FirstOrDefault(s => s.Index == i) : sScenes.FirstOrDefault(s => s.Name == (string)scene);
@@ -171,10 +169,10 @@ namespace UnityEngine
             EndOfFrame();
         }
         /// <summary>Runs frames until the given simulated (unscaled) seconds have passed.</summary>
-        public static void Run(float seconds)
+        public static void Run(float seconds, Action afterEachFrame = null)
         {
             float until = Time.unscaledTime + seconds - FrameTime * 0.5f;
-            while (Time.unscaledTime < until && !Quitting) Step();
+            while (Time.unscaledTime < until && !Quitting) { Step(); afterEachFrame?.Invoke(); }
         }
         public static void Quit()
         {
@@ -184,17 +182,12 @@ namespace UnityEngine
 
         static MonoBehaviour[] Behaviours()
         {
-            var list = new List<MonoBehaviour>();
-            foreach (GameObject go in sObjects.ToArray())
-                if (!go.mDestroyed && go.activeInHierarchy)
-                    foreach (Component c in go.mComponents)
-                        if (c is MonoBehaviour mb && mb.mEnabled) list.Add(mb);
-            return list.ToArray();
+            return SceneObjects().SelectMany(go => go.mComponents.OfType<MonoBehaviour>()).Where(mb => mb.mEnabled).ToArray();
         }
         static void ForEach(string message)
         {
             foreach (MonoBehaviour mb in Behaviours())
-                if (Messages.Has(mb.GetType(), message) && mb.isActiveAndEnabled && (mb.mStarted || message == "OnApplicationQuit")) Call(mb, message);
+                if (Messages.Has(mb.GetType(), message) && mb.isActiveAndEnabled && mb.mStarted) Call(mb, message);
         }
         static void RunStarts()
         {
@@ -244,9 +237,10 @@ namespace UnityEngine
             }
         }
 
-        static void Call(Object target, string message)
+        /// <summary>Sends an engine message (Update, OnTriggerEnter...), logging what it throws as Unity does.</summary>
+        internal static void Call(Object target, string message, object arg = null)
         {
-            try { Messages.Call(target, message); }
+            try { Messages.Call(target, message, arg); }
             catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
             catch (Exception e) { Debug.LogException(e); }
         }

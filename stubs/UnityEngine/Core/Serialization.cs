@@ -67,7 +67,7 @@ namespace UnityEngine
 
     internal static class Cloner
     {
-        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation, Transform parent, bool worldSpace)
+        internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation, Transform parent)
         {
             if (!Object.IsAlive(original)) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? (original as Component)?.gameObject;
@@ -94,7 +94,6 @@ namespace UnityEngine
             t.localPosition = src.localPosition; t.localRotation = src.localRotation; t.localScale = src.localScale;
             if (parent != null) t.SetParent(parent, false);
             if (position.HasValue) { t.position = position.Value; t.rotation = rotation.Value; }
-            else if (parent != null && worldSpace) { t.position = src.position; t.rotation = src.rotation; }
 
             if (clone.activeInHierarchy)
                 foreach (var p in pairs)

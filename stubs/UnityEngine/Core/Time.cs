@@ -10,11 +10,7 @@ namespace UnityEngine
         public static float deltaTime { get { return sInFixed ? fixedDeltaTime : sDeltaTime; } }
         public static float unscaledTime { get { return sUnscaledTime; } }
         public static float unscaledDeltaTime { get { return sUnscaledDeltaTime; } }
-        public static float realtimeSinceStartup { get { return sUnscaledTime; } }
-        public static float timeSinceLevelLoad { get { return sTime; } }
-        public static float fixedTime { get { return sFixedTime; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float smoothDeltaTime { get { return sDeltaTime; } }
+        public static float fixedDeltaTime { get; } = 0.02f;
         public static float timeScale { get; set; } = 1f;
         public static int frameCount { get; private set; }
 

@@ -1,5 +1,6 @@
 // Stand-in for the Unity engine (not Unity's code): math types.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -31,21 +32,13 @@ namespace UnityEngine
     {
         Keyframe[] m_Keys;
 
+        /// <summary>No keys; also what the serializer gives an empty curve field (SerializedFields.FillDefaults).</summary>
         public AnimationCurve() { m_Keys = new Keyframe[0]; }
 
-        /// <summary>Copies the keys, ordered by time.</summary>
+        /// <summary>Copies the keys, ordered by time (keys at the same time keep their order).</summary>
         public AnimationCurve(params Keyframe[] keys)
         {
-            m_Keys = keys == null ? new Keyframe[0] : (Keyframe[])keys.Clone();
-            // Stable sort by time.
-            var order = new int[m_Keys.Length];
-            for (int i = 0; i < order.Length; i++) order[i] = i;
-            var times = new float[m_Keys.Length];
-            for (int i = 0; i < times.Length; i++) times[i] = m_Keys[i].time;
-            Array.Sort(order, (p, q) => times[p] != times[q] ? times[p].CompareTo(times[q]) : p.CompareTo(q));
-            var sorted = new Keyframe[m_Keys.Length];
-            for (int i = 0; i < order.Length; i++) sorted[i] = m_Keys[order[i]];
-            m_Keys = sorted;
+            m_Keys = keys == null ? new Keyframe[0] : keys.OrderBy(k => k.time).ToArray();
         }
 
         /// <summary>A copy of the keys; changing it does not change the curve.</summary>

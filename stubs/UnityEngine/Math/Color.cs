@@ -29,7 +29,6 @@ namespace UnityEngine
 
         /// <summary>Scales all four components, alpha included.</summary>
         public static Color operator *(Color c, float d) => new Color(c.r * d, c.g * d, c.b * d, c.a * d);
-        public static Color operator *(float d, Color c) => c * d;
 
         /// <summary>Approximate, like Vector4: true when the RGBA difference is shorter than 1e-5.</summary>
         public static bool operator ==(Color x, Color y)
@@ -52,11 +51,6 @@ namespace UnityEngine
 
         public Color32(byte r, byte g, byte b, byte a) { this.r = r; this.g = g; this.b = b; this.a = a; }
 
-        /// <summary>Each component clamped to 0..1, scaled to 0..255 and rounded.</summary>
-        public static implicit operator Color32(Color c) => new Color32(ToByte(c.r), ToByte(c.g), ToByte(c.b), ToByte(c.a));
-
         public static implicit operator Color(Color32 c) => new Color(c.r / 255f, c.g / 255f, c.b / 255f, c.a / 255f);
-
-        static byte ToByte(float f) => (byte)Math.Round(Mathf.Clamp01(f) * 255f, MidpointRounding.AwayFromZero);
     }
 }

@@ -14,8 +14,5 @@ namespace UnityEngine
 
         public Vector3 origin => m_Origin;
         public Vector3 direction => m_Direction;
-
-        /// <summary>The point distance units along the ray.</summary>
-        public Vector3 GetPoint(float distance) => m_Origin + m_Direction * distance;
     }
 }

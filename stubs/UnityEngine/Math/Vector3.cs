@@ -16,7 +16,6 @@ namespace UnityEngine
         public static Vector3 one => new Vector3(1f, 1f, 1f);
         public static Vector3 up => new Vector3(0f, 1f, 0f);
         public static Vector3 down => new Vector3(0f, -1f, 0f);
-        public static Vector3 left => new Vector3(-1f, 0f, 0f);
         public static Vector3 right => new Vector3(1f, 0f, 0f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
         public static Vector3 back => new Vector3(0f, 0f, -1f);
@@ -82,15 +81,6 @@ namespace UnityEngine
             double theta = angle * t;
             Vector3 dir = da * (float)Math.Cos(theta) + Cross(axis, da) * (float)Math.Sin(theta);
             return dir * (lenA + (lenB - lenA) * t);
-        }
-
-        /// <summary>Moves current towards target by at most maxDistanceDelta, never overshooting.</summary>
-        public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
-        {
-            Vector3 d = target - current;
-            float dist = d.magnitude;
-            if (dist <= maxDistanceDelta || dist == 0f) return target;
-            return current + d / dist * maxDistanceDelta;
         }
 
         /// <summary>Copy of the vector with its length limited to maxLength.</summary>

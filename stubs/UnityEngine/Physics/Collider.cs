@@ -6,9 +6,8 @@ namespace UnityEngine
     /// <summary>A collider; every kind is tested as the oriented box its Shape gives (in its transform's space).</summary>
     public class Collider : Component
     {
-        bool m_Enabled = true, m_IsTrigger;
+        bool m_IsTrigger;
 
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public bool isTrigger { get { return m_IsTrigger; } set { m_IsTrigger = value; } }
         /// <summary>The Rigidbody on this object or the nearest parent that has one.</summary>
         public Rigidbody attachedRigidbody
@@ -68,7 +67,6 @@ namespace UnityEngine
         public Vector3 relativeVelocity { get; }
         /// <summary>The other's Rigidbody's transform if it has one, else its collider's.</summary>
         public Transform transform { get { return rigidbody != null ? rigidbody.transform : collider?.transform; } }
-        public GameObject gameObject { get { return transform?.gameObject; } }
     }
 
     /// <summary>An oriented box in world space: center, unit axes, half extents.</summary>
@@ -101,10 +99,10 @@ namespace UnityEngine
         }
 
         /// <summary>Slab test along a unit direction; false when the origin is inside (as Unity's raycasts).</summary>
-        public bool Ray(Vector3 o, Vector3 dir, out float distance, out Vector3 normal)
+        public bool Ray(Vector3 o, Vector3 dir, out float distance)
         {
             float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
-            distance = 0; normal = Vector3.zero;
+            distance = 0;
             Vector3 p = o - c;
             for (int i = 0; i < 3; i++)
             {
@@ -113,7 +111,7 @@ namespace UnityEngine
                 if (Math.Abs(f) < 1e-9f) { if (Math.Abs(e) > half) return false; continue; }
                 float t1 = (-half - e) / f, t2 = (half - e) / f;
                 if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
-                if (t1 > tmin) { tmin = t1; normal = f > 0 ? -ax : ax; }
+                if (t1 > tmin) tmin = t1;
                 if (t2 < tmax) tmax = t2;
                 if (tmin > tmax) return false;
             }

@@ -2,7 +2,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -13,15 +12,14 @@ namespace UnityEngine
     /// </summary>
     public static class Physics
     {
-        public const int DefaultRaycastLayers = ~(1 << 2), AllLayers = -1;
-        public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-        public static bool queriesHitTriggers { get; set; } = true;
+        public const int DefaultRaycastLayers = ~(1 << 2);
+        public static Vector3 gravity { get; } = new Vector3(0f, -9.81f, 0f);
 
         sealed class Contact { public Collider a, b; public bool trigger, seen; }
         static readonly Dictionary<(int, int), Contact> sContacts = new Dictionary<(int, int), Contact>();
 
         // ---- raycasts ----
-        /// <summary>The nearest collider box the ray enters within maxDistance, on a layer in layerMask.</summary>
+        /// <summary>The nearest collider box (triggers too) the ray enters within maxDistance, on a layer in layerMask.</summary>
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers)
         {
             hitInfo = default;
@@ -33,10 +31,10 @@ namespace UnityEngine
             {
                 if ((layerMask & (1 << go.layer)) == 0) continue;
                 foreach (Component c in go.mComponents)
-                    if (c is Collider col && Object.IsAlive(col) && col.enabled && (queriesHitTriggers || !col.isTrigger)
-                        && col.WorldBox().Ray(origin, dir, out float d, out Vector3 normal) && d <= maxDistance && (!found || d < hitInfo.distance))
+                    if (c is Collider col && Object.IsAlive(col)
+                        && col.WorldBox().Ray(origin, dir, out float d) && d <= maxDistance && (!found || d < hitInfo.distance))
                     {
-                        hitInfo = new RaycastHit(origin + dir * d, normal, d, col);
+                        hitInfo = new RaycastHit(d, col);
                         found = true;
                     }
             }
@@ -58,7 +56,7 @@ namespace UnityEngine
                 {
                     if (!Object.IsAlive(c)) continue;
                     if (c is Rigidbody rb) bodies.Add(rb);
-                    else if (c is Collider col && col.enabled) cols.Add(col);
+                    else if (c is Collider col) cols.Add(col);
                     else if (c is ConstantForce cf && cf.enabled) forces.Add(cf);
                 }
             foreach (ConstantForce cf in forces) cf.Apply();
@@ -144,35 +142,24 @@ namespace UnityEngine
         {
             if (!Object.IsAlive(go) || !go.activeInHierarchy) return;
             foreach (MonoBehaviour mb in go.mComponents.OfType<MonoBehaviour>().ToArray())
-            {
-                if (!Object.IsAlive(mb) || !Messages.Has(mb.GetType(), message)) continue;
-                try { Messages.Call(mb, message, arg); }
-                catch (TargetInvocationException e) { Debug.LogException(e.InnerException ?? e); }
-                catch (Exception e) { Debug.LogException(e); }
-            }
+                if (Object.IsAlive(mb)) Player.Call(mb, message, arg);
         }
     }
 
     public struct RaycastHit
     {
-        Vector3 m_Point, m_Normal;
         float m_Distance;
         Collider m_Collider;
 
-        internal RaycastHit(Vector3 point, Vector3 normal, float distance, Collider collider)
-        {
-            m_Point = point; m_Normal = normal; m_Distance = distance; m_Collider = collider;
-        }
-        public Vector3 point { get { return m_Point; } set { m_Point = value; } }
-        public Vector3 normal { get { return m_Normal; } set { m_Normal = value; } }
-        public float distance { get { return m_Distance; } set { m_Distance = value; } }
+        internal RaycastHit(float distance, Collider collider) { m_Distance = distance; m_Collider = collider; }
+        public float distance { get { return m_Distance; } }
         public Collider collider { get { return m_Collider; } }
         public Rigidbody rigidbody { get { return m_Collider != null ? m_Collider.attachedRigidbody : null; } }
         /// <summary>The hit Rigidbody's transform if there is one, else the collider's.</summary>
         public Transform transform { get { Rigidbody rb = rigidbody; return rb != null ? rb.transform : m_Collider?.transform; } }
     }
 
-    /// <summary>A bit per layer (GameObject.layer). Layer names: Unity's built-in ones plus those the host sets.</summary>
+    /// <summary>A bit per layer (GameObject.layer). Layer names: Unity's built-in ones.</summary>
     [Serializable]
     public struct LayerMask
     {
@@ -180,13 +167,9 @@ namespace UnityEngine
         static readonly string[] sNames = new string[32];
         static LayerMask() { sNames[0] = "Default"; sNames[1] = "TransparentFX"; sNames[2] = "Ignore Raycast"; sNames[4] = "Water"; sNames[5] = "UI"; }
 
-        public int value { get { return m_Mask; } set { m_Mask = value; } }
         public static implicit operator int(LayerMask mask) { return mask.m_Mask; }
         public static implicit operator LayerMask(int value) { return new LayerMask { m_Mask = value }; }
 
-        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? sNames[layer] ?? "" : ""; }
         public static int NameToLayer(string layerName) { return string.IsNullOrEmpty(layerName) ? -1 : Array.IndexOf(sNames, layerName); }
-        /// <summary>For the host: names a user layer (8 to 31 in Unity; any 0 to 31 here).</summary>
-        public static void SetLayerName(int layer, string layerName) { sNames[layer] = layerName; }
     }
 }

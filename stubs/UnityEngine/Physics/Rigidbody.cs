@@ -3,14 +3,13 @@ using System;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+    public enum ForceMode { Force = 0, Acceleration = 5 }
 
     [Flags]
     public enum RigidbodyConstraints
     {
         None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-        FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezeAll = 126
     }
 
     /// <summary>A body moved by its velocity each fixed step (see Physics.Simulate); no inertia tensor, no friction.</summary>
@@ -20,7 +19,7 @@ namespace UnityEngine
         bool m_UseGravity = true, m_IsKinematic;
         RigidbodyConstraints m_Constraints;
         [NonSerialized] internal Vector3 mVelocity, mAngularVelocity;
-        [NonSerialized] Vector3 mAcceleration, mVelocityChange;
+        [NonSerialized] Vector3 mAcceleration;
         [NonSerialized] bool mSleeping;
 
         /// <summary>Setting a non-zero value wakes the body.</summary>
@@ -29,31 +28,22 @@ namespace UnityEngine
         public Vector3 angularVelocity { get { return mAngularVelocity; } set { mAngularVelocity = value; if (value != Vector3.zero) mSleeping = false; } }
         public float mass { get { return m_Mass; } set { m_Mass = Math.Max(value, 1e-7f); } }
         public float drag { get { return m_Drag; } set { m_Drag = Math.Max(value, 0f); } }
-        public float angularDrag { get { return m_AngularDrag; } set { m_AngularDrag = Math.Max(value, 0f); } }
         public bool useGravity { get { return m_UseGravity; } set { m_UseGravity = value; } }
         public bool isKinematic { get { return m_IsKinematic; } set { m_IsKinematic = value; } }
         public RigidbodyConstraints constraints { get { return m_Constraints; } set { m_Constraints = value; } }
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
+        public Vector3 position { get { return transform.position; } }
 
         /// <summary>Taken into the velocity at the next fixed step; a non-zero force wakes the body.</summary>
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
-            switch (mode)
-            {
-                case ForceMode.Force: mAcceleration += force / m_Mass; break;
-                case ForceMode.Acceleration: mAcceleration += force; break;
-                case ForceMode.Impulse: mVelocityChange += force / m_Mass; break;
-                default: mVelocityChange += force; break;
-            }
+            mAcceleration += mode == ForceMode.Force ? force / m_Mass : force;
             if (force != Vector3.zero) mSleeping = false;
         }
         public void AddForce(float x, float y, float z, ForceMode mode = ForceMode.Force) { AddForce(new Vector3(x, y, z), mode); }
 
         /// <summary>Stops the body and leaves it unsimulated until WakeUp, a non-zero force or a non-zero velocity.</summary>
-        public void Sleep() { mSleeping = true; mVelocity = mAngularVelocity = mAcceleration = mVelocityChange = Vector3.zero; }
+        public void Sleep() { mSleeping = true; mVelocity = mAngularVelocity = mAcceleration = Vector3.zero; }
         public void WakeUp() { mSleeping = false; }
-        public bool IsSleeping() { return mSleeping; }
 
         internal bool Simulated { get { return !m_IsKinematic && !mSleeping; } }
         internal bool Frozen(RigidbodyConstraints c) { return (m_Constraints & c) != 0; }
@@ -68,10 +58,10 @@ namespace UnityEngine
         /// <summary>Forces and gravity into velocity, then drag and constraints, then the move.</summary>
         internal void Integrate(float dt)
         {
-            Vector3 acc = mAcceleration, dv = mVelocityChange;
-            mAcceleration = mVelocityChange = Vector3.zero;
+            Vector3 acc = mAcceleration;
+            mAcceleration = Vector3.zero;
             if (!Simulated) return;
-            Vector3 v = mVelocity + dv + acc * dt;
+            Vector3 v = mVelocity + acc * dt;
             if (m_UseGravity) v += Physics.gravity * dt;
             mVelocity = v = FreezeMove(v * Mathf.Clamp01(1f - m_Drag * dt));
             Quaternion r = transform.rotation;
@@ -83,9 +73,8 @@ namespace UnityEngine
             transform.position += v * dt;
             float rate = w.magnitude;
             if (rate <= 0f) return;
-            Quaternion q = Quaternion.AngleAxis(rate * dt * Mathf.Rad2Deg, w) * r;
-            float len = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w); // keep it unit length over many steps
-            transform.rotation = new Quaternion(q.x / len, q.y / len, q.z / len, q.w / len);
+            // renormalised to keep it unit length over many steps
+            transform.rotation = Quaternion.Normalized(Quaternion.AngleAxis(rate * dt * Mathf.Rad2Deg, w) * r);
         }
     }
 

@@ -16,7 +16,6 @@ namespace UnityEngine
         CameraClearFlags m_ClearFlags = CameraClearFlags.Skybox;
         Color m_BackgroundColor = new Color(49 / 255f, 77 / 255f, 121 / 255f, 0f);
         RenderingPath m_RenderingPath = RenderingPath.UsePlayerSettings;
-        RenderTexture m_TargetTexture;
 
         /// <summary>The first enabled camera on an active object tagged "MainCamera" (in creation order), or null.</summary>
         public static Camera main
@@ -28,16 +27,13 @@ namespace UnityEngine
         public float fieldOfView { get { return m_FieldOfView; } set { m_FieldOfView = value; } }
         public float nearClipPlane { get { return m_NearClipPlane; } set { m_NearClipPlane = value; } }
         public float farClipPlane { get { return m_FarClipPlane; } set { m_FarClipPlane = value; } }
-        /// <summary>Width over height: the screen's (or the target texture's) unless set.</summary>
-        public float aspect { get { return m_Aspect > 0 ? m_Aspect : (float)PixelWidth / PixelHeight; } set { m_Aspect = value; } }
+        /// <summary>Width over height: the screen's unless set.</summary>
+        public float aspect { get { return m_Aspect > 0 ? m_Aspect : (float)Screen.width / Screen.height; } set { m_Aspect = value; } }
         public float depth { get { return m_Depth; } set { m_Depth = value; } }
         public int cullingMask { get { return m_CullingMask; } set { m_CullingMask = value; } }
         public CameraClearFlags clearFlags { get { return m_ClearFlags; } set { m_ClearFlags = value; } }
         public Color backgroundColor { get { return m_BackgroundColor; } set { m_BackgroundColor = value; } }
         public RenderingPath renderingPath { get { return m_RenderingPath; } set { m_RenderingPath = value; } }
-        public RenderTexture targetTexture { get { return m_TargetTexture; } set { m_TargetTexture = value; } }
-        int PixelWidth { get { return m_TargetTexture != null ? m_TargetTexture.width : Screen.width; } }
-        int PixelHeight { get { return m_TargetTexture != null ? m_TargetTexture.height : Screen.height; } }
 
         /// <summary>x, y 0..1 across the view (0,0 bottom left), z the distance along the camera's forward
         /// (behind the camera z is negative and x, y mirror, as Unity's projection gives).</summary>
@@ -51,12 +47,11 @@ namespace UnityEngine
         public Vector3 WorldToScreenPoint(Vector3 position)
         {
             Vector3 v = WorldToViewportPoint(position);
-            return new Vector3(v.x * PixelWidth, v.y * PixelHeight, v.z);
+            return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
         }
 
         /// <summary>Renders nothing; reports success.</summary>
         public bool RenderToCubemap(RenderTexture cubemap, int faceMask) { return true; }
         public void SetReplacementShader(Shader shader, string replacementTag) { }
-        public void ResetReplacementShader() { }
     }
 }

@@ -6,24 +6,21 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        bool m_Enabled = true;
         Material[] m_Materials = new Material[0];
         [NonSerialized] HashSet<Material> mOwn = new HashSet<Material>();
 
-        public bool enabled { get { return m_Enabled; } set { m_Enabled = value; } }
         public Material sharedMaterial
         {
             get { return m_Materials.Length > 0 ? m_Materials[0] : null; }
             set { if (m_Materials.Length == 0) m_Materials = new Material[1]; m_Materials[0] = value; }
         }
-        public Material[] sharedMaterials { get { return (Material[])m_Materials.Clone(); } set { m_Materials = (Material[])(value ?? new Material[0]).Clone(); } }
         /// <summary>This renderer's own copy of its first material, made on first use (as in Unity).</summary>
         public Material material { get { Own(0); return sharedMaterial; } set { sharedMaterial = value; } }
         /// <summary>This renderer's own copies of all its materials, made on first use; setting replaces them.</summary>
         public Material[] materials
         {
-            get { for (int i = 0; i < m_Materials.Length; i++) Own(i); return sharedMaterials; }
-            set { sharedMaterials = value; }
+            get { for (int i = 0; i < m_Materials.Length; i++) Own(i); return (Material[])m_Materials.Clone(); }
+            set { m_Materials = (Material[])(value ?? new Material[0]).Clone(); }
         }
         void Own(int i)
         {

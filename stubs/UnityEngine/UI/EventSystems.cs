@@ -6,14 +6,6 @@ namespace UnityEngine.EventSystems
         public virtual bool IsActive() { return isActiveAndEnabled; }
     }
 
-    public interface IEventSystemHandler { }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
-
-    public class BaseEventData { }
-
-    public class PointerEventData : BaseEventData
-    {
-        public enum InputButton { Left, Right, Middle }
-        public InputButton button { get; set; }
-    }
+    /// <summary>A pointer event's data: Button.OnPointerClick takes one (the host passes null).</summary>
+    public class PointerEventData { }
 }

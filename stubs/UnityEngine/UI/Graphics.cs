@@ -8,22 +8,19 @@ namespace UnityEngine.UI
     public abstract class Graphic : UIBehaviour
     {
         [SerializeField] Color m_Color = Color.white;
-        [SerializeField] bool m_RaycastTarget = true;
 
         public virtual Color color { get { return m_Color; } set { m_Color = value; } }
-        public virtual bool raycastTarget { get { return m_RaycastTarget; } set { m_RaycastTarget = value; } }
         public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
     public class Text : Graphic
     {
+        const int kFontSize = 14;
         [SerializeField] string m_Text = "";
-        [SerializeField] int m_FontSize = 14;
 
         public virtual string text { get { return m_Text; } set { m_Text = value ?? ""; } }
-        public int fontSize { get { return m_FontSize; } set { m_FontSize = value; } }
-        /// <summary>An estimate, not a layout: the longest line's characters times half the font size.</summary>
-        public float preferredWidth { get { return m_Text.Split('\n').Max(l => l.Length) * m_FontSize * 0.5f; } }
+        /// <summary>An estimate, not a layout: the longest line's characters times half the font size (14).</summary>
+        public float preferredWidth { get { return m_Text.Split('\n').Max(l => l.Length) * kFontSize * 0.5f; } }
     }
 
     public class Image : Graphic

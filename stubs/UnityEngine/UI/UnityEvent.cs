@@ -8,9 +8,8 @@ using System.Reflection;
 namespace UnityEngine.Events
 {
     public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
 
-    public enum PersistentListenerMode { EventDefined, Void, Object, Int, Float, String, Bool }
+    internal enum PersistentListenerMode { EventDefined, Void, Int, Bool }
 
     /// <summary>One scene-wired call: a public method on a target, with the event's arguments or one fixed argument.</summary>
     [Serializable]
@@ -19,10 +18,7 @@ namespace UnityEngine.Events
         internal Object target;
         internal string methodName;
         internal PersistentListenerMode mode;
-        internal Object objectArgument;
         internal int intArgument;
-        internal float floatArgument;
-        internal string stringArgument;
         internal bool boolArgument;
         [NonSerialized] MethodInfo mMethod;
 
@@ -33,22 +29,19 @@ namespace UnityEngine.Events
                 case PersistentListenerMode.EventDefined: return eventTypes;
                 case PersistentListenerMode.Void: return Type.EmptyTypes;
                 case PersistentListenerMode.Int: return new[] { typeof(int) };
-                case PersistentListenerMode.Float: return new[] { typeof(float) };
-                case PersistentListenerMode.String: return new[] { typeof(string) };
-                case PersistentListenerMode.Bool: return new[] { typeof(bool) };
-                default: return new[] { objectArgument != null ? objectArgument.GetType() : typeof(Object) };
+                default: return new[] { typeof(bool) };
             }
         }
 
-        /// <summary>The public instance method of that name whose parameters take these types (null if none).</summary>
-        internal static MethodInfo Find(Type type, string name, Type[] args, bool exact)
+        /// <summary>The public instance method of that name with exactly these parameter types (null if none).</summary>
+        internal static MethodInfo Find(Type type, string name, Type[] args)
         {
             return type.GetMethods(BindingFlags.Instance | BindingFlags.Public).FirstOrDefault(m =>
             {
                 ParameterInfo[] ps = m.GetParameters();
                 if (m.Name != name || m.IsGenericMethodDefinition || ps.Length != args.Length) return false;
                 for (int i = 0; i < ps.Length; i++)
-                    if (exact ? ps[i].ParameterType != args[i] : !ps[i].ParameterType.IsAssignableFrom(args[i])) return false;
+                    if (ps[i].ParameterType != args[i]) return false;
                 return true;
             });
         }
@@ -57,7 +50,7 @@ namespace UnityEngine.Events
         {
             if (!Object.IsAlive(target)) return;
             if (mMethod == null || !mMethod.DeclaringType.IsInstanceOfType(target))
-                mMethod = Find(target.GetType(), methodName, Parameters(eventTypes), mode != PersistentListenerMode.Object);
+                mMethod = Find(target.GetType(), methodName, Parameters(eventTypes));
             if (mMethod == null) { Debug.LogError("Missing method " + methodName + " on " + target); return; }
             object[] args;
             switch (mode)
@@ -65,10 +58,7 @@ namespace UnityEngine.Events
                 case PersistentListenerMode.EventDefined: args = eventArgs; break;
                 case PersistentListenerMode.Void: args = null; break;
                 case PersistentListenerMode.Int: args = new object[] { intArgument }; break;
-                case PersistentListenerMode.Float: args = new object[] { floatArgument }; break;
-                case PersistentListenerMode.String: args = new object[] { stringArgument }; break;
-                case PersistentListenerMode.Bool: args = new object[] { boolArgument }; break;
-                default: args = new object[] { Object.IsAlive(objectArgument) ? objectArgument : null }; break;
+                default: args = new object[] { boolArgument }; break;
             }
             Player.Invoke(mMethod, target, args);
         }
@@ -78,64 +68,55 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         List<PersistentCall> m_PersistentCalls = new List<PersistentCall>();
-        [NonSerialized] readonly List<Delegate> mCalls = new List<Delegate>();
 
         /// <summary>The types of the event's own arguments.</summary>
         internal abstract Type[] EventTypes { get; }
-
-        public int GetPersistentEventCount() { return m_PersistentCalls.Count; }
-        public Object GetPersistentTarget(int index) { return m_PersistentCalls[index].target; }
-        public string GetPersistentMethodName(int index) { return m_PersistentCalls[index].methodName; }
-        public void RemoveAllListeners() { mCalls.Clear(); }
 
         /// <summary>Scene wiring (the inspector's list): calls target's public method methodName when invoked, passing
         /// the event's arguments if the method takes them, else nothing. Instantiate copies it, target remapped.</summary>
         public void AddPersistentListener(Object target, string methodName)
         {
-            bool dynamic = EventTypes.Length > 0 && target != null && PersistentCall.Find(target.GetType(), methodName, EventTypes, true) != null;
+            bool dynamic = EventTypes.Length > 0 && target != null && PersistentCall.Find(target.GetType(), methodName, EventTypes) != null;
             Add(new PersistentCall { target = target, methodName = methodName, mode = dynamic ? PersistentListenerMode.EventDefined : PersistentListenerMode.Void });
         }
-        /// <summary>Scene wiring with a fixed argument, as the inspector's static parameter.</summary>
+        /// <summary>Scene wiring with a fixed int or bool argument, as the inspector's static parameter.</summary>
         public void AddPersistentListener(Object target, string methodName, int argument) { Add(new PersistentCall { target = target, methodName = methodName, mode = PersistentListenerMode.Int, intArgument = argument }); }
-        public void AddPersistentListener(Object target, string methodName, float argument) { Add(new PersistentCall { target = target, methodName = methodName, mode = PersistentListenerMode.Float, floatArgument = argument }); }
-        public void AddPersistentListener(Object target, string methodName, string argument) { Add(new PersistentCall { target = target, methodName = methodName, mode = PersistentListenerMode.String, stringArgument = argument }); }
         public void AddPersistentListener(Object target, string methodName, bool argument) { Add(new PersistentCall { target = target, methodName = methodName, mode = PersistentListenerMode.Bool, boolArgument = argument }); }
-        public void AddPersistentListener(Object target, string methodName, Object argument) { Add(new PersistentCall { target = target, methodName = methodName, mode = PersistentListenerMode.Object, objectArgument = argument }); }
 
         void Add(PersistentCall call)
         {
             if (!Object.IsAlive(call.target)) throw new ArgumentNullException("target");
-            if (PersistentCall.Find(call.target.GetType(), call.methodName, call.Parameters(EventTypes), call.mode != PersistentListenerMode.Object) == null)
+            if (PersistentCall.Find(call.target.GetType(), call.methodName, call.Parameters(EventTypes)) == null)
                 throw new ArgumentException("No public method " + call.methodName + "(" + string.Join(", ", call.Parameters(EventTypes).Select(t => t.Name)) + ") on " + call.target.GetType().Name);
             m_PersistentCalls.Add(call);
         }
 
-        internal void AddCall(Delegate call) { if (call != null) mCalls.Add(call); }
-        internal void RemoveCall(Delegate call) { mCalls.RemoveAll(c => c.Equals(call)); }
-
-        /// <summary>The persistent calls first, then the runtime listeners, as in Unity.</summary>
-        internal void InvokeAll(object[] args, Action<Delegate> runtime)
+        internal void InvokePersistent(object[] args)
         {
             foreach (PersistentCall p in m_PersistentCalls.ToArray()) p.Invoke(args, EventTypes);
-            foreach (Delegate d in mCalls.ToArray()) runtime(d);
         }
     }
 
     [Serializable]
     public class UnityEvent : UnityEventBase
     {
+        [NonSerialized] readonly List<UnityAction> mCalls = new List<UnityAction>();
+
         internal override Type[] EventTypes { get { return Type.EmptyTypes; } }
-        public void AddListener(UnityAction call) { AddCall(call); }
-        public void RemoveListener(UnityAction call) { RemoveCall(call); }
-        public void Invoke() { InvokeAll(null, d => ((UnityAction)d)()); }
+        public void AddListener(UnityAction call) { if (call != null) mCalls.Add(call); }
+        /// <summary>The persistent calls first, then the runtime listeners, as in Unity.</summary>
+        public void Invoke()
+        {
+            InvokePersistent(null);
+            foreach (UnityAction call in mCalls.ToArray()) call();
+        }
     }
 
+    /// <summary>With an argument: only persistent (scene-wired) calls, which is all its callers add.</summary>
     [Serializable]
     public class UnityEvent<T0> : UnityEventBase
     {
         internal override Type[] EventTypes { get { return new[] { typeof(T0) }; } }
-        public void AddListener(UnityAction<T0> call) { AddCall(call); }
-        public void RemoveListener(UnityAction<T0> call) { RemoveCall(call); }
-        public void Invoke(T0 arg0) { InvokeAll(new object[] { arg0 }, d => ((UnityAction<T0>)d)(arg0)); }
+        public void Invoke(T0 arg0) { InvokePersistent(new object[] { arg0 }); }
     }
 }
