@@ -405,6 +405,9 @@ namespace Cinemachine
 
                 if (virtualCamera == mActiveVirtualCameras[0])
                 {
+                    // A running blend is dropped, so the next frame cuts to the new top.
+                    mActiveBlend = null;
+
                     // transition to target
                     if (virtualCamera.EmbeddedCamera != null)
                     {
@@ -452,8 +455,9 @@ namespace Cinemachine
                 }
             }
 
-            // if there was an internal camera, turn it off since the camera is gone.This means no transition - the new top one takes effect
-            if (virtualCamera.EmbeddedCamera != null && virtualCamera.EmbeddedCamera == CameraInstance)
+            // The output goes to the new top camera when the top one is removed, or when the removed
+            // camera's internal camera was live. This means no transition - the new top one takes effect
+            if (wasTopCamera || (virtualCamera.EmbeddedCamera != null && virtualCamera.EmbeddedCamera == CameraInstance))
             {
                 if (mActiveVirtualCameras.Count > 0)
                 {

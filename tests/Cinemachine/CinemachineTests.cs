@@ -107,6 +107,12 @@ namespace Tests
             Assert.False(mCam.isActiveAndEnabled);
             Near(close.transform.position, close.EmbeddedCamera.transform.position);
 
+            var top = VCam("Top", 0, Vector3.zero); // none of its own: the Unity camera takes over, and hands back
+            Assert.Same(mCam, Core.ActiveCamera);
+            top.gameObject.SetActive(false);
+            Assert.Same(close.EmbeddedCamera, Core.ActiveCamera);
+            Assert.True(close.EmbeddedCamera.isActiveAndEnabled);
+
             close.gameObject.SetActive(false);
             Assert.Same(mCam, Core.ActiveCamera);
             Assert.True(mCam.isActiveAndEnabled);
@@ -141,16 +147,17 @@ namespace Tests
             var a = VCam("A", 1, Vector3.zero);
             Player.Run(1.2f);
             var c = VCam("C", 0, new Vector3(0f, 0f, 10f), vc => vc.AutoAddToPriorityStack = false);
-            Core.AddVirtualCameraWithNoBlend(c);
-            Player.Step();
-            Near(c.transform.position, mCam.transform.position);
-            Core.RemoveVirtualCamerNoBlend(c);
-            Player.Step();
-            Near(a.transform.position, mCam.transform.position);
-
             Core.AddVirtualCameraWithExplicitBlend(c, new FromToVirtualCameraBlend(a, c, Linear(2f)));
             Player.Run(1f);
             Near(new Vector3(0f, 0f, 5f), mCam.transform.position, 0.05f);
+
+            var d = VCam("D", 0, new Vector3(10f, 0f, 0f), vc => vc.AutoAddToPriorityStack = false);
+            Core.AddVirtualCameraWithNoBlend(d); // cuts, mid-blend too
+            Player.Step();
+            Near(d.transform.position, mCam.transform.position);
+            Core.RemoveVirtualCamerNoBlend(d);
+            Player.Step();
+            Near(c.transform.position, mCam.transform.position);
         }
 
         [Fact]
