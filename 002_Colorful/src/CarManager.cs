@@ -132,7 +132,8 @@ public class CarManager
         {
             GetTimeToCompleteUpgrade();
             float value = defValue;
-            value *= upgradeMultiplier[Mathf.Clamp(countUpgrade-1, 0, 2)];
+            if (countUpgrade > 0)
+                value *= upgradeMultiplier[Mathf.Clamp(countUpgrade-1, 0, 2)];
             return value;
         }
         

@@ -42,6 +42,11 @@ public class DailyMissionController : MonoBehaviour
         CarManager.Instance.currentCar = saveCar;
     }
 
+    void OnDestroy()
+    {
+        CarManager.Instance.currentCar = saveCar;
+    }
+
     private void OnRestart()
     {
         timeToEnd += 15;

@@ -78,6 +78,7 @@ public class GameManager : MonoBehaviour
         onRestart = null;
         endRace = false;
         crash = false;
+        useJump = false;
         QualityManager.Instance.NullDelegate();
         Debug.Log("Exit gameplay gamemanager");
     }

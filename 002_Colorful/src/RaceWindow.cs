@@ -30,6 +30,9 @@ public class RaceWindow : MonoBehaviour
     {
         backgroundImage.sprite = spritesMode[(int)Chapters.Instance.GetCurrentRace().mode];
 
+        stars1.SetActive(false);
+        stars2.SetActive(false);
+        stars3.SetActive(false);
         if (Chapters.Instance.GetCurrentRace().stars == 1)
         {
             stars1.SetActive(true);

@@ -161,6 +161,7 @@ public class UIChangeCar : MonoBehaviour
         }
         
         buyClassCarIAP2.productID = buyClassCarIAP.productID;
+        buyClassCarIAP.priceText.text = buyClassCarIAP2.priceText.text = UM_InAppPurchaseManager.GetProductById(buyClassCarIAP.productID).LocalizedPrice;
 
         int count = 0;
         for (int i = 0; i < allCars.Length; i++)
@@ -212,11 +213,11 @@ public class UIChangeCar : MonoBehaviour
 
     private void LeftSwipe()
     {
-        ChangeClassCars(Mathf.Clamp((int)currentClass - 1, 0, 5));
+        ChangeClassCars(Mathf.Clamp((int)currentClass - 1, 0, 4));
     }
     private void RightSwipe()
     {
-        ChangeClassCars(Mathf.Clamp((int)currentClass + 1, 0, 5));
+        ChangeClassCars(Mathf.Clamp((int)currentClass + 1, 0, 4));
     }
 
 

@@ -48,6 +48,7 @@ public class UIUpgradeCarPart : MonoBehaviour
             completedImg.SetActive(false);
             countText.color = Color.white;
             priceText.text = "$ " + GetSpecs().GetPrice();
+            upgraded = GetSpecs().upgradeRun;
             if (GetSpecs().upgradeRun)
                 upgradedImg.SetActive(true);
             else

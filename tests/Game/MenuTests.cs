@@ -69,14 +69,15 @@ namespace Tests.Game
         public void G4_UpgradeCountsDownCompletesAndSkipsByVideo()
         {
             using HostRun host = Launched();
-            string[] screens = Screens(host.Run("wait 5", "click Tuning", "click UpgradeTab", "click Speed", "click BuySpeed", "wait 1",
-                "click Speed", "wait 1", "screen", "click Torque", "click BuyTorque", "wait 1", "click Torque", "click SkipTorque", "wait 1",
-                "click Torque", "screen"));
-            Assert.Matches(@"SpeedTime: [34]\d", screens[0]); // of 45 s, in real time
-            Assert.Contains("SpeedCount: 0/3", screens[0]);
-            Assert.Contains("TorqueCount: 1/3", screens[1]);
-            Assert.Contains("TorquePrice: $ 2000", screens[1]);
-            Assert.Contains("Cash: 1000", screens[1]);
+            string[] screens = Screens(host.Run("wait 5", "screen", "click Tuning", "click UpgradeTab", "click Speed", "click BuySpeed",
+                "wait 1", "click Speed", "wait 1", "screen", "click Torque", "click BuyTorque", "wait 1", "click Torque", "click SkipTorque",
+                "wait 1", "click Torque", "screen", "click TuningBack", "wait 1", "screen"));
+            Assert.Matches(@"SpeedTime: [34]\d", screens[1]); // of 45 s, in real time
+            Assert.Contains("SpeedCount: 0/3", screens[1]);
+            Assert.Contains("TorqueCount: 1/3", screens[2]);
+            Assert.Contains("TorquePrice: $ 2000", screens[2]);
+            Assert.Contains("Cash: 1000", screens[2]);
+            Assert.True(string.CompareOrdinal(Value(screens[3], "TorqueStat"), Value(screens[0], "TorqueStat")) > 0); // the garage's bar
 
             CarManager cars = Load<CarManager>(host, "carData.wl"); // an hour later
             FieldInfo start = typeof(CarManager.Spec).GetField("timeStartUpgarde", BindingFlags.Instance | BindingFlags.NonPublic);
@@ -171,9 +172,10 @@ namespace Tests.Game
             var wallet = new GamePurchaseManager { boughtID = new List<int>() };
             typeof(GamePurchaseManager).GetField("nitro", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wallet, 2);
             Save(host, "purchaserData.wl", wallet);
-            string[] screens = Screens(host.Run("wait 5", "screen", "click WatchForNitro", "click Tuning", "click NeonsTab", "wait 1",
-                "click NextNeons", "wait 1", "click BuyNeon12", "screen", "click WatchForCash", "click BuyNeon12", "click TuningBack", "screen",
-                "click TestDriveOffer", "click WatchTestDrive", "wait 1", "screen", "wait 4", "screen"));
+            string[] screens = Screens(host.Run(RaceRun.Commands("wait 5", "screen", "click WatchForNitro", "click Tuning", "click NeonsTab",
+                "wait 1", "click NextNeons", "wait 1", "click BuyNeon12", "screen", "click WatchForCash", "click BuyNeon12", "click TuningBack",
+                "screen", "click TestDriveOffer", "click WatchTestDrive", "wait 1", "screen", RaceRun.GasOnArrival, "screen", "click Pause",
+                "click Menu", "wait 5", "screen")));
             Assert.Contains("FreeNitroText", screens[0]);
             Assert.Contains("Nitro: 2", screens[0]);
             Assert.Contains("NotEnoughCashText", screens[1]); // $3250 with $3000
@@ -181,6 +183,7 @@ namespace Tests.Game
             Assert.Contains("Cash: 50", screens[2]);
             Assert.Contains("Mode: testdrive", screens[3]);
             Assert.Contains("scene TestDrive", screens[4]);
+            Assert.Contains("Car1Current: current", screens[5]); // the own car again, left through Pause -> Menu
         }
 
         [Fact]
