@@ -52,10 +52,10 @@ public class GameManager : MonoBehaviour
     public static event OnCrash onCrash;
     public void Crash()
     {
-        if (onCrash != null)
-            onCrash();
         endRace = true;
         crash = true;
+        if (onCrash != null)
+            onCrash();
         Debug.Log("Crash gamemanager");
     }
 

@@ -6,6 +6,7 @@ public class MobileScreenShots : MonoBehaviour
     public void MakeScreenShot()
     {
         // Subscribes before saving so that the save result reaches OnImageSaved.
+        UM_Camera.Instance.OnImageSaved -= OnImageSaved;
         UM_Camera.Instance.OnImageSaved += OnImageSaved;
         UM_Camera.Instance.SaveScreenshotToGallery();
     }

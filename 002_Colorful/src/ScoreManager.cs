@@ -54,6 +54,7 @@ public class ScoreManager : MonoBehaviour
         }
         
         GameManager.onEndRace += AchivRace;
+        GameManager.onEndRace += EndCountingScore;
         GameManager.onRestart += RestartCountingScore;
         if(GameManager.Instance.currentGameMode == GameManager.GameMode.Freeride || GameManager.Instance.currentGameMode == GameManager.GameMode.Mission)
         {

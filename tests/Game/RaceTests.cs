@@ -52,6 +52,7 @@ namespace Tests.Game
             Assert.Equal(Shown(screens[0], "Score"), Shown(screens[1], "Score")); // paused
             Assert.Contains("[Yes]", screens[2]); // the stop rule crashed it; the video is offered
             Assert.Contains("Second chanse restart", output);
+            Assert.Contains("Title: Crashed!", screens[3]); // a crash that opens the finish screen itself
             int total = Shown(screens[3], "PrizeTotal"), video = Shown(screens[3], "PrizeVideo");
             Assert.Equal(total / 2, video);
             Assert.Contains("[VideoBonus] (off)", screens[4]);
@@ -78,7 +79,7 @@ namespace Tests.Game
         public void G15_TimeRaceCrossesTheFinishWithThreeStars()
         {
             using HostRun host = Launched();
-            string output = host.Run(Commands(Start(1), "wait 10", "screen", "wait 15", "screen"));
+            string output = host.Run(Commands(Start(1), "wait 10", "screen", "wait 15", "screen", "click VideoBonus", "screen"));
             string[] screens = Screens(output);
             Chapters.RaceParametrs race = Race(host, 0, 0);
             Assert.Contains("Star3: *", screens[0]);
@@ -87,6 +88,7 @@ namespace Tests.Game
             Assert.InRange(race.lastRecord.time, 15, race.starsReqirements[2].time);
             Assert.Contains("Done3: done", screens[1]);
             Assert.Contains("Title: Finished!", screens[1]);
+            Assert.Equal(Shown(screens[1], "Points"), Shown(screens[2], "Points")); // the score ends counting at the finish
         }
 
     }
