@@ -190,7 +190,6 @@ public class Chapters
             CheckRecord(result);
             int countStar = CheckStars(result);
             lastRace = result;
-            sumPrizeFromLastRace = 0;
 
             Debug.Log("CheckResults");
             if (countStar > stars)

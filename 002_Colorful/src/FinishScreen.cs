@@ -46,7 +46,7 @@ public class FinishScreen : MonoBehaviour
 
 		if(GameManager.Instance.currentGameMode == GameManager.GameMode.Bot)
 		{
-			if(Chapters.Instance.GetCurrentRace().stars == 0)
+			if(Chapters.Instance.GetCurrentRace().CheckStars(Chapters.Instance.GetCurrentRace().lastRace) == 0)
 			{
 				titleText.text = "Lose";
 			}else

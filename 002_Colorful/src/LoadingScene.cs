@@ -27,6 +27,8 @@ public class LoadingScene : MonoBehaviour
     void Start()
     {
         GameManager.Instance.ExitGameplay();
+        Chapters.Instance.GetCurrentRace().sumPrizeFromLastRace = 0;
+        Chapters.Instance.GetCurrentRace().lastRace = new Chapters.StarRequirements();
         MusicManager.Instance.StopPlayingMusic();
 
         if (backgroundImage)

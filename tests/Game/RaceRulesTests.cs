@@ -58,9 +58,9 @@ namespace Tests.Game
             Assert.True(race.CheckResult(new Result { time = need[1].time }));
             Assert.Equal(need[0].prize + need[1].prize, race.sumPrizeFromLastRace);
             Assert.False(race.CheckResult(new Result { time = need[1].time - 1 }));
-            Assert.Equal(0, race.sumPrizeFromLastRace);
+            Assert.Equal(need[0].prize + need[1].prize, race.sumPrizeFromLastRace); // the race's checks add up (a second chance)
             Assert.True(race.CheckResult(new Result { time = need[2].time }));
-            Assert.Equal(need[2].prize, race.sumPrizeFromLastRace);
+            Assert.Equal(need[0].prize + need[1].prize + need[2].prize, race.sumPrizeFromLastRace);
             Assert.Equal((3, 2, 1, need[2].time), (race.stars, race.countSuccedAttempt, race.countFailAttempt, race.lastRecord.time));
             Assert.True(File.Exists(Path.Combine(mData, "chaptersData.wl")));
         }

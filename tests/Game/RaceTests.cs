@@ -111,19 +111,20 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void G17_PoliceChaseCaughtThenEscaped()
+        public void G17_PoliceChaseEscapedThenCaught()
         {
             using HostRun host = Launched(chapter2: true);
-            string output = host.Run(Commands(Start(1, chapter2: true), "wait 3", "drive 0 0 1", "wait 1", "drive 0 0", "wait 6", "screen",
-                "click Menu", Start(1), "wait 14", "screen"));
+            string output = host.Run(Commands(Start(1, chapter2: true), "wait 14", "screen",
+                "click Menu", Start(1), "wait 3", "drive 0 0 1", "wait 1", "drive 0 0", "wait 6", "screen"));
             string[] screens = Screens(output);
             Chapters.RaceParametrs race = Race(host, 1, 0);
             Assert.Contains("start pursuit", output);
-            Assert.Contains("Ypu are lose pursuit", output);
-            Assert.Contains("Title: arrest", screens[0]);
             Assert.Contains("pursuit finish time", output);
-            Assert.Contains("Title: escaped", screens[1]);
-            Assert.Equal((1, 1), (race.countFailAttempt, race.countSuccedAttempt));
+            Assert.Contains("Title: escaped", screens[0]);
+            Assert.Contains("Ypu are lose pursuit", output);
+            Assert.Contains("Title: arrest", screens[1]);
+            Assert.Equal(Shown(screens[1], "PrizePoints"), Shown(screens[1], "PrizeTotal")); // the escape's stars aren't paid again
+            Assert.Equal(1, race.countSuccedAttempt);
             Assert.InRange(race.lastRecord.pursuitTime, 2, race.starsReqirements[0].pursuitTime);
         }
 
@@ -141,15 +142,17 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void G19_DuelAgainstThreeBotsWonInFirstPlace()
+        public void G19_DuelAgainstThreeBotsWonInFirstPlaceThenLost()
         {
             using HostRun host = Launched(chapter2: true);
-            string output = host.Run(Commands(Start(3, chapter2: true), "screen", "wait 10", "screen", "wait 24", "screen"));
+            string output = host.Run(Commands(Start(3, chapter2: true), "screen", "wait 10", "screen", "wait 24", "screen",
+                "click Menu", Start(3), "online off", "drive 0 0 1", "wait 4", "screen"));
             string[] screens = Screens(output);
             Assert.Contains("Place: ", screens[0]);
             Assert.Contains("Place: 1/4", screens[1]);
             Assert.Contains("Title: Win", screens[2]);
             Assert.Contains("Result: first place", screens[2]);
+            Assert.Contains("Title: Lose", screens[3]); // this run's result (a crash), not the race's best
             Assert.Equal(3, Race(host, 1, 2).stars);
         }
 
