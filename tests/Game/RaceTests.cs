@@ -52,6 +52,7 @@ namespace Tests.Game
             Assert.Equal(Shown(screens[0], "Score"), Shown(screens[1], "Score")); // paused
             Assert.Contains("[Yes]", screens[2]); // the stop rule crashed it; the video is offered
             Assert.Contains("Second chanse restart", output);
+            Assert.Contains("Title: Crashed!", screens[3]); // a crash that opens the finish screen itself
             int total = Shown(screens[3], "PrizeTotal"), video = Shown(screens[3], "PrizeVideo");
             Assert.Equal(total / 2, video);
             Assert.Contains("[VideoBonus] (off)", screens[4]);
@@ -78,7 +79,7 @@ namespace Tests.Game
         public void G15_TimeRaceCrossesTheFinishWithThreeStars()
         {
             using HostRun host = Launched();
-            string output = host.Run(Commands(Start(1), "wait 10", "screen", "wait 15", "screen"));
+            string output = host.Run(Commands(Start(1), "wait 10", "screen", "wait 15", "screen", "click VideoBonus", "screen"));
             string[] screens = Screens(output);
             Chapters.RaceParametrs race = Race(host, 0, 0);
             Assert.Contains("Star3: *", screens[0]);
@@ -87,6 +88,7 @@ namespace Tests.Game
             Assert.InRange(race.lastRecord.time, 15, race.starsReqirements[2].time);
             Assert.Contains("Done3: done", screens[1]);
             Assert.Contains("Title: Finished!", screens[1]);
+            Assert.Equal(Shown(screens[1], "Points"), Shown(screens[2], "Points")); // the score ends counting at the finish
         }
 
     }
@@ -109,19 +111,20 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void G17_PoliceChaseCaughtThenEscaped()
+        public void G17_PoliceChaseEscapedThenCaught()
         {
             using HostRun host = Launched(chapter2: true);
-            string output = host.Run(Commands(Start(1, chapter2: true), "wait 3", "drive 0 0 1", "wait 1", "drive 0 0", "wait 6", "screen",
-                "click Menu", Start(1), "wait 14", "screen"));
+            string output = host.Run(Commands(Start(1, chapter2: true), "wait 14", "screen",
+                "click Menu", Start(1), "wait 3", "drive 0 0 1", "wait 1", "drive 0 0", "wait 6", "screen"));
             string[] screens = Screens(output);
             Chapters.RaceParametrs race = Race(host, 1, 0);
             Assert.Contains("start pursuit", output);
-            Assert.Contains("Ypu are lose pursuit", output);
-            Assert.Contains("Title: arrest", screens[0]);
             Assert.Contains("pursuit finish time", output);
-            Assert.Contains("Title: escaped", screens[1]);
-            Assert.Equal((1, 1), (race.countFailAttempt, race.countSuccedAttempt));
+            Assert.Contains("Title: escaped", screens[0]);
+            Assert.Contains("Ypu are lose pursuit", output);
+            Assert.Contains("Title: arrest", screens[1]);
+            Assert.Equal(Shown(screens[1], "PrizePoints"), Shown(screens[1], "PrizeTotal")); // the escape's stars aren't paid again
+            Assert.Equal(1, race.countSuccedAttempt);
             Assert.InRange(race.lastRecord.pursuitTime, 2, race.starsReqirements[0].pursuitTime);
         }
 
@@ -139,15 +142,17 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void G19_DuelAgainstThreeBotsWonInFirstPlace()
+        public void G19_DuelAgainstThreeBotsWonInFirstPlaceThenLost()
         {
             using HostRun host = Launched(chapter2: true);
-            string output = host.Run(Commands(Start(3, chapter2: true), "screen", "wait 10", "screen", "wait 24", "screen"));
+            string output = host.Run(Commands(Start(3, chapter2: true), "screen", "wait 10", "screen", "wait 24", "screen",
+                "click Menu", Start(3), "online off", "drive 0 0 1", "wait 4", "screen"));
             string[] screens = Screens(output);
             Assert.Contains("Place: ", screens[0]);
             Assert.Contains("Place: 1/4", screens[1]);
             Assert.Contains("Title: Win", screens[2]);
             Assert.Contains("Result: first place", screens[2]);
+            Assert.Contains("Title: Lose", screens[3]); // this run's result (a crash), not the race's best
             Assert.Equal(3, Race(host, 1, 2).stars);
         }
 
