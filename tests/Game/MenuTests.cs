@@ -132,16 +132,16 @@ namespace Tests.Game
 
             foreach (Chapters.RaceParametrs r in chapters.chapters[0].races) r.stars = 2; // 8 of chapter 2's 5
             Save(host, "chaptersData.wl", chapters);
-            screens = Screens(host.Run("wait 5", "screen", "click NewChapterClose", "click ClassA", "click Car2", "screen", "click Play",
-                "click NextChapter", "wait 1", "screen"));
+            screens = Screens(host.Run("wait 5", "screen")); // quit at the popup
             Assert.Contains("NewChapterText", screens[0]);
             Assert.Contains("Nitro: 9", screens[0]);
             Assert.Contains("Stars: 8", screens[0]);
-            Assert.Contains("[GetCarByAds]", screens[1]); // the chapter's car, free for a video
-            Assert.DoesNotContain("Car2Locked", screens[1]);
-            Assert.Contains("Chapter: 2", screens[2]);
-            Assert.Contains("[Race4]", screens[2]);
             Assert.True(Load<CarManager>(host, "carData.wl").cars[1].isOpened);
+            screens = Screens(host.Run("wait 5", "click ClassA", "click Car2", "screen", "click Play", "click NextChapter", "wait 1", "screen"));
+            Assert.Contains("[GetCarByAds]", screens[0]); // the chapter's car, free for a video
+            Assert.DoesNotContain("Car2Locked", screens[0]);
+            Assert.Contains("Chapter: 2", screens[1]);
+            Assert.Contains("[Race4]", screens[1]);
         }
 
         [Fact]
@@ -213,6 +213,7 @@ namespace Tests.Game
             chapters.currentChapter = 3;
             Save(host, "chaptersData.wl", chapters);
             output = host.Run("wait 5", "screen", "click Play", "click NextChapter");
+            Assert.Matches(@"Played Time: [1-9]", output); // the first run's time, added as it quit
             Assert.Contains("[TestDriveOffer]", output);
             Assert.Contains("Game services: achievement achievement.open5sections unlocked", output);
         }

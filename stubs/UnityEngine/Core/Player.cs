@@ -178,6 +178,8 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in Behaviours()) Call(mb, "OnApplicationQuit");
             Quitting = true;
+            foreach (MonoBehaviour mb in Behaviours()) Deactivate(mb, true);
+            foreach (GameObject go in AllSceneObjects()) if (go.transform.parent == null) DestroyNow(go);
         }
 
         static MonoBehaviour[] Behaviours()
