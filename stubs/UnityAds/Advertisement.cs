@@ -1,6 +1,7 @@
 // Stand-in for the Unity Ads package (not its code): there is no ad network here. Ads are supported, and
-// ready once initialised; Show plays no video and reports ShowResult.Finished to the caller's callback at
-// once, so that what a watched video gives can be run. Each call is written to the log.
+// ready once initialised while the device is online; Show then plays no video and reports ShowResult.Finished
+// to the caller's callback at once, so that what a watched video gives can be run (not ready, it reports
+// Failed). Each call is written to the log.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -26,13 +27,13 @@ namespace UnityEngine.Advertisements
 
         public static bool IsReady(string placementId)
         {
-            return sInitialized;
+            return sInitialized && Application.internetReachability != NetworkReachability.NotReachable;
         }
 
         public static void Show(string placementId, ShowOptions options)
         {
-            ShowResult result = sInitialized ? ShowResult.Finished : ShowResult.Failed;
-            Debug.Log("Ads: show " + placementId + ": " + (sInitialized ? "no video, reported as watched to the end" : "not initialised"));
+            ShowResult result = IsReady(placementId) ? ShowResult.Finished : ShowResult.Failed;
+            Debug.Log("Ads: show " + placementId + ": " + (result == ShowResult.Finished ? "no video, reported as watched to the end" : "not ready"));
             options?.resultCallback?.Invoke(result);
         }
     }
