@@ -45,18 +45,19 @@ namespace Tests.Game
         {
             using HostRun host = Launched();
             string output = host.Run(Commands(Start(2), "wait 3", "click Pause", "screen", "wait 2", "screen", "click Resume",
-                "drive 0 0 1", "wait 4", "screen", "click Yes", "drive 1 0", "wait 3", "drive 0 0 1", "wait 5", "screen",
+                Aside(2), "wait 8", "screen", "click Yes", "drive 1 0", "wait 3", "screen", "drive 0 0 1", "wait 5", "screen",
                 "click VideoBonus", "screen", "click Menu", "wait 5", "screen"));
             string[] screens = Screens(output);
             Assert.Contains("[Resume]", screens[0]);
             Assert.Equal(Shown(screens[0], "Score"), Shown(screens[1], "Score")); // paused
-            Assert.Contains("[Yes]", screens[2]); // the stop rule crashed it; the video is offered
+            Assert.Contains("[Yes]", screens[2]); // crashed into an oncoming car; the video is offered
             Assert.Contains("Second chanse restart", output);
-            int total = Shown(screens[3], "PrizeTotal"), video = Shown(screens[3], "PrizeVideo");
+            Assert.True(Shown(screens[3], "Speed") > 100, Value(screens[3], "Speed")); // the road ahead cleared
+            int total = Shown(screens[4], "PrizeTotal"), video = Shown(screens[4], "PrizeVideo");
             Assert.Equal(total / 2, video);
-            Assert.Contains("[VideoBonus] (off)", screens[4]);
+            Assert.Contains("[VideoBonus] (off)", screens[5]);
             Assert.Equal(3000 + total + video, Cash(host)); // paid once, and the video's half once
-            Assert.Contains("scene MainMenu", screens[5]);
+            Assert.Contains("scene MainMenu", screens[6]);
         }
 
         [Fact]

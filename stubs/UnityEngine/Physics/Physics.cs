@@ -7,8 +7,9 @@ namespace UnityEngine
 {
     /// <summary>
     /// Each fixed step (Player.Step calls Simulate): constant forces, then every simulated body integrates and moves;
-    /// the plane y = 0 is the road (a body's lowest collider point stays on it); then overlapping collider pairs are
-    /// found, collisions are separated, and the trigger and collision messages are sent.
+    /// the plane y = 0 is the road (a body's lowest collider point at most 1 m under it is put back on it; one moved
+    /// deeper stays there); then overlapping collider pairs are found, collisions are separated, and the trigger and
+    /// collision messages are sent.
     /// </summary>
     public static class Physics
     {
@@ -71,7 +72,7 @@ namespace UnityEngine
                 for (int i = 0; i < n; i++)
                     if (ReferenceEquals(owner[i], rb) && !cols[i].isTrigger) low = Math.Min(low, cols[i].WorldBox().MinY);
                 if (float.IsPositiveInfinity(low)) low = rb.transform.position.y;
-                if (low >= 0f) continue;
+                if (low >= 0f || low < -1f) continue;
                 rb.transform.position += new Vector3(0f, -low, 0f);
                 if (rb.mVelocity.y < 0f) rb.mVelocity.y = 0f;
             }
