@@ -62,11 +62,18 @@ namespace Host
             return found;
         }
 
-        /// <summary>A tap on the button: its onClick, if it is active and interactable, then a frame.</summary>
+        /// <summary>A tap on the button: its onClick, if it is active, interactable and not under a plane, then a frame.</summary>
         static void Click(string name)
         {
-            Find<Button>(name, b => b.IsInteractable(), "active, interactable button").OnPointerClick(null);
+            Find<Button>(name, b => b.IsInteractable() && !Covered(b.transform), "active, interactable, uncovered button").OnPointerClick(null);
             Player.Step();
+        }
+
+        /// <summary>Whether an active plane (Kit.Plane) hides it: the plane's parent, or in a sibling drawn before the plane.</summary>
+        static bool Covered(Transform t)
+        {
+            return Player.AllSceneObjects().Any(p => p.CompareTag(Kit.Plane) && p.activeInHierarchy && (t == p.transform.parent
+                || p.transform.parent.Cast<Transform>().TakeWhile(s => s != p.transform).Any(s => s.gameObject.GetComponentsInChildren<Transform>(true).Contains(t))));
         }
 
         static void Slider(string name, float value)

@@ -9,6 +9,9 @@ namespace Host
 {
     public static class Kit
     {
+        /// <summary>The tag of a plane over buttons: while active it hides from taps its parent and its earlier siblings.</summary>
+        public const string Plane = "Plane";
+
         public static GameObject Go(string name, Transform parent = null, string tag = null, bool active = true)
         {
             var go = new GameObject(name);

@@ -113,7 +113,8 @@ namespace Host
             var tabs = new Button[pages.Length];
             for (int i = 0; i < pages.Length; i++)
                 tabs[i] = Show(pages[i].name + "Tab", p, pages[i], System.Array.FindAll(pages, x => x != pages[i]));
-            GameObject noPaint = Kit.Label("NoPaint", p, "This car can't be painted", false).gameObject;
+            GameObject noPaint = Kit.Label("NoPaint", pages[0].transform, "This car can't be painted", false).gameObject;
+            noPaint.tag = Kit.Plane;
             page.Add<UIDisableNeon>(u => u.btnNeon = tabs[3].gameObject);
             page.Add<UIDisableBodyColor>(u => u.hidePlane = noPaint);
             Back("TuningBack", p, page);
@@ -194,6 +195,7 @@ namespace Host
                 s.slotImage = Kit.Img(n + "Image", slot.transform);
                 Button buy = B("Buy" + n, slot.transform, s, "BuyItem");
                 s.BuyRect = buy.gameObject;
+                buy.tag = Kit.Plane;
                 s.priceText = buy.gameObject.Add<Text>();
             }
             shop.nextArrow = B("Next" + name, page.transform, shop, "NextSlide").gameObject;
@@ -223,13 +225,14 @@ namespace Host
                 part.nameText = Kit.Label(n + "Name", win.transform, n);
                 part.countText = Kit.Label(n + "Count", win.transform);
                 part.completedImg = Kit.Label(n + "Done", win.transform, "fully upgraded", false).gameObject;
-                part.upgradedImg = Kit.Ui(n + "Upgrading", win.transform, false);
-                part.upgradedImg.Add<FadeUI>();
-                part.upgradedTime = Kit.Label(n + "Time", part.upgradedImg.transform);
-                B("Skip" + n, part.upgradedImg.transform, part, "SkipInvokeUpgrade");
                 part.lineUpgarde = Kit.Ui(n + "BuyLine", win.transform, false);
                 part.priceText = Kit.Label(n + "Price", part.lineUpgarde.transform);
                 B("Buy" + n, part.lineUpgarde.transform, part, "BuyUpgarde");
+                part.upgradedImg = Kit.Ui(n + "Upgrading", win.transform, false);
+                part.upgradedImg.tag = Kit.Plane;
+                part.upgradedImg.Add<FadeUI>();
+                part.upgradedTime = Kit.Label(n + "Time", part.upgradedImg.transform);
+                B("Skip" + n, part.upgradedImg.transform, part, "SkipInvokeUpgrade");
                 B("Close" + n, win.transform, part, "CloseBuyRect");
                 Kit.Wire(B(n, page.transform, win, "SetActive", true).onClick, part, "OpenBuyRect");
             }

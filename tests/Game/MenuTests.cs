@@ -70,7 +70,7 @@ namespace Tests.Game
         {
             using HostRun host = Launched();
             string[] screens = Screens(host.Run("wait 5", "click Tuning", "click UpgradeTab", "click Speed", "click BuySpeed", "wait 1",
-                "click Speed", "wait 1", "screen", "click Torque", "click BuyTorque", "wait 1", "click Torque", "click SkipTorque", "wait 1",
+                "click Speed", "click BuySpeed", "wait 1", "screen", "click Torque", "click BuyTorque", "wait 1", "click Torque", "click SkipTorque", "wait 1",
                 "click Torque", "screen"));
             Assert.Matches(@"SpeedTime: [34]\d", screens[0]); // of 45 s, in real time
             Assert.Contains("SpeedCount: 0/3", screens[0]);
@@ -95,10 +95,10 @@ namespace Tests.Game
                 c.cars[1].isOpened = c.cars[1].isBought = true;
                 c.cars[16].isOpened = c.cars[16].isBought = true; // FlipFlop: VIP, can't be painted
             });
-            string screen = Screens(host.Run("wait 5", "click Tuning", "click TexturesTab", "wait 1", "click BuyTexture1",
+            string screen = Screens(host.Run("wait 5", "click Tuning", "click TexturesTab", "wait 1", "click BuyTexture1", "click Texture2",
                 "click RimsTab", "wait 1", "click BuyRim1", "click NeonsTab", "wait 1", "click BuyNeon1", "click TuningBack",
                 "click Car2", "click Tuning", "click PaintTab", "click Color3", "click TuningBack",
-                "click ClassVIP", "click Car1", "click Tuning", "screen"))[^1];
+                "click ClassVIP", "click Car1", "click Tuning", "click Color5", "screen"))[^1];
 
             Assert.Contains("Cash: 0", screen);
             Assert.Contains("NoPaint: This car can't be painted", screen);
@@ -109,6 +109,7 @@ namespace Tests.Game
             Assert.Equal((0, 0, 255f, 0f), (subaru.indexBodyTexture, subaru.indexRims, subaru.neonColor.ColorR, subaru.neonColor.ColorB));
             Assert.Equal((-1, 255f, 255f, 0f), (mini.indexBodyTexture, mini.bodyColor.ColorR, mini.bodyColor.ColorG, mini.bodyColor.ColorB));
             Assert.Equal(CarManager.PlayerCar.FlipFlop, saved.currentCar);
+            Assert.Equal(Host.Persistent.Cars().cars[16].castomizeCar.bodyColor.GetColor(), saved.cars[16].castomizeCar.bodyColor.GetColor()); // unpainted
         }
 
         [Fact]
