@@ -48,8 +48,9 @@ namespace Host
             ramp.Add<TriggerCountTrampline>();
             go.Add<JumpController>(j => j.trampline = ramp);
             go.Add<Swype>();
-            // the cockpit and the rig that switches to it (pause sends ChangeCamera to the rig's first child)
-            GameObject interier = Kit.Go("Interier", go.transform);
+            // the cockpit, off at the start, and the rig that switches to it (the HUD's View button and pause send
+            // ChangeCamera to the rig's first child)
+            GameObject interier = Kit.Go("Interier", go.transform, active: false);
             interier.Add<InterierDashboard>(d =>
             {
                 d.RPMNeedle = Kit.Go("RPMNeedle", interier.transform);

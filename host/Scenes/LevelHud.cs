@@ -1,5 +1,5 @@
 // What every mode prefab (and TestDrive) carries besides its own managers: the chase camera rig with the
-// rain, the gameplay canvas (speed, distance, score, nitro, pause), the pause view, the finish screen and the
+// rain, the gameplay canvas (speed, distance, score, nitro, view, pause), the pause view, the finish screen and the
 // second-chance offer. The SecondChanseController comes last, so that it hears a crash or the race's end
 // after the mode's managers have checked the result (ScoreManager, CheckTime, TimeRaceManager, the daily bonus).
 using System.Collections.Generic;
@@ -45,6 +45,7 @@ namespace Host
             GameObject paused = Kit.Ui("CanvasPause", hud.transform, false);
             paused.Add<PauseCamera>(p => { p.cam = rig; p.posOffset = new Vector3(4, 2, -6); p.rotOffset = new Vector3(10, -30, 0); });
             Kit.Wire(Kit.Btn("Pause", play.transform, pause, "ChangePauseGame").onClick, paused, "SetActive", true);
+            Kit.Btn("View", play.transform, play.Add<ViewButton>(), "ChangeView");
             Kit.Wire(Kit.Btn("Resume", paused.transform, pause, "ChangePauseGame").onClick, paused, "SetActive", false);
             Btn("Menu", paused.transform, "LoadMenu");
 
@@ -115,6 +116,16 @@ namespace Host
             rain.Add<RainRotation>(r => r.highSpeedTransform = fast);
             rain.Add<QualityRain>();
             return rig.transform;
+        }
+    }
+
+    /// <summary>The HUD's View button: the chase view or the cockpit, by ChangeCamera to the first child of the player
+    /// car's rig, as ChangePause sends it (the car comes after the HUD, so it is found at the tap).</summary>
+    public sealed class ViewButton : MonoBehaviour
+    {
+        public void ChangeView()
+        {
+            FindObjectOfType<SetPlayerOnTraffic>().GetComponentInChildren<RCCWheelCamera>().transform.GetChild(0).SendMessage("ChangeCamera");
         }
     }
 }
