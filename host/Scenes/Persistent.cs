@@ -100,7 +100,8 @@ namespace Host
                     {
                         mode = sModes[g % sModes.Length],
                         levelName = (Chapters.RaceParametrs.LevelsName)(g % 3),
-                        haveReverseLine = g % 5 != 4,
+                        // a mission on the opposite side (RideOnReverse, CountOvertakingOnReverse, RideHighSpeedOnReverse) has oncoming lanes
+                        haveReverseLine = g % 5 != 4 || (sModes[g % sModes.Length] == GameManager.GameMode.Mission && g % 6 is 0 or 4 or 5),
                         starsReqirements = new[] { Stars(x, g, 0), Stars(x, g, 1), Stars(x, g, 2) },
                         lastRecord = new Chapters.StarRequirements(),
                         lastRace = new Chapters.StarRequirements(),
