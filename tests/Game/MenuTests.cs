@@ -70,8 +70,8 @@ namespace Tests.Game
         {
             using HostRun host = Launched();
             string[] screens = Screens(host.Run("wait 5", "screen", "click Tuning", "click UpgradeTab", "click Speed", "click BuySpeed",
-                "wait 1", "click Speed", "wait 1", "screen", "click Torque", "click BuyTorque", "wait 1", "click Torque", "click SkipTorque",
-                "wait 1", "click Torque", "screen", "click TuningBack", "wait 1", "screen"));
+                "wait 1", "click Speed", "click BuySpeed", "wait 1", "screen", "click Torque", "click BuyTorque", "wait 1", "click Torque",
+                "click SkipTorque", "wait 1", "click Torque", "screen", "click TuningBack", "wait 1", "screen"));
             Assert.Matches(@"SpeedTime: [34]\d", screens[1]); // of 45 s, in real time
             Assert.Contains("SpeedCount: 0/3", screens[1]);
             Assert.Contains("TorqueCount: 1/3", screens[2]);
@@ -96,10 +96,10 @@ namespace Tests.Game
                 c.cars[1].isOpened = c.cars[1].isBought = true;
                 c.cars[16].isOpened = c.cars[16].isBought = true; // FlipFlop: VIP, can't be painted
             });
-            string screen = Screens(host.Run("wait 5", "click Tuning", "click TexturesTab", "wait 1", "click BuyTexture1",
+            string screen = Screens(host.Run("wait 5", "click Tuning", "click TexturesTab", "wait 1", "click BuyTexture1", "click Texture2",
                 "click RimsTab", "wait 1", "click BuyRim1", "click NeonsTab", "wait 1", "click BuyNeon1", "click TuningBack",
                 "click Car2", "click Tuning", "click PaintTab", "click Color3", "click TuningBack",
-                "click ClassVIP", "click Car1", "click Tuning", "screen"))[^1];
+                "click ClassVIP", "click Car1", "click Tuning", "click Color5", "screen"))[^1];
 
             Assert.Contains("Cash: 0", screen);
             Assert.Contains("NoPaint: This car can't be painted", screen);
@@ -110,6 +110,7 @@ namespace Tests.Game
             Assert.Equal((0, 0, 255f, 0f), (subaru.indexBodyTexture, subaru.indexRims, subaru.neonColor.ColorR, subaru.neonColor.ColorB));
             Assert.Equal((-1, 255f, 255f, 0f), (mini.indexBodyTexture, mini.bodyColor.ColorR, mini.bodyColor.ColorG, mini.bodyColor.ColorB));
             Assert.Equal(CarManager.PlayerCar.FlipFlop, saved.currentCar);
+            Assert.Equal(Host.Persistent.Cars().cars[16].castomizeCar.bodyColor.GetColor(), saved.cars[16].castomizeCar.bodyColor.GetColor()); // unpainted
         }
 
         [Fact]
@@ -133,16 +134,16 @@ namespace Tests.Game
 
             foreach (Chapters.RaceParametrs r in chapters.chapters[0].races) r.stars = 2; // 8 of chapter 2's 5
             Save(host, "chaptersData.wl", chapters);
-            screens = Screens(host.Run("wait 5", "screen", "click NewChapterClose", "click ClassA", "click Car2", "screen", "click Play",
-                "click NextChapter", "wait 1", "screen"));
+            screens = Screens(host.Run("wait 5", "screen")); // quit at the popup
             Assert.Contains("NewChapterText", screens[0]);
             Assert.Contains("Nitro: 9", screens[0]);
             Assert.Contains("Stars: 8", screens[0]);
-            Assert.Contains("[GetCarByAds]", screens[1]); // the chapter's car, free for a video
-            Assert.DoesNotContain("Car2Locked", screens[1]);
-            Assert.Contains("Chapter: 2", screens[2]);
-            Assert.Contains("[Race4]", screens[2]);
             Assert.True(Load<CarManager>(host, "carData.wl").cars[1].isOpened);
+            screens = Screens(host.Run("wait 5", "click ClassA", "click Car2", "screen", "click Play", "click NextChapter", "wait 1", "screen"));
+            Assert.Contains("[GetCarByAds]", screens[0]); // the chapter's car, free for a video
+            Assert.DoesNotContain("Car2Locked", screens[0]);
+            Assert.Contains("Chapter: 2", screens[1]);
+            Assert.Contains("[Race4]", screens[1]);
         }
 
         [Fact]
@@ -216,6 +217,7 @@ namespace Tests.Game
             chapters.currentChapter = 3;
             Save(host, "chaptersData.wl", chapters);
             output = host.Run("wait 5", "screen", "click Play", "click NextChapter");
+            Assert.Matches(@"Played Time: [1-9]", output); // the first run's time, added as it quit
             Assert.Contains("[TestDriveOffer]", output);
             Assert.Contains("Game services: achievement achievement.open5sections unlocked", output);
         }
