@@ -58,6 +58,9 @@ public class CrashController : MonoBehaviour {
 		}else if(carController.speed < 5 && Time.time - startTime > 2)
 		{
 		    Crash();
+		}else if(carController.speed >= 5)
+		{
+		    startTime = 0;
 		}
 	}
 

@@ -66,17 +66,17 @@ namespace Tests.Game
         }
 
         [Fact]
-        public void CrashRules_TrafficEndsATimeRaceAndSoDoesTurningRound()
+        public void CrashRules_TrafficEndsATimeRaceAndSoDoesTurningRoundButNotABriefStop()
         {
             using HostRun host = Launched();
-            string output = host.Run(Commands(Start(1), "wait 1.5", Aside(-2), "wait 8", "screen", "click Yes", "drive 0 1", "wait 5", "screen"));
+            string output = host.Run(Commands(Start(1), "wait 1", "drive 0 0 1", "wait 1.5", "drive 1 0", "wait 1.5", Aside(-2), "wait 8", "screen", "click Yes", "drive 0 1", "wait 5", "screen"));
             string[] screens = Screens(output);
             Assert.Contains("collision with traffic", output); // into the oncoming lane's cars
             Assert.Contains("[Yes]", screens[0]);
             Assert.Contains("Second chanse restart", output);
             Assert.Contains("Wrong direction", output);
             Assert.Contains("[VideoBonus]", screens[1]);
-            Assert.Equal(2, output.Split("Crash gamemanager").Length - 1);
+            Assert.Equal(2, output.Split("Crash gamemanager").Length - 1); // not the stop of under 2 s at the start
             Chapters.RaceParametrs race = Race(host, 0, 0);
             Assert.Equal((0, 0, 0), (race.stars, race.countSuccedAttempt, race.countFailAttempt)); // a crashed time race has no result
         }
