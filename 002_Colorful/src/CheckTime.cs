@@ -80,7 +80,7 @@ public class CheckTime : MonoBehaviour
     string FormatTime(float val)
     {
         val = Mathf.Clamp(val, 0, Mathf.Infinity);
-        return ((int)(val % 60) > 9 ? "" + (int)(val % 60) : "0" + (int)(val % 60)) + ":" + ((int)((val % 1) * 100) > 9 ? "" + (int)((val % 1) * 100) : "0" + (int)((val % 1) * 100));
+        return ((int)val > 9 ? "" + (int)val : "0" + (int)val) + ":" + ((int)((val % 1) * 100) > 9 ? "" + (int)((val % 1) * 100) : "0" + (int)((val % 1) * 100));
     }
 
     void AddTime()

@@ -112,6 +112,14 @@ namespace Tests.Game
         }
 
         [Fact]
+        public void G16_TimeLeftOverAMinuteIsShownInWholeSeconds()
+        {
+            using HostRun host = Launched();
+            string output = host.Run(Commands(Start(3), "wait 83", Repeat(10, "wait 0.5", "screen")));
+            Assert.Contains(Screens(output), s => Shown(s, "TimeLeft") / 100 > 60); // the eighth gate lifts it over a minute
+        }
+
+        [Fact]
         public void G17_PoliceChaseEscapedThenCaught()
         {
             using HostRun host = Launched(chapter2: true);
