@@ -141,7 +141,7 @@ public class Chapters
             {
                 strMinus = "-";
             }
-            strMinus += (((int)val / 60) > 9 ? (string.Empty + ((int)val / 60)) : ("0" + ((int)val / 60))) +":"+ ((val%60) > 9 ? (string.Empty + ((int)((val % 60)))) : ("0" + ((int)((val % 60))))) + ":" + ((val % 1)*100 > 9 ? (string.Empty + ((int)((val % 1) * 100))) : ("0" + ((int)((val % 1) * 100)))) ;
+            strMinus += (((int)val / 60) > 9 ? (string.Empty + ((int)val / 60)) : ("0" + ((int)val / 60))) +":"+ ((val%60) >= 10 ? (string.Empty + ((int)((val % 60)))) : ("0" + ((int)((val % 60))))) + ":" + ((val % 1)*100 >= 10 ? (string.Empty + ((int)((val % 1) * 100))) : ("0" + ((int)((val % 1) * 100)))) ;
             return strMinus;
         }
 

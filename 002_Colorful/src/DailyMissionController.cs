@@ -74,7 +74,7 @@ public class DailyMissionController : MonoBehaviour
     string FormatTime(float val)
     {
         val = Mathf.Clamp(val, 0, Mathf.Infinity);
-        return ((val % 60) > 9 ? "" + (int)(val % 60) : "0" + (int)(val % 60)) + ":" + (((val % 1) * 100) > 9 ? "" + (int)((val % 1) * 100) : "0" + (int)((val % 1) * 100));
+        return ((val % 60) >= 10 ? "" + (int)(val % 60) : "0" + (int)(val % 60)) + ":" + (((val % 1) * 100) >= 10 ? "" + (int)((val % 1) * 100) : "0" + (int)((val % 1) * 100));
     }
 
 }

@@ -90,7 +90,7 @@ public class TimeRaceManager : MonoBehaviour {
 
 	void EnableCount ()
 	{
-		crashDelta = Time.time - crashDeltaStart;
+		crashDelta += Time.time - crashDeltaStart;
 		startRace = true;
 	}
 
@@ -131,6 +131,6 @@ public class TimeRaceManager : MonoBehaviour {
 
 	string GetFormat (float val)
 	{
-		return (val%60 > 9 ? "" + (int)(val%60) : "0" + (int)(val%60)) + ":" + ((val%1*100)>9 ? "" + (int)(val%1*100) : "0" + (int)(val%1*100));
+		return (val >= 10 ? "" + (int)val : "0" + (int)val) + ":" + ((val%1*100)>=10 ? "" + (int)(val%1*100) : "0" + (int)(val%1*100));
 	}
 }
