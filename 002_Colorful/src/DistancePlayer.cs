@@ -20,7 +20,7 @@ public class DistancePlayer : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(distanceText != null && !GameManager.Instance.endRace)
-			distanceText.text = string.Format("{0}.{1:00}", Mathf.Floor((startPosZ - player.transform.position.z)/1000), ((startPosZ - player.transform.position.z)/10)%100);
+			distanceText.text = string.Format("{0}.{1:00}", Mathf.Floor((startPosZ - player.transform.position.z)/1000), Mathf.Floor(((startPosZ - player.transform.position.z)/10)%100));
 		distance = startPosZ - player.transform.position.z;
 	}
 }

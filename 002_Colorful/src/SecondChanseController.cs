@@ -92,6 +92,7 @@ public class SecondChanseController : MonoBehaviour
 
         // After a revive, the next crash or race end goes to the finish screen.
         GameManager.onCrash += OnMenu;
+        GameManager.onEndRace -= OnMenu;
         GameManager.onEndRace += OnMenu;
     }
 

@@ -90,7 +90,7 @@ public class StarsShowMissions : MonoBehaviour
 
             if (Chapters.Instance.GetCurrentRace().starsReqirements[0].missionType == Chapters.MissionType.RideHighSpeed)
             {
-                if (scoreManager.onReverse)
+                if (scoreManager.player.speed>100f)
                 {
                     ChangeColorYellow();
                 }
