@@ -49,7 +49,8 @@ public class UnityAds : MonoBehaviour {
     public delegate void OnCompleteAd();
     public static event OnCompleteAd onCompleteAd;
     /// <summary>
-    /// Does nothing, and no callback fires, if the rewarded placement is not ready yet.
+    /// If the rewarded placement is not ready yet, no ad shows and no callback fires; the listeners
+    /// are dropped as after a result.
     /// </summary>
     public void ShowRewardedAd() {
         // Init runs again before every show, not only in Awake.
@@ -61,6 +62,8 @@ public class UnityAds : MonoBehaviour {
             };
             Advertisement.Show("rewardedVideo", options);
             Debug.Log("Show ad");
+        } else {
+            onCompleteAd = null;
         }
 
     }
@@ -79,7 +82,8 @@ public class UnityAds : MonoBehaviour {
                 Debug.LogError("The ad failed to be shown.");
                 break;
         }
-        // Cleared after every result, so listeners must subscribe again before each ad.
+        // Cleared after every result (and when no ad is ready), so listeners must subscribe again
+        // before each ad.
         onCompleteAd = null;
     }
 }

@@ -70,8 +70,9 @@ namespace Tests.Game
         {
             using HostRun host = Launched();
             string[] screens = Screens(host.Run("wait 5", "screen", "click Tuning", "click UpgradeTab", "click Speed", "click BuySpeed",
-                "wait 1", "click Speed", "click BuySpeed", "wait 1", "screen", "click Torque", "click BuyTorque", "wait 1", "click Torque",
-                "click SkipTorque", "wait 1", "click Torque", "screen", "click TuningBack", "wait 1", "screen"));
+                "wait 1", "click Speed", "click BuySpeed", "wait 1", "screen", "online off", "click SkipSpeed", "online on", "click Torque",
+                "click BuyTorque", "wait 1", "click Torque", "click SkipTorque", "wait 1", "click Torque", "screen", "click TuningBack", "wait 1",
+                "screen"));
             Assert.Matches(@"SpeedTime: [34]\d", screens[1]); // of 45 s, in real time
             Assert.Contains("SpeedCount: 0/3", screens[1]);
             Assert.Contains("TorqueCount: 1/3", screens[2]);
@@ -80,6 +81,7 @@ namespace Tests.Game
             Assert.True(string.CompareOrdinal(Value(screens[3], "TorqueStat"), Value(screens[0], "TorqueStat")) > 0); // the garage's bar
 
             CarManager cars = Load<CarManager>(host, "carData.wl"); // an hour later
+            Assert.Equal(0, cars.cars[0].maxSpeed.countUpgrade); // its skip, tapped offline, was not paid by the torque's video
             FieldInfo start = typeof(CarManager.Spec).GetField("timeStartUpgarde", BindingFlags.Instance | BindingFlags.NonPublic);
             start.SetValue(cars.cars[0].maxSpeed, ((DateTime)start.GetValue(cars.cars[0].maxSpeed)).AddHours(-1));
             Save(host, "carData.wl", cars);
