@@ -21,7 +21,7 @@ public class NotifFreeNitro : MonoBehaviour
             PlayerPrefs.SetFloat("TimeShowFreeNitro", Time.time);
         }
         if (InternetConnection.Instance.isConnect && GamePurchaseManager.Instance.GetNitro() < 3 &&
-            Time.time - PlayerPrefs.GetFloat("TimeShowFreeNitro") < timeDelay)
+            Time.time - PlayerPrefs.GetFloat("TimeShowFreeNitro") >= timeDelay)
         {
             notifFreeNitro.SetActive(true);
             PlayerPrefs.DeleteKey("TimeShowFreeNitro");

@@ -175,18 +175,19 @@ namespace Tests.Game
             var wallet = new GamePurchaseManager { boughtID = new List<int>() };
             typeof(GamePurchaseManager).GetField("nitro", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wallet, 2);
             Save(host, "purchaserData.wl", wallet);
-            string[] screens = Screens(host.Run(RaceRun.Commands("wait 5", "screen", "click WatchForNitro", "click Tuning", "click NeonsTab",
+            string[] screens = Screens(host.Run(RaceRun.Commands("wait 5", "screen", "click Tuning", "click NeonsTab",
                 "wait 1", "click NextNeons", "wait 1", "click BuyNeon12", "screen", "click WatchForCash", "click BuyNeon12", "click TuningBack",
-                "screen", "click TestDriveOffer", "click WatchTestDrive", "wait 1", "screen", RaceRun.GasOnArrival, "screen", "click Pause",
-                "click Menu", "wait 5", "screen")));
-            Assert.Contains("FreeNitroText", screens[0]);
+                "screen", "wait 120", "click TestDriveOffer", "click WatchTestDrive", "wait 1", "screen", RaceRun.GasOnArrival, "screen",
+                "click Pause", "click Menu", "wait 5", "screen", "click WatchForNitro", "screen")));
+            Assert.DoesNotContain("FreeNitroText", screens[0]); // offered 2 minutes on
             Assert.Contains("Nitro: 2", screens[0]);
             Assert.Contains("NotEnoughCashText", screens[1]); // $3250 with $3000
-            Assert.Contains("Nitro: 4", screens[1]);
             Assert.Contains("Cash: 50", screens[2]);
             Assert.Contains("Mode: testdrive", screens[3]);
             Assert.Contains("scene TestDrive", screens[4]);
             Assert.Contains("Car1Current: current", screens[5]); // the own car again, left through Pause -> Menu
+            Assert.Contains("FreeNitroText", screens[5]);
+            Assert.Contains("Nitro: 4", screens[6]);
         }
 
         [Fact]
