@@ -18,6 +18,7 @@ public class UIIAPChangeSelect : MonoBehaviour {
         lastOpen = opened;
         opened = num;
         CheckArrow();
+        StopAllCoroutines();
         StartCoroutine(LerpToPart(num,0.2f));
     }
     public void SelectChapter(int num,float speed=0.2f)
@@ -25,6 +26,7 @@ public class UIIAPChangeSelect : MonoBehaviour {
         lastOpen = opened;
         opened = num;
         CheckArrow();
+        StopAllCoroutines();
         StartCoroutine(LerpToPart(num, speed));
     }
     IEnumerator LerpToPart(int num, float speed)

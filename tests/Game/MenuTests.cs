@@ -152,7 +152,8 @@ namespace Tests.Game
         public void G7_ShopShowsPricesAndTheUnpaidStoreGivesNothing()
         {
             using HostRun host = Launched();
-            string output = host.Run("wait 5", "click Shop", "wait 1", "screen", "click BuyCash1", "click Restore", "click OfferTab", "wait 2", "screen");
+            string output = host.Run("wait 5", "click Shop", "wait 1", "screen", "click BuyCash1", "click Restore", "click ShopNext", "wait 0.1",
+                "click ShopNext", "click OfferTab", "wait 2", "screen"); // the tabs tapped while the content still slides
             string[] screens = Screens(output);
             Assert.Contains("BuyNitro1: $ 0.99", screens[0]);
             Assert.Contains("BuyClassVIP: $ 9.99", screens[0]);
