@@ -39,7 +39,7 @@ public class UIIAPChangeSelect : MonoBehaviour {
         }
     }
     void Update() {
-        rectTransform.anchoredPosition = Vector2.Lerp(rectTransform.anchoredPosition, new Vector2(posX[Mathf.Clamp(opened,0,2)], rectTransform.anchoredPosition.y), 10*Time.deltaTime);
+        rectTransform.anchoredPosition = Vector2.Lerp(rectTransform.anchoredPosition, new Vector2(posX[Mathf.Clamp(opened,0,3)], rectTransform.anchoredPosition.y), 10*Time.deltaTime);
         for (int x=0;x<textBtn.Length; x++) {
             if (x==Mathf.Clamp(opened,0,3))
                 textBtn[x].color=Color.Lerp(textBtn[x].color,Color.black,10*Time.deltaTime);
