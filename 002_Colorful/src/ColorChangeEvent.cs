@@ -15,6 +15,7 @@ public class ColorChangeEvent : MonoBehaviour
     //метод change color
     public static void OnChangeColor()
     {
-        onChangeCastomize();
+        if (onChangeCastomize != null)
+            onChangeCastomize();
     }
 }
