@@ -65,7 +65,7 @@ public class MusicManager : MonoBehaviour
 	{
 		maxVolume = SettingsManager.Instance.musicVolume;
 
-		if (changeMusic && source.volume > 0 || !playingMusic) {
+		if (changeMusic && source.volume > 0.01f || !playingMusic) {
 			source.volume = Mathf.Lerp (source.volume, 0, 5 * Time.unscaledDeltaTime);
 			return;
 		}

@@ -1,5 +1,6 @@
 // G7's granted products: the billing stand-in only answers unpaid, so this test runs the menu in this
-// process with a paid store handed in (as the stand-in allows) and reads what IAPGetItems gave.
+// process with a paid store handed in (as the stand-in allows) and reads what IAPGetItems gave. G10's
+// music change, which no screen shows, is read here too.
 using System;
 using System.IO;
 using System.Linq;
@@ -41,6 +42,23 @@ namespace Tests.Game
             Assert.Equal("56", GameObject.Find("Nitro").GetComponent<Text>().text);
             Assert.All(CarManager.Instance.cars.Skip(4).Take(4), car => Assert.True(car.isBought));
             Assert.False(CarManager.Instance.cars[8].isBought);
+        }
+
+        [Fact]
+        public void G10_GameplayMusicStartsOnceTheMenuMusicHasFadedOut()
+        {
+            new SettingsManager(); // music at full volume
+            GameObject go = new GameObject("MusicManager");
+            MusicManager music = go.AddComponent<MusicManager>();
+            music.source = go.AddComponent<AudioSource>();
+            music.menuMusic = new[] { Host.Kit.Clip("menu", 90) };
+            music.gameplayMusic = new[] { Host.Kit.Clip("race", 120) };
+            music.EnableMenuMusic();
+            Player.Run(5);
+            music.EnableGamePlayMusic();
+            Player.Run(30);
+            Assert.Equal("race", music.source.clip.name);
+            Assert.True(music.source.isPlaying);
         }
 
         public void Dispose()
