@@ -40,6 +40,6 @@ public class InterierDashboard : MonoBehaviour
         }
 
         if (steerWheel)
-            steerWheel.localRotation = Quaternion.Slerp(steerWheel.localRotation, Quaternion.Euler(steerWheel.localRotation.x, carController.steerAngle * carController.steerInput * coefficientSteerWheel, steerWheel.localRotation.z), Time.deltaTime * 5);
+            steerWheel.localRotation = Quaternion.Slerp(steerWheel.localRotation, Quaternion.Euler(steerWheel.localEulerAngles.x, carController.steerAngle * carController.steerInput * coefficientSteerWheel, steerWheel.localEulerAngles.z), Time.deltaTime * 5);
     }
 }
