@@ -11,7 +11,7 @@ public class UIBurnNitro : MonoBehaviour
 
 	private bool enableOut;
 
-	private void Start()
+	private void OnEnable()
 	{
 		GameManager.onUseJump += StartBurnNitro;
 	}
