@@ -98,7 +98,8 @@ public class RealtimeCubeMapRender : MonoBehaviour {
 
             } else {
 
-                UpdateCubemap(faceCount);
+                // faceCount's bits and the bit toggles' faces together.
+                UpdateCubemap(faceCount | calculateBitMask());
 
             }
 
@@ -172,8 +173,8 @@ public class RealtimeCubeMapRender : MonoBehaviour {
         cam.transform.position = transform.position;
 
 
-        // Faces come from the bit toggles: bit1 gives 1 up to bit6 giving 32.
-        cam.RenderToCubemap(rtex, calculateBitMask());
+        // The faces asked for: 1 for the first face up to 32 for the sixth, as bit1 to bit6 give.
+        cam.RenderToCubemap(rtex, faceMask);
 
 
 
