@@ -187,7 +187,8 @@ public class RealtimeCubeMapRender : MonoBehaviour {
     /// </summary>
     void OnDisable() {
 
-        DestroyImmediate(cam);
+        if (cam)
+            DestroyImmediate(cam.gameObject);
 
         DestroyImmediate(rtex);
 
