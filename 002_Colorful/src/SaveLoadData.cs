@@ -47,7 +47,7 @@ public static class SaveLoadData
         if (File.Exists(Application.persistentDataPath + "/chaptersData.wl"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream fileStream = File.Open(Application.persistentDataPath + "/chaptersData.wl", FileMode.Open);
+            using FileStream fileStream = File.Open(Application.persistentDataPath + "/chaptersData.wl", FileMode.Open);
             Chapters.Instance = (Chapters)bf.Deserialize(fileStream);
             fileStream.Close();
             Debug.Log("Load chapters");
@@ -58,7 +58,7 @@ public static class SaveLoadData
         if (File.Exists(Application.persistentDataPath + "/purchaserData.wl"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream fileStream = File.Open(Application.persistentDataPath + "/purchaserData.wl", FileMode.Open);
+            using FileStream fileStream = File.Open(Application.persistentDataPath + "/purchaserData.wl", FileMode.Open);
             GamePurchaseManager.Instance = (GamePurchaseManager)bf.Deserialize(fileStream);
             fileStream.Close();
             Debug.Log("Load LoadPurchaser");
@@ -69,7 +69,7 @@ public static class SaveLoadData
         if (File.Exists(Application.persistentDataPath + "/carData.wl"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream fileStream = File.Open(Application.persistentDataPath + "/carData.wl", FileMode.Open);
+            using FileStream fileStream = File.Open(Application.persistentDataPath + "/carData.wl", FileMode.Open);
             CarManager.Instance = (CarManager)bf.Deserialize(fileStream);
             fileStream.Close();
             Debug.Log("Load car");
@@ -81,7 +81,7 @@ public static class SaveLoadData
         if (File.Exists(Application.persistentDataPath + "/qualityData.wl"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream fileStream = File.Open(Application.persistentDataPath + "/qualityData.wl", FileMode.Open);
+            using FileStream fileStream = File.Open(Application.persistentDataPath + "/qualityData.wl", FileMode.Open);
             QualityManager.Instance = (QualityManager)bf.Deserialize(fileStream);
             fileStream.Close();
             Debug.Log("Load quality");
@@ -93,7 +93,7 @@ public static class SaveLoadData
         if (File.Exists(Application.persistentDataPath + "/settingsData.wl"))
         {
             BinaryFormatter bf = new BinaryFormatter();
-            FileStream fileStream = File.Open(Application.persistentDataPath + "/settingsData.wl", FileMode.Open);
+            using FileStream fileStream = File.Open(Application.persistentDataPath + "/settingsData.wl", FileMode.Open);
             SettingsManager.Instance = (SettingsManager)bf.Deserialize(fileStream);
             fileStream.Close();
             Debug.Log("Load settings");
