@@ -40,6 +40,7 @@ public class QualtyPostEffects : MonoBehaviour
             bloom.enabled = QualityManager.Instance.FXbloom;
             reflection.SetActive(QualityManager.Instance.FXrealtimeReflections);
             Debug.Log("Start set quality");
+            countPostFX = 0;
             if (QualityManager.Instance.FXbloor)
             {
                 countPostFX++;
