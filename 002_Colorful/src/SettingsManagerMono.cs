@@ -16,7 +16,7 @@ public class SettingsManagerMono : MonoBehaviour
     }
     private void LocaleInfoLoaded(AN_Locale locale)
     {
-        if (locale.CountryCode == "Locale.US" || locale.CountryCode == "Locale.UK")
+        if (locale.CountryCode == "US" || locale.CountryCode == "GB")
         {
             SettingsManager.Instance.units = 1;
         }

@@ -1,7 +1,7 @@
 // Stand-in for Stan's Assets' Android Native plugin (not its code): the device's locale, taken from the
-// machine's current culture. The country code has the form the game's scripts compare with,
-// "Locale." + the region's two-letter code ("Locale.US"); the United Kingdom (ISO "GB") is "Locale.UK",
-// the name the scripts use. A culture without a region (the invariant one) gives an empty code.
+// machine's current culture. The country code is the region's two-letter ISO code, as the device gives
+// it ("US", and "GB" for the United Kingdom). A culture without a region (the invariant one) gives an
+// empty code.
 using System;
 using System.Globalization;
 using UnityEngine;
@@ -24,7 +24,7 @@ public class AndroidNativeUtility : MonoBehaviour
         string region;
         try { region = new RegionInfo(culture.Name).TwoLetterISORegionName; }
         catch (ArgumentException) { return ""; }
-        return "Locale." + (region == "GB" ? "UK" : region);
+        return region;
     }
 }
 
