@@ -70,8 +70,9 @@ namespace Tests.Game
         {
             using HostRun host = Launched();
             string[] screens = Screens(host.Run("wait 5", "screen", "click Tuning", "click UpgradeTab", "click Speed", "click BuySpeed",
-                "wait 1", "click Speed", "click BuySpeed", "wait 1", "screen", "click Torque", "click BuyTorque", "wait 1", "click Torque",
-                "click SkipTorque", "wait 1", "click Torque", "screen", "click TuningBack", "wait 1", "screen"));
+                "wait 1", "click Speed", "click BuySpeed", "wait 1", "screen", "online off", "click SkipSpeed", "online on", "click Torque",
+                "click BuyTorque", "wait 1", "click Torque", "click SkipTorque", "wait 1", "click Torque", "screen", "click TuningBack", "wait 1",
+                "screen"));
             Assert.Matches(@"SpeedTime: [34]\d", screens[1]); // of 45 s, in real time
             Assert.Contains("SpeedCount: 0/3", screens[1]);
             Assert.Contains("TorqueCount: 1/3", screens[2]);
@@ -80,6 +81,7 @@ namespace Tests.Game
             Assert.True(string.CompareOrdinal(Value(screens[3], "TorqueStat"), Value(screens[0], "TorqueStat")) > 0); // the garage's bar
 
             CarManager cars = Load<CarManager>(host, "carData.wl"); // an hour later
+            Assert.Equal(0, cars.cars[0].maxSpeed.countUpgrade); // its skip, tapped offline, was not paid by the torque's video
             FieldInfo start = typeof(CarManager.Spec).GetField("timeStartUpgarde", BindingFlags.Instance | BindingFlags.NonPublic);
             start.SetValue(cars.cars[0].maxSpeed, ((DateTime)start.GetValue(cars.cars[0].maxSpeed)).AddHours(-1));
             Save(host, "carData.wl", cars);
@@ -150,7 +152,8 @@ namespace Tests.Game
         public void G7_ShopShowsPricesAndTheUnpaidStoreGivesNothing()
         {
             using HostRun host = Launched();
-            string output = host.Run("wait 5", "click Shop", "wait 1", "screen", "click BuyCash1", "click Restore", "click OfferTab", "wait 2", "screen");
+            string output = host.Run("wait 5", "click Shop", "wait 1", "screen", "click BuyCash1", "click Restore", "click ShopNext", "wait 0.1",
+                "click ShopNext", "click OfferTab", "wait 2", "screen"); // the tabs tapped while the content still slides
             string[] screens = Screens(output);
             Assert.Contains("BuyNitro1: $ 0.99", screens[0]);
             Assert.Contains("BuyClassVIP: $ 9.99", screens[0]);
@@ -173,18 +176,19 @@ namespace Tests.Game
             var wallet = new GamePurchaseManager { boughtID = new List<int>() };
             typeof(GamePurchaseManager).GetField("nitro", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(wallet, 2);
             Save(host, "purchaserData.wl", wallet);
-            string[] screens = Screens(host.Run(RaceRun.Commands("wait 5", "screen", "click WatchForNitro", "click Tuning", "click NeonsTab",
+            string[] screens = Screens(host.Run(RaceRun.Commands("wait 5", "screen", "click Tuning", "click NeonsTab",
                 "wait 1", "click NextNeons", "wait 1", "click BuyNeon12", "screen", "click WatchForCash", "click BuyNeon12", "click TuningBack",
-                "screen", "click TestDriveOffer", "click WatchTestDrive", "wait 1", "screen", RaceRun.GasOnArrival, "screen", "click Pause",
-                "click Menu", "wait 5", "screen")));
-            Assert.Contains("FreeNitroText", screens[0]);
+                "screen", "wait 120", "click TestDriveOffer", "click WatchTestDrive", "wait 1", "screen", RaceRun.GasOnArrival, "screen",
+                "click Pause", "click Menu", "wait 5", "screen", "click WatchForNitro", "screen")));
+            Assert.DoesNotContain("FreeNitroText", screens[0]); // offered 2 minutes on
             Assert.Contains("Nitro: 2", screens[0]);
             Assert.Contains("NotEnoughCashText", screens[1]); // $3250 with $3000
-            Assert.Contains("Nitro: 4", screens[1]);
             Assert.Contains("Cash: 50", screens[2]);
             Assert.Contains("Mode: testdrive", screens[3]);
             Assert.Contains("scene TestDrive", screens[4]);
             Assert.Contains("Car1Current: current", screens[5]); // the own car again, left through Pause -> Menu
+            Assert.Contains("FreeNitroText", screens[5]);
+            Assert.Contains("Nitro: 4", screens[6]);
         }
 
         [Fact]
