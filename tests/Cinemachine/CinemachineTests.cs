@@ -251,6 +251,10 @@ namespace Tests
             Assert.InRange(settled.x, 0.39f, 0.61f);
             Assert.InRange(settled.y, 0.39f, 0.61f);
             Assert.Equal(0.6f, Math.Max(settled.x, settled.y), 2);
+            mTarget.transform.position = vc.CameraPosition + vc.CameraOrientation * new Vector3(0.3f, 0f, 1f); // close by
+            Player.Run(5f);
+            Vector3 seen = mCam.WorldToViewportPoint(mTarget.transform.position); // as the Unity camera shows it
+            Assert.Equal(0.6f, Math.Max(seen.x, seen.y), 2);
 
             Vector3 forward = vc.CameraOrientation * Vector3.forward;
             Vector3 levelUp = Quaternion.LookRotation(forward, Vector3.up) * Vector3.up;

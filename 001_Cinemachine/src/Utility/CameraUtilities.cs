@@ -60,14 +60,15 @@ namespace Cinemachine.Utility
 				return Vector3.zero;
 
 			// Inverting the camera pose gives a world-to-view transform for an arbitrary position
-			// and orientation.
-			Matrix4x4 viewMatrix = Matrix4x4.TRS(fromPosition, withOrientation, Vector3.one).inverse;
+			// and orientation. Unity's perspective matrix looks down -z, so z is flipped from the +z
+			// forward of withOrientation.
+			Matrix4x4 viewMatrix = Matrix4x4.TRS(fromPosition, withOrientation, new Vector3(1, 1, -1)).inverse;
 			Matrix4x4 proj = Matrix4x4.Perspective(
 					withLens.FieldOfView, cam.aspect,
 					withLens.NearClipPlane, withLens.FarClipPlane);
 
+			// MultiplyPoint divides by w, so x and y come out -1..1 across the view.
 			Vector4 x = proj.MultiplyPoint(viewMatrix.MultiplyPoint(worldPoint));
-			x /= -x.z;
 			// Maps -1..1 to 0..1. For example, -1 becomes 0, 0 becomes 0.5 (screen centre) and 1
 			// becomes 1.
 			x += Vector4.one;
