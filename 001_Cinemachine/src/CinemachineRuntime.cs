@@ -532,8 +532,9 @@ namespace Cinemachine
             if (blendCurve != null && blendCurve.keys.Length == 1)
                 return null;
 
+            // With no output camera, or no camera left to blend to, no blend object is made.
             Camera finalCamera = CameraInstance;
-            if (finalCamera == null)
+            if (finalCamera == null || toCamera == null)
                 return null;
 
             // Interrupting a running blend starts the new one from the live camera's current

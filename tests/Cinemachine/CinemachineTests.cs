@@ -336,6 +336,15 @@ namespace Tests
             Near(elsewhere, mCam.transform.position, 0.05f);
             Player.Run(1.2f);
             Near(a.transform.position, mCam.transform.position);
+
+            Core.SuspendEvaluation();
+            a.gameObject.SetActive(false);
+            Core.RestartEvaluation(a); // no camera left to blend to
+            string from, to;
+            float progress, total;
+            AnimationCurve curve;
+            Core.GetToFromBlendIndices(out from, out to, out progress, out total, out curve);
+            Assert.Equal("NONE->NONE", from + "->" + to);
         }
 
         [Fact]
