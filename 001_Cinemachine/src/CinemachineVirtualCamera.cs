@@ -434,10 +434,9 @@ namespace Cinemachine
             // Remove the noise from the previous update so that it can rebuild its state.
             if (mNoiseMover != null && applyPerlin)
             {
-                // Read before Iterate runs, so it still holds last frame's rotation. Stripping
-                // last frame's noise here lets the trackers and damping work on the clean pose;
-                // otherwise the noise would compound every frame.
-                PreviousUpdateNoise = mNoiseMover.OrientationNoise;
+                // PreviousUpdateNoise is the rotation applied last frame, or identity once a
+                // transition has stripped it. Stripping it here lets the trackers and damping work
+                // on the clean pose; otherwise the noise would compound every frame.
                 CameraOrientation *= Quaternion.Inverse(PreviousUpdateNoise);
                 // The world-space offset added last frame is subtracted exactly, even if the
                 // orientation changes afterwards.
@@ -526,6 +525,7 @@ namespace Cinemachine
                 // Applied last, on the right-hand side, so the shake rotates in camera-local space
                 // after composition.
                 CameraOrientation *= mNoiseMover.OrientationNoise;
+                PreviousUpdateNoise = mNoiseMover.OrientationNoise;
                 CameraPosition += CurrentPositionalNoise;
                 // Remembered as a world-space vector for removal at the start of the next update.
                 PreviousUpdatePositionalNoise = CurrentPositionalNoise;
