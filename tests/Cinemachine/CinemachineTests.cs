@@ -251,6 +251,10 @@ namespace Tests
             Assert.InRange(settled.x, 0.39f, 0.61f);
             Assert.InRange(settled.y, 0.39f, 0.61f);
             Assert.Equal(0.6f, Math.Max(settled.x, settled.y), 2);
+            mTarget.transform.position = vc.CameraPosition + vc.CameraOrientation * new Vector3(0.3f, 0f, 1f); // close by
+            Player.Run(5f);
+            Vector3 seen = mCam.WorldToViewportPoint(mTarget.transform.position); // as the Unity camera shows it
+            Assert.Equal(0.6f, Math.Max(seen.x, seen.y), 2);
 
             Vector3 forward = vc.CameraOrientation * Vector3.forward;
             Vector3 levelUp = Quaternion.LookRotation(forward, Vector3.up) * Vector3.up;
@@ -332,6 +336,15 @@ namespace Tests
             Near(elsewhere, mCam.transform.position, 0.05f);
             Player.Run(1.2f);
             Near(a.transform.position, mCam.transform.position);
+
+            Core.SuspendEvaluation();
+            a.gameObject.SetActive(false);
+            Core.RestartEvaluation(a); // no camera left to blend to
+            string from, to;
+            float progress, total;
+            AnimationCurve curve;
+            Core.GetToFromBlendIndices(out from, out to, out progress, out total, out curve);
+            Assert.Equal("NONE->NONE", from + "->" + to);
         }
 
         [Fact]
