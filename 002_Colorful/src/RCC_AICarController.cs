@@ -209,9 +209,10 @@ public class RCC_AICarController : MonoBehaviour
         //	Getting horizontal distance to the line what we want to drive.
         var lineProgress = Mathf.Abs(positionLineX[currentLine] - transform.position.x);
 
-        //	If car is not in the line, calculating the progress.
+        //	If car is not in the line, releasing the X freeze of the line and calculating the progress.
         if (lineProgress > 1.9f)
         {
+            rigid.constraints = RigidbodyConstraints.None;
             float lp = 0.6f * Mathf.Clamp(lineProgress / 0.5f, 0.5f, 3f);
 
             if (positionLineX[currentLine] > transform.position.x)
