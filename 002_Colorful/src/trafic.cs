@@ -123,6 +123,7 @@ public class trafic : MonoBehaviour {
     {
         if (canTurnLeft && !turnLeft && !turnRight)
         {
+            turnLeft = true;
             Debug.Log("Try turn left");
             InvokeRepeating("TurnSignalsLeftFlick", 0, 0.3f);
         }
@@ -132,6 +133,7 @@ public class trafic : MonoBehaviour {
     {
         if (canTurnRight && !turnRight && !turnLeft)
         {
+            turnRight = true;
             Debug.Log("Try turn right");
             InvokeRepeating("TurnSignalsRightFlick", 0, 0.3f);
         }
@@ -377,9 +379,6 @@ public class trafic : MonoBehaviour {
         {
             canTurnLeft = true;
         }
-
-        canTurnLeft = false;
-        canTurnRight = false;
 
         if ((positionLineX.Length - 1 == currentLine && !reverse) || (currentLine == 0 && reverse))
         {
