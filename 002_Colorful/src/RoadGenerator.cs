@@ -119,7 +119,7 @@ public class RoadGenerator : MonoBehaviour
                 if(lastObjectFromNotRepeat != k)
                     notRepeatList[k - roadList.Length].InstObject(pos);
                 else
-                    roadList[k - roadList.Length].InstObject(pos);
+                    roadList[(k - roadList.Length) % roadList.Length].InstObject(pos);
 
             }
             
