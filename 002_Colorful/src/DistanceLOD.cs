@@ -38,7 +38,7 @@ public class DistanceLOD : MonoBehaviour {
 			}
 			if(currentLOD < LODs.Length)
 			{
-				for(int i=currentLOD; i<LODs.Length; i++)
+				for(int i=currentLOD + 1; i<LODs.Length; i++)
 				{
 					if(LODs[i].objectLOD.active)
 					{
