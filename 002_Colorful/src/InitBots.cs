@@ -19,7 +19,7 @@ public class InitBots : MonoBehaviour {
 				if (indexBot == index1)
 					indexBot += 1;
 				index2 = indexBot;
-			} else if (indexBot == index1 || indexBot == index2)
+			} else while (indexBot == index1 || indexBot == index2)
 				indexBot -= 1;
 			GameObject go = Instantiate (botPrefab [indexBot]);
 			rb = go.GetComponent<Rigidbody> ();
