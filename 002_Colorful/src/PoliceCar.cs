@@ -183,7 +183,7 @@ public class PoliceCar : MonoBehaviour
 		{
 			targetRotation = Quaternion.Euler(transform.localRotation.eulerAngles.x,defRotation.eulerAngles.y,
 				transform.localRotation.eulerAngles.z);
-			if(Mathf.DeltaAngle(transform.localRotation.eulerAngles.y,defRotation.eulerAngles.y)<5)
+			if(Mathf.Abs(Mathf.DeltaAngle(transform.localRotation.eulerAngles.y,defRotation.eulerAngles.y))<5)
 				if(currentspeed>5)
 					transform.position =	Vector3.Lerp(transform.position,new Vector3(positionLineX[currentLine],transform.position.y,transform.position.z),
 						Time.deltaTime * currentspeed / 10);

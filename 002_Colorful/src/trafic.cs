@@ -304,7 +304,7 @@ public class trafic : MonoBehaviour {
             {
                 targetRotation = Quaternion.Euler(transform.localRotation.eulerAngles.x, defRotation.eulerAngles.y + coefficientRotation,
                 transform.localRotation.eulerAngles.z);
-                if (Mathf.DeltaAngle(transform.localRotation.eulerAngles.y, defRotation.eulerAngles.y + coefficientRotation) < 5 && currentspeed > 5f)
+                if (Mathf.Abs(Mathf.DeltaAngle(transform.localRotation.eulerAngles.y, defRotation.eulerAngles.y + coefficientRotation)) < 5 && currentspeed > 5f)
                 {
                     if (!GameManager.Instance.endRace || Chapters.Instance.GetCurrentRace().mode != GameManager.GameMode.Checkpoints)
                     {
