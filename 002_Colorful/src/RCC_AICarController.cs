@@ -593,8 +593,9 @@ public class RCC_AICarController : MonoBehaviour
     private float SpeedTraffic(int line)
     {
         RaycastHit hit;
-        Physics.Raycast(new Vector3(positionLineX[line], carController.FrontLeftWheelCollider.transform.position.y, leftCarRay.z), new Vector3(0, 0, -1), out hit, 150);
-        return hit.distance;
+        if (Physics.Raycast(new Vector3(positionLineX[line], carController.FrontLeftWheelCollider.transform.position.y, leftCarRay.z), new Vector3(0, 0, -1), out hit, 150))
+            return hit.distance;
+        return 150;
     }
 
     //	Current line calculation.
