@@ -153,7 +153,7 @@ public class RCC_AICarController : MonoBehaviour
             if (carController.speed >= 10)
             {
                 if (!carController.changingGear)
-                    gasInput = Mathf.Clamp(1 - -Mathf.Abs(rayInput / 5), .5f, 1f);
+                    gasInput = Mathf.Clamp(1 - Mathf.Abs(rayInput / 5), .5f, 1f);
                 else
                     gasInput = 0f;
             }
