@@ -51,6 +51,10 @@ public class TrafficDificult : MonoBehaviour
 		if (currentCarOnRoad > car.Count)
 		{
 			int count = car.Count;
+			for (int j = 0; j < count; j++)
+			{
+				car[j].gameObject.SetActive(value: true);
+			}
 			int num = currentCarOnRoad - count;
 			for (int i = 0; i < num; i++)
 			{
