@@ -16,6 +16,8 @@ public class RCC_AIWaypointsContainer : MonoBehaviour
         //	Drawing waypoints.
         for (int i = 0; i < waypoints.Count; i++)
         {
+            if (!waypoints[i])
+                continue;
 
             Gizmos.color = new Color(0f, 1f, 1f, 0.3f);
 
@@ -30,7 +32,7 @@ public class RCC_AIWaypointsContainer : MonoBehaviour
                 if (i < waypoints.Count - 1)
                     Gizmos.DrawLine(waypoints[i].position, waypoints[i + 1].position);
 
-                if (i < waypoints.Count - 2)
+                if (i < waypoints.Count - 2 && waypoints[waypoints.Count - 1] && waypoints[0])
                     Gizmos.DrawLine(waypoints[waypoints.Count - 1].position, waypoints[0].position);
             }
         }
