@@ -44,8 +44,8 @@ public class BotTitle : MonoBehaviour {
 			// Scaled by screen height against 1080, e.g. 0.667 on a 720-pixel screen.
 			uiRect [i].localScale = new Vector3 (Screen.height / 1080f, Screen.height / 1080f, 1f); 
 			Text uiClientNameText = uiRect [i].GetChild (1).GetComponent<Text> ();
-			// Integer Random.Range excludes 18, so indices 0 to 17 are picked.
-			uiClientNameText.text = ((nameBot)UnityEngine.Random.Range (0, 18)).ToString();
+			// Integer Random.Range excludes 19, so indices 0 to 18, all 19 names, are picked.
+			uiClientNameText.text = ((nameBot)UnityEngine.Random.Range (0, 19)).ToString();
 		}
 	}
 
