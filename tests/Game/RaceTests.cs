@@ -37,6 +37,7 @@ namespace Tests.Game
             Assert.Contains("Units: mph", screens[1]);
             Assert.Contains("Speed: 112", screens[1]); // 180 km/h
             Assert.Contains("Add overtaking score", output);
+            Assert.Contains("Try turn", output); // traffic changes lanes
             Assert.Contains("Distance: 0.", screens[1]);
         }
 
@@ -155,13 +156,14 @@ namespace Tests.Game
         {
             using HostRun host = Launched(chapter2: true);
             string output = host.Run(Commands(Start(3, chapter2: true), "screen", "wait 10", "screen", "wait 24", "screen",
-                "click Menu", Start(3), "online off", "drive 0 0 1", "wait 4", "screen"));
+                "click Menu", Start(3), "wait 2", Aside(2), Aside(-2), "drive 0.3 0", "wait 12", "screen", "online off", "drive 0 0 1", "wait 4", "screen"));
             string[] screens = Screens(output);
             Assert.Contains("Place: ", screens[0]);
             Assert.Contains("Place: 1/4", screens[1]);
             Assert.Contains("Title: Win", screens[2]);
             Assert.Contains("Result: first place", screens[2]);
-            Assert.Contains("Title: Lose", screens[3]); // this run's result (a crash), not the race's best
+            Assert.Contains("Place: 4/4", screens[3]); // the rival bumped at the start still changes lanes, ahead of the player at 0.3 gas
+            Assert.Contains("Title: Lose", screens[4]); // this run's result (a crash), not the race's best
             Assert.Equal(3, Race(host, 1, 2).stars);
         }
 
