@@ -181,6 +181,7 @@ public class CrashController : MonoBehaviour {
 
 	void RestartLevel ()
 	{
+		GameManager.Instance.ExitGameplay();
 		SceneManager.LoadScene(SceneManager.GetActiveScene().buildIndex); 
 	} 
 
