@@ -66,8 +66,8 @@ namespace Tests.Game
         public void G14_FreerideScoreThenMissionOvertakes()
         {
             using HostRun host = Launched();
-            string output = host.Run(Commands(Start(2), "wait 20", "online off", "drive 0 0 1", "wait 4", "screen", "online on", "click Menu",
-                Start(4), "wait 24", "online off", "drive 0 0 1", "wait 4", "screen"));
+            string output = host.Run(Commands(Start(2), "wait 20", "online off", "drive 0 0 1", "wait 6", "screen", "online on", "click Menu",
+                Start(4), "wait 24", "online off", "drive 0 0 1", "wait 6", "screen"));
             string[] screens = Screens(output);
             Chapters.RaceParametrs freeride = Race(host, 0, 1), mission = Race(host, 0, 3);
             Assert.Equal(Shown(screens[0], "Points"), freeride.lastRecord.points);
