@@ -152,8 +152,7 @@ namespace Cinemachine
 
                 // Progress is time spent divided by the time of the curve's last key, clamped to
                 // 0..1. For example, a last key at 2s and 0.5s elapsed gives 0.25.
-                float retval = Mathf.Clamp01(mTimeInBlend / mActiveBlend.BlendCurve.keys[mActiveBlend.BlendCurve.length - 1].time);
-                return retval;
+                return Mathf.Clamp01(mTimeInBlend / mActiveBlend.BlendCurve.keys[mActiveBlend.BlendCurve.length - 1].time);
             }
         }
         #endregion

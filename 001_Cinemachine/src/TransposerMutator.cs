@@ -144,9 +144,7 @@ namespace Cinemachine
 				// Only LocalSpaceLockedToTarget follows the target's up vector, which lets roll
 				// carry into the offset. All other modes use world up.
 				Vector3 upVector = mSettings.TransposerOffsetMode == TransposerSettings.TransposerOffsetType.LocalSpaceLockedToTarget ? targetOrientation * Vector3.up : Vector3.up;
-				Vector3 levelledFwdVector = forwardVector;
-				Quaternion offset = Quaternion.LookRotation(levelledFwdVector, upVector);
-				return offset;
+				return Quaternion.LookRotation(forwardVector, upVector);
 			}
 
 			readonly TransposerSettings mSettings;

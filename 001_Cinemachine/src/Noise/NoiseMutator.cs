@@ -90,11 +90,9 @@ namespace Cinemachine.Noise
 
             foreach (var noiseParam in noiseParams)
             {
-                var m = noiseParam; // perlin noise filter isn't a class and can't just access the array
-                
                 // Get an intermediary value - this is the 1:1 scaling of the noise, we want to be able to adjust the
                 // frequency and then convert it back to -.5, .5 range for perlin (this time with an amplitude scale).
-                Vector3 noise = new Vector3(m.X.Frequency, m.Y.Frequency, m.Z.Frequency);
+                Vector3 noise = new Vector3(noiseParam.X.Frequency, noiseParam.Y.Frequency, noiseParam.Z.Frequency);
                 // Per axis the sample coordinate is frequency * (time + offset). For example,
                 // frequency 2, time 3 and offset 100 give 206.
                 noise.Scale(time * Vector3.one + noiseOffsets);
@@ -107,9 +105,9 @@ namespace Cinemachine.Noise
                 newRawNoise -= Vector3.one * 0.5f;
                 
                 // cache the value
-                x += newRawNoise.x * m.X.Amplitude;
-                y += newRawNoise.y * m.Y.Amplitude;
-                z += newRawNoise.z * m.Z.Amplitude;
+                x += newRawNoise.x * noiseParam.X.Amplitude;
+                y += newRawNoise.y * noiseParam.Y.Amplitude;
+                z += newRawNoise.z * noiseParam.Z.Amplitude;
             }
             
             // Each filter adds (PerlinNoise - 0.5) * Amplitude. For example, a sample of 0.8 with
