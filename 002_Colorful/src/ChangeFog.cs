@@ -27,8 +27,8 @@ public class ChangeFog : MonoBehaviour {
 
 	void Start ()
 	{
-		SetPlayerOnTraffic temp = FindObjectOfType(typeof(SetPlayerOnTraffic)) as SetPlayerOnTraffic;
-		player = temp.transform;
+		SetPlayerOnTraffic playerCar = FindObjectOfType(typeof(SetPlayerOnTraffic)) as SetPlayerOnTraffic;
+		player = playerCar.transform;
 		matPlane = planeOnTunel.GetComponent<Renderer>().sharedMaterial;
 		defSpeed = speed;
 
