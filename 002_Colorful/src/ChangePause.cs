@@ -6,8 +6,8 @@ public class ChangePause : MonoBehaviour {
 
 	void Start ()
 	{
-		SetPlayerOnTraffic temp = FindObjectOfType(typeof(SetPlayerOnTraffic)) as SetPlayerOnTraffic;
-		wheelCam = temp.transform.GetComponentInChildren<RCCWheelCamera>();
+		SetPlayerOnTraffic playerCar = FindObjectOfType(typeof(SetPlayerOnTraffic)) as SetPlayerOnTraffic;
+		wheelCam = playerCar.transform.GetComponentInChildren<RCCWheelCamera>();
 	}
 
 	public void ChangePauseGame ()
