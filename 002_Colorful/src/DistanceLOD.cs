@@ -9,8 +9,8 @@ public class DistanceLOD : MonoBehaviour {
 
 	void Start () 
 	{
-		SetPlayerOnTraffic temp = (SetPlayerOnTraffic)FindObjectOfType(typeof(SetPlayerOnTraffic));
-		player = temp.transform;
+		SetPlayerOnTraffic playerCar = (SetPlayerOnTraffic)FindObjectOfType(typeof(SetPlayerOnTraffic));
+		player = playerCar.transform;
 		for(int i=0;i<LODs.Length;i++)
 		{
 			LODs[i].distance *= QualityManager.Instance.GetCurrentQualityStep().LODMultiplier;
