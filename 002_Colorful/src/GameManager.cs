@@ -106,8 +106,8 @@ public class GameManager : MonoBehaviour
         get {
 			if (!_player)
             {
-                SetPlayerOnTraffic traffic = (SetPlayerOnTraffic)FindObjectOfType(typeof(SetPlayerOnTraffic));
-                _player = traffic.GetComponent<RCC_CarControllerV3>();
+                SetPlayerOnTraffic playerCar = (SetPlayerOnTraffic)FindObjectOfType(typeof(SetPlayerOnTraffic));
+                _player = playerCar.GetComponent<RCC_CarControllerV3>();
             }
 			return _player;
 		}
