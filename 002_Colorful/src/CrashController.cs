@@ -127,7 +127,7 @@ public class CrashController : MonoBehaviour {
 
 		GameManager.Instance.Crash();
 
-		RCC_Camera temp = FindObjectOfType(typeof(RCC_Camera)) as RCC_Camera;
+		RCC_Camera carCamera = FindObjectOfType(typeof(RCC_Camera)) as RCC_Camera;
 
 		StopCar();
 
