@@ -55,9 +55,9 @@ public class CheckTime : MonoBehaviour
 
     private void Finish()
     {
-        Chapters.StarRequirements temp = new Chapters.StarRequirements();
-        temp.countCheckpoints = countCheckpoints;
-        Chapters.Instance.GetCurrentRace().CheckResult(temp);
+        Chapters.StarRequirements results = new Chapters.StarRequirements();
+        results.countCheckpoints = countCheckpoints;
+        Chapters.Instance.GetCurrentRace().CheckResult(results);
         if (GameManager.Instance.currentGameMode == GameManager.GameMode.Checkpoints)
         {
             player.GetComponent<Rigidbody>().Sleep();
