@@ -59,11 +59,11 @@ public class BotRaceManager : MonoBehaviour {
 	}
 
 	void FinishTimeRace () {
-		Chapters.StarRequirements starResult = new Chapters.StarRequirements ();
-		starResult.placeBot = checkPlace.currentPlace;
+		Chapters.StarRequirements results = new Chapters.StarRequirements ();
+		results.placeBot = checkPlace.currentPlace;
 		Debug.Log ("Finish time " + finishTime);
 
-		Chapters.Instance.GetCurrentRace ().CheckResult (starResult);
+		Chapters.Instance.GetCurrentRace ().CheckResult (results);
 
 		// Guards against ending the race twice when it has already ended.
 		if (!GameManager.Instance.endRace) {
