@@ -5,13 +5,13 @@ namespace Colorful
 {
     public class CheckpointsCrashFX : MonoBehaviour
     {
-        private HueSaturationValue temp;
+        private HueSaturationValue hueSaturationValue;
         void Start()
         {
             if (Chapters.Instance.GetCurrentRace().mode == GameManager.GameMode.Checkpoints)
             {
-                temp = FindObjectOfType(typeof(HueSaturationValue)) as HueSaturationValue;
-                temp.enabled = true;
+                hueSaturationValue = FindObjectOfType(typeof(HueSaturationValue)) as HueSaturationValue;
+                hueSaturationValue.enabled = true;
             }
             else
             {
@@ -22,9 +22,9 @@ namespace Colorful
 
         private void OnDisable()
         {
-            if (temp)
+            if (hueSaturationValue)
             {
-                temp.enabled = false;
+                hueSaturationValue.enabled = false;
             }
         }
 
@@ -32,8 +32,8 @@ namespace Colorful
         {
             if (Chapters.Instance.GetCurrentRace().mode == GameManager.GameMode.Checkpoints)
             {
-                temp.MasterSaturation = Mathf.Lerp(temp.MasterSaturation, -100f, 1f * Time.deltaTime);
-                temp.MasterValue = Mathf.Lerp(temp.MasterValue, -20f, 1f * Time.deltaTime);
+                hueSaturationValue.MasterSaturation = Mathf.Lerp(hueSaturationValue.MasterSaturation, -100f, 1f * Time.deltaTime);
+                hueSaturationValue.MasterValue = Mathf.Lerp(hueSaturationValue.MasterValue, -20f, 1f * Time.deltaTime);
             }
         }
     }
