@@ -13,14 +13,14 @@ public class DisableAfterPlayer : MonoBehaviour {
 	void Start ()
 	{
 		player = GameManager.Instance.player;
-		RCC_AICarController temp = FindObjectOfType(typeof(RCC_AICarController)) as RCC_AICarController;
-		if(!temp)
+		RCC_AICarController aiCar = FindObjectOfType(typeof(RCC_AICarController)) as RCC_AICarController;
+		if(!aiCar)
 		{
 			AIbot = player.transform;
 		}
 		else
 		{
-			AIbot = temp.transform;
+			AIbot = aiCar.transform;
 		}
 		GameManager.onEndRace += Disable;
 		GameManager.onCrash += Disable;
