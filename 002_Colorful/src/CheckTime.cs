@@ -77,10 +77,10 @@ public class CheckTime : MonoBehaviour
         player.GetComponent<Rigidbody>().WakeUp();
     }
 
-    string FormatTime(float val)
+    string FormatTime(float seconds)
     {
-        val = Mathf.Clamp(val, 0, Mathf.Infinity);
-        return ((int)val > 9 ? "" + (int)val : "0" + (int)val) + ":" + ((int)((val % 1) * 100) > 9 ? "" + (int)((val % 1) * 100) : "0" + (int)((val % 1) * 100));
+        seconds = Mathf.Clamp(seconds, 0, Mathf.Infinity);
+        return ((int)seconds > 9 ? "" + (int)seconds : "0" + (int)seconds) + ":" + ((int)((seconds % 1) * 100) > 9 ? "" + (int)((seconds % 1) * 100) : "0" + (int)((seconds % 1) * 100));
     }
 
     void AddTime()
