@@ -71,10 +71,10 @@ public class DailyMissionController : MonoBehaviour
         countText.text = PlayerPrefs.GetInt("CountThrowCar") + "";
     }
 
-    string FormatTime(float val)
+    string FormatTime(float seconds)
     {
-        val = Mathf.Clamp(val, 0, Mathf.Infinity);
-        return ((val % 60) >= 10 ? "" + (int)(val % 60) : "0" + (int)(val % 60)) + ":" + (((val % 1) * 100) >= 10 ? "" + (int)((val % 1) * 100) : "0" + (int)((val % 1) * 100));
+        seconds = Mathf.Clamp(seconds, 0, Mathf.Infinity);
+        return ((seconds % 60) >= 10 ? "" + (int)(seconds % 60) : "0" + (int)(seconds % 60)) + ":" + (((seconds % 1) * 100) >= 10 ? "" + (int)((seconds % 1) * 100) : "0" + (int)((seconds % 1) * 100));
     }
 
 }
