@@ -132,16 +132,16 @@ public class Chapters
             return string.Empty;
         }
 
-        string GetFormat(float val)
+        string GetFormat(float seconds)
         {            
-            float deg = val;
-            val = Mathf.Abs(val);
+            float signedSeconds = seconds;
+            seconds = Mathf.Abs(seconds);
             string strMinus = string.Empty;
-            if (deg < 0)
+            if (signedSeconds < 0)
             {
                 strMinus = "-";
             }
-            strMinus += (((int)val / 60) > 9 ? (string.Empty + ((int)val / 60)) : ("0" + ((int)val / 60))) +":"+ ((val%60) >= 10 ? (string.Empty + ((int)((val % 60)))) : ("0" + ((int)((val % 60))))) + ":" + ((val % 1)*100 >= 10 ? (string.Empty + ((int)((val % 1) * 100))) : ("0" + ((int)((val % 1) * 100)))) ;
+            strMinus += (((int)seconds / 60) > 9 ? (string.Empty + ((int)seconds / 60)) : ("0" + ((int)seconds / 60))) +":"+ ((seconds%60) >= 10 ? (string.Empty + ((int)((seconds % 60)))) : ("0" + ((int)((seconds % 60))))) + ":" + ((seconds % 1)*100 >= 10 ? (string.Empty + ((int)((seconds % 1) * 100))) : ("0" + ((int)((seconds % 1) * 100)))) ;
             return strMinus;
         }
 
