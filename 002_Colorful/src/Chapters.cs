@@ -56,7 +56,7 @@ public class Chapters
             return GetFormat(time);
         }
 
-        string GetFormatTimeBot()
+        string GetFormatPlaceBot()
         {
             switch (placeBot)
             {
@@ -127,7 +127,7 @@ public class Chapters
                 case GameManager.GameMode.Mission:
                     return GetMissionString() + string.Empty;
                 case GameManager.GameMode.Bot:
-                    return GetFormatTimeBot() + string.Empty;
+                    return GetFormatPlaceBot() + string.Empty;
             }
             return string.Empty;
         }
