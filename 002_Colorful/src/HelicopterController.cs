@@ -17,8 +17,8 @@ public class HelicopterController : MonoBehaviour
 
 	void Start()
 	{
-		SetPlayerOnTraffic temp = FindObjectOfType(typeof(SetPlayerOnTraffic)) as SetPlayerOnTraffic;
-		player = temp.GetComponent<Rigidbody>();
+		SetPlayerOnTraffic playerCar = FindObjectOfType(typeof(SetPlayerOnTraffic)) as SetPlayerOnTraffic;
+		player = playerCar.GetComponent<Rigidbody>();
 		rb = GetComponent<Rigidbody>();
 		lastVelocity = rb.velocity;
 		GameManager.onEndRace += EndPursuit;
