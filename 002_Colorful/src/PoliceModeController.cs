@@ -46,8 +46,8 @@ public class PoliceModeController : MonoBehaviour
 					GameManager.Instance.EndRace ();
 					endGame = true;
 					player.canControl = false;
-					var temp = FindObjectOfType(typeof(RCC_Camera)) as RCC_Camera;
-					temp.GetComponent<RCC_Camera> ().ChangeCameraFixed ();
+					var carCamera = FindObjectOfType(typeof(RCC_Camera)) as RCC_Camera;
+					carCamera.GetComponent<RCC_Camera> ().ChangeCameraFixed ();
 					Chapters.Instance.GetCurrentRace ().countFailAttempt++;
 
 					Debug.Log ("Ypu are lose pursuit");
@@ -97,10 +97,10 @@ public class PoliceModeController : MonoBehaviour
 
 	void SendResult()
 	{
-		Chapters.StarRequirements res = new Chapters.StarRequirements(); 
-		res.pursuitTime =	timeScript.GetCurrentTime();
-		Debug.Log ("pursuit finish time " + res.pursuitTime);
-		if (Chapters.Instance.GetCurrentRace ().CheckResult (res)) {
+		Chapters.StarRequirements results = new Chapters.StarRequirements(); 
+		results.pursuitTime =	timeScript.GetCurrentTime();
+		Debug.Log ("pursuit finish time " + results.pursuitTime);
+		if (Chapters.Instance.GetCurrentRace ().CheckResult (results)) {
 			AchivPursuit ();
 		}
 
