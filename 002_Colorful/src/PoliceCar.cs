@@ -265,24 +265,24 @@ public class PoliceCar : MonoBehaviour
 
 	public int CheckNearLine()
 	{
-		int temp = 0;
+		int nearestLine = 0;
 		for (int i = 0; i < positionLineX.Length; i++) {
-			if (Mathf.Abs (positionLineX [temp] - transform.position.x) > Mathf.Abs (positionLineX [i] - transform.position.x)) {
-				temp = i;
+			if (Mathf.Abs (positionLineX [nearestLine] - transform.position.x) > Mathf.Abs (positionLineX [i] - transform.position.x)) {
+				nearestLine = i;
 			}
 		}
-		return temp;
+		return nearestLine;
 	}
 
 	public int CheckNearLinePlayer()
 	{
-		int temp = 0;
+		int nearestLine = 0;
 		for (int i = 0; i < positionLineX.Length; i++) {
-			if (Mathf.Abs (positionLineX [temp] - player.transform.position.x) > Mathf.Abs (positionLineX [i] - player.transform.position.x)) {
-				temp = i;
+			if (Mathf.Abs (positionLineX [nearestLine] - player.transform.position.x) > Mathf.Abs (positionLineX [i] - player.transform.position.x)) {
+				nearestLine = i;
 			}
 		}
-		return temp;
+		return nearestLine;
 	}
 
 	void RestartPursuit()
