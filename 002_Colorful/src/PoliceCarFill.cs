@@ -12,14 +12,14 @@ public class PoliceCarFill : MonoBehaviour
 
 	public GameObject[] prefabsPoliceCar;
 	public CountCar[] steps;
-	float deltaTime;
+	float stepStartTime;
 	float countCar;
 	int currentCarOnRoad = 0;
 	int currentStep = 0;
 
 	void Start()
 	{
-		deltaTime = Time.time;
+		stepStartTime = Time.time;
 		countCar = 0;
 	}
 
@@ -32,12 +32,12 @@ public class PoliceCarFill : MonoBehaviour
 		currentStep++;
 		if(currentStep == steps.Length)
 			transform.GetComponent<PoliceCarFill>().enabled = false;
-		deltaTime = Time.time;
+		stepStartTime = Time.time;
 	}
 
 	void Update()
 	{
-		if (Time.time - deltaTime > steps [currentStep].delay) {
+		if (Time.time - stepStartTime > steps [currentStep].delay) {
 			ChangeStep ();
 		}
 	}
