@@ -24,26 +24,26 @@ public class IAPSumPrice : MonoBehaviour {
         }
     }
 
-    string SumToPrice(string str, int num2)
+    string SumToPrice(string str, int secondIndex)
     {
-        string[] num1 = str.Split(' ');
-        string[] num2Sep = priceForSum[num2].text.Split(' ');
-        string char1;
+        string[] firstParts = str.Split(' ');
+        string[] secondParts = priceForSum[secondIndex].text.Split(' ');
+        string currency;
         float result = 0;
-        string result2 = string.Empty;
-        if (num1.Length > 1)
+        string resultString = string.Empty;
+        if (firstParts.Length > 1)
         {
-            if (num1[0].Length > 3)
+            if (firstParts[0].Length > 3)
             {
-                char1 = num1[1];
-                result = float.Parse(num1[0].Replace(",", ".")) + float.Parse(num2Sep[0].Replace(",", "."));
-                result2 = result + " " + char1;
+                currency = firstParts[1];
+                result = float.Parse(firstParts[0].Replace(",", ".")) + float.Parse(secondParts[0].Replace(",", "."));
+                resultString = result + " " + currency;
             }
             else
             {
-                char1 = num1[0];
-                result = float.Parse(num1[1].Replace(",", ".")) + float.Parse(num2Sep[1].Replace(",", "."));
-                result2 = char1 + " " + result;
+                currency = firstParts[0];
+                result = float.Parse(firstParts[1].Replace(",", ".")) + float.Parse(secondParts[1].Replace(",", "."));
+                resultString = currency + " " + result;
             }
         }
         else
@@ -51,50 +51,50 @@ public class IAPSumPrice : MonoBehaviour {
             if (str != "0")
             {
                 int numChar = str.IndexOf(",") + 2+1; //после запятой и еще через 1 знак
-                char1 = str.Substring(numChar, str.Length - numChar);
+                currency = str.Substring(numChar, str.Length - numChar);
                 Debug.Log("price " + str.Substring(0, numChar).Replace(",", "."));
-                result = float.Parse(str.Substring(0, numChar).Replace(",", ".")) + float.Parse(priceForSum[num2].text.Substring(0, numChar).Replace(",", "."));
-                result2 = result + char1;
-                result2 = result2.Replace(".", ",");
+                result = float.Parse(str.Substring(0, numChar).Replace(",", ".")) + float.Parse(priceForSum[secondIndex].text.Substring(0, numChar).Replace(",", "."));
+                resultString = result + currency;
+                resultString = resultString.Replace(".", ",");
             }
         }
-        return result2;
+        return resultString;
     }
 
-    string SumToPrice(int num, int num2)
+    string SumToPrice(int firstIndex, int secondIndex)
     {
-        string[] num1 = priceForSum[num].text.Split(' ');
-        string[] num2Sep = priceForSum[num2].text.Split(' ');
-        string char1;
+        string[] firstParts = priceForSum[firstIndex].text.Split(' ');
+        string[] secondParts = priceForSum[secondIndex].text.Split(' ');
+        string currency;
         float result = 0;
-        string result2 = string.Empty;
-        if (num1.Length > 1)
+        string resultString = string.Empty;
+        if (firstParts.Length > 1)
         {
-            if (num1[0].Length > 3)
+            if (firstParts[0].Length > 3)
             {
-                char1 = num1[1];
-                result = float.Parse(num1[0].Replace(",", ".")) + float.Parse(num2Sep[0].Replace(",", "."));
-                result2 = result + " " + char1;
+                currency = firstParts[1];
+                result = float.Parse(firstParts[0].Replace(",", ".")) + float.Parse(secondParts[0].Replace(",", "."));
+                resultString = result + " " + currency;
             }
             else
             {
-                char1 = num1[0];
-                result = float.Parse(num1[1].Replace(",", ".")) + float.Parse(num2Sep[1].Replace(",", "."));
-                result2 = char1 +" "+ result;
+                currency = firstParts[0];
+                result = float.Parse(firstParts[1].Replace(",", ".")) + float.Parse(secondParts[1].Replace(",", "."));
+                resultString = currency +" "+ result;
             }
         }
         else
         {
-            if (priceForSum[num].text != "0")
+            if (priceForSum[firstIndex].text != "0")
             {
-                int numChar = priceForSum[num].text.IndexOf(",")+2+1; //после запятой и еще через 1 знак
-                char1 = priceForSum[num].text.Substring(numChar, priceForSum[num].text.Length - numChar);
-                Debug.Log("price " + priceForSum[num].text.Substring(0, numChar).Replace(",", "."));
-                result = float.Parse(priceForSum[num].text.Substring(0, numChar).Replace(",", ".")) + float.Parse(priceForSum[num2].text.Substring(0, numChar).Replace(",", "."));
-                result2 = result + char1;
-                result2 = result2.Replace(".", ",");
+                int numChar = priceForSum[firstIndex].text.IndexOf(",")+2+1; //после запятой и еще через 1 знак
+                currency = priceForSum[firstIndex].text.Substring(numChar, priceForSum[firstIndex].text.Length - numChar);
+                Debug.Log("price " + priceForSum[firstIndex].text.Substring(0, numChar).Replace(",", "."));
+                result = float.Parse(priceForSum[firstIndex].text.Substring(0, numChar).Replace(",", ".")) + float.Parse(priceForSum[secondIndex].text.Substring(0, numChar).Replace(",", "."));
+                resultString = result + currency;
+                resultString = resultString.Replace(".", ",");
             }
         }
-        return result2;
+        return resultString;
     }
 }
