@@ -19,9 +19,9 @@ public class RealtimeCubeMapPosUpdate : MonoBehaviour {
 
     // Use this for initialization
     void Start() {
-        SetPlayerOnTraffic TempObj;
-        TempObj=(SetPlayerOnTraffic)FindObjectOfType(typeof(SetPlayerOnTraffic));
-        carPos=TempObj.transform;
+        SetPlayerOnTraffic playerCar;
+        playerCar=(SetPlayerOnTraffic)FindObjectOfType(typeof(SetPlayerOnTraffic));
+        carPos=playerCar.transform;
         mainCamPos=transform.parent.transform;
     }
 
