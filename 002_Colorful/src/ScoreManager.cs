@@ -65,35 +65,35 @@ public class ScoreManager : MonoBehaviour
 
     void FinishGame()
     {
-        Chapters.StarRequirements temp = new Chapters.StarRequirements();
+        Chapters.StarRequirements results = new Chapters.StarRequirements();
         if(Chapters.Instance.GetCurrentRace().mode== GameManager.GameMode.Freeride)
         {
-            temp.points = (int)playerScore;
+            results.points = (int)playerScore;
         }
 
         switch (Chapters.Instance.GetCurrentRace().starsReqirements[0].missionType)
         {
             case Chapters.MissionType.RideOnReverse:
-                temp.countOnMission = distanceReverse;
+                results.countOnMission = distanceReverse;
                 break;
             case Chapters.MissionType.CountOvertaking:
-                temp.countOnMission = countOvertaking;
+                results.countOnMission = countOvertaking;
                 break;
             case Chapters.MissionType.RideHighSpeed:
-                temp.countOnMission = distanceHighSpeed;
+                results.countOnMission = distanceHighSpeed;
                 break;
             case Chapters.MissionType.CountOvertakingHighSpeed:
-                temp.countOnMission = countOvertakingHighSpeed;
+                results.countOnMission = countOvertakingHighSpeed;
                 break;
             case Chapters.MissionType.CountOvertakingOnReverse:
-                temp.countOnMission = countOvertakingReverse;
+                results.countOnMission = countOvertakingReverse;
                 break;
             case Chapters.MissionType.RideHighSpeedOnReverse:
-                temp.countOnMission = distanceHighSpeedReverse;
+                results.countOnMission = distanceHighSpeedReverse;
                 break;
         }
 
-        Chapters.Instance.GetCurrentRace().CheckResult(temp);
+        Chapters.Instance.GetCurrentRace().CheckResult(results);
         GameManager.Instance.EndRace();
     }
 
