@@ -27,16 +27,16 @@ public class TimeRaceManager : MonoBehaviour {
 	void Start ()
 	{
 		startTime = Time.time;
-		TriggerEndRace temp = FindObjectOfType(typeof(TriggerEndRace)) as TriggerEndRace;
+		TriggerEndRace finishTrigger = FindObjectOfType(typeof(TriggerEndRace)) as TriggerEndRace;
 
-		if(temp)
+		if(finishTrigger)
 		{
-			finishLine = temp.transform;
+			finishLine = finishTrigger.transform;
 		}
 
-		SetPlayerOnTraffic temp2 = FindObjectOfType(typeof(SetPlayerOnTraffic)) as SetPlayerOnTraffic;
+		SetPlayerOnTraffic playerCar = FindObjectOfType(typeof(SetPlayerOnTraffic)) as SetPlayerOnTraffic;
 
-		player = temp2.transform;
+		player = playerCar.transform;
 
 		currentTimeText.text = string.Empty;
 
@@ -113,11 +113,11 @@ public class TimeRaceManager : MonoBehaviour {
 		}
 		finishTime = GetCurrentTime();
 
-		Chapters.StarRequirements temp = new Chapters.StarRequirements();
-		temp.time = finishTime;
-		temp.timeToKill = finishTime;
+		Chapters.StarRequirements results = new Chapters.StarRequirements();
+		results.time = finishTime;
+		results.timeToKill = finishTime;
 		Debug.Log("Finish time " + finishTime);
-		Chapters.Instance.GetCurrentRace().CheckResult(temp);
+		Chapters.Instance.GetCurrentRace().CheckResult(results);
 
 		if(!GameManager.Instance.endRace)
 			GameManager.Instance.EndRace();
@@ -129,8 +129,8 @@ public class TimeRaceManager : MonoBehaviour {
 		return Mathf.Clamp(Time.time - startTime - startDelay - crashDelta, 0, 9999);
 	}
 
-	string GetFormat (float val)
+	string GetFormat (float time)
 	{
-		return (val >= 10 ? "" + (int)val : "0" + (int)val) + ":" + ((val%1*100)>=10 ? "" + (int)(val%1*100) : "0" + (int)(val%1*100));
+		return (time >= 10 ? "" + (int)time : "0" + (int)time) + ":" + ((time%1*100)>=10 ? "" + (int)(time%1*100) : "0" + (int)(time%1*100));
 	}
 }
