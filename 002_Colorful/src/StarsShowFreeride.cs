@@ -10,8 +10,8 @@ public class StarsShowFreeride : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        ScoreManager temp = (ScoreManager)FindObjectOfType(typeof(ScoreManager));
-        scoreManager = temp.GetComponent<ScoreManager>();
+        ScoreManager foundScoreManager = (ScoreManager)FindObjectOfType(typeof(ScoreManager));
+        scoreManager = foundScoreManager.GetComponent<ScoreManager>();
     }
 
     // Update is called once per frame

@@ -14,8 +14,8 @@ public class StarsShowMissions : MonoBehaviour
 
     void Start()
     {
-        ScoreManager temp = (ScoreManager)FindObjectOfType(typeof(ScoreManager));
-        scoreManager = temp.GetComponent<ScoreManager>();
+        ScoreManager foundScoreManager = (ScoreManager)FindObjectOfType(typeof(ScoreManager));
+        scoreManager = foundScoreManager.GetComponent<ScoreManager>();
     }
     int GetCount()
     {
