@@ -18,7 +18,7 @@ public class SettingsManagerMono : MonoBehaviour
     {
         if (locale.CountryCode == "US" || locale.CountryCode == "GB")
         {
-            SettingsManager.Instance.units = 1;
+            SettingsManager.Instance.units = (int)SettingsManager.Unit.Imperial;
         }
         SaveLoadData.SaveSettings();
         AndroidNativeUtility.LocaleInfoLoaded -= LocaleInfoLoaded;
