@@ -491,25 +491,25 @@ public class RCC_AICarController : MonoBehaviour
         //	If no turn is possible, pick the neighbouring line with the most free distance ahead.
         if (currentLine > 0 && currentLine + 1 < positionLineX.Length && !canTurnRight && !canTurnLeft)
         {
-            int min_idx = currentLine;
-            float min_val = SpeedTraffic(currentLine);
+            int max_idx = currentLine;
+            float max_val = SpeedTraffic(currentLine);
 
             for (int i = currentLine - 1; i < currentLine + 2; i++)
             {
-                if (SpeedTraffic(i) > min_val)
+                if (SpeedTraffic(i) > max_val)
                 {
-                    min_idx = i;
-                    min_val = SpeedTraffic(i);
+                    max_idx = i;
+                    max_val = SpeedTraffic(i);
                 }
 
             }
 
             
-            if (min_idx > currentLine)
+            if (max_idx > currentLine)
             {
                 canTurnRight = true;
             }
-            else if (min_idx < currentLine)
+            else if (max_idx < currentLine)
             {
                 canTurnLeft = true;
             }
