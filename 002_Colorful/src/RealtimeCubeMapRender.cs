@@ -197,12 +197,8 @@ public class RealtimeCubeMapRender : MonoBehaviour {
 
     int calculateBitMask() {
 
-        int a = 0;
-
         // For example, bit1 and bit3 set give 1 + 4 = 5.
-        a = 0 + convertBoolToInt(bit1) + 2 * convertBoolToInt(bit2) + 4 * convertBoolToInt(bit3) + 8 * convertBoolToInt(bit4) + 16 * convertBoolToInt(bit5) + 32 * convertBoolToInt(bit6);
-
-        return a;
+        return 0 + convertBoolToInt(bit1) + 2 * convertBoolToInt(bit2) + 4 * convertBoolToInt(bit3) + 8 * convertBoolToInt(bit4) + 16 * convertBoolToInt(bit5) + 32 * convertBoolToInt(bit6);
 
     }
 
