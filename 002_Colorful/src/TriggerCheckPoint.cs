@@ -15,8 +15,8 @@ public class TriggerCheckPoint : MonoBehaviour
             Level03Canvas.SetActive(true);
         }
 
-        SetPlayerOnTraffic temp = FindObjectOfType(typeof(SetPlayerOnTraffic)) as SetPlayerOnTraffic;
-        transform.position = new Vector3(transform.position.x, transform.position.y, temp.transform.position.z);
+        SetPlayerOnTraffic playerCar = FindObjectOfType(typeof(SetPlayerOnTraffic)) as SetPlayerOnTraffic;
+        transform.position = new Vector3(transform.position.x, transform.position.y, playerCar.transform.position.z);
         transform.Translate(0, 0, Chapters.Instance.GetCurrentRace().starsReqirements[0].distanceStartCheckpoints);
         distanceBetween = Chapters.Instance.GetCurrentRace().starsReqirements[0].distanceBetweenCheckpoints;
         timeEnter = Time.time;
@@ -28,8 +28,8 @@ public class TriggerCheckPoint : MonoBehaviour
         if (other.transform.CompareTag("Player") && Time.time - timeEnter > 3f && !GameManager.Instance.crash && timeEnter != 0)
         {
             timeEnter = Time.time;
-            CheckTime temp = (CheckTime)FindObjectOfType(typeof(CheckTime));
-            temp.EnterCheckPoint();
+            CheckTime checkTime = (CheckTime)FindObjectOfType(typeof(CheckTime));
+            checkTime.EnterCheckPoint();
             transform.Translate(0, 0, distanceBetween);
             distanceBetween += Chapters.Instance.GetCurrentRace().starsReqirements[0].distanceAddBetweenCheckpoints;
             Debug.Log("Enter checkpount trigger");
@@ -41,8 +41,8 @@ public class TriggerCheckPoint : MonoBehaviour
         if (other.transform.CompareTag("Player") && Time.time - timeEnter > 3f && other.transform.root.transform == GameManager.Instance.player.transform && !GameManager.Instance.crash && !GameManager.Instance.endRace)
         {
             timeEnter = Time.time;
-            CheckTime temp = (CheckTime)FindObjectOfType(typeof(CheckTime));
-            temp.EnterCheckPoint();
+            CheckTime checkTime = (CheckTime)FindObjectOfType(typeof(CheckTime));
+            checkTime.EnterCheckPoint();
             transform.Translate(0, 0, distanceBetween);
             distanceBetween += Chapters.Instance.GetCurrentRace().starsReqirements[0].distanceAddBetweenCheckpoints;
             Debug.Log("Stay checkpount trigger");

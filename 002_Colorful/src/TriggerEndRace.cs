@@ -6,8 +6,8 @@ public class TriggerEndRace : MonoBehaviour {
 
 	void Start ()
 	{
-		SetPlayerOnTraffic temp = FindObjectOfType(typeof(SetPlayerOnTraffic)) as SetPlayerOnTraffic;
-		transform.position = new Vector3(transform.position.x, transform.position.y, temp.transform.position.z);
+		SetPlayerOnTraffic playerCar = FindObjectOfType(typeof(SetPlayerOnTraffic)) as SetPlayerOnTraffic;
+		transform.position = new Vector3(transform.position.x, transform.position.y, playerCar.transform.position.z);
 		transform.Translate(0,0,Chapters.Instance.GetCurrentRace().starsReqirements[0].distanceToFinish);
 	}
 
