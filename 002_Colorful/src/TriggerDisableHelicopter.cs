@@ -2,17 +2,17 @@ using UnityEngine;
 
 public class TriggerDisableHelicopter : MonoBehaviour {
 
-	PoliceModeController temp;
+	PoliceModeController policeMode;
 
 	void Start()
 	{
-		temp = FindObjectOfType(typeof(PoliceModeController)) as PoliceModeController;
+		policeMode = FindObjectOfType(typeof(PoliceModeController)) as PoliceModeController;
 	}
 
 	void OnTriggerEnter(Collider other) {
-		if (other.tag == "Player" && temp) {
-			temp.transform.GetChild(0).gameObject.SetActive(false);
-			temp.enabled = false;
+		if (other.tag == "Player" && policeMode) {
+			policeMode.transform.GetChild(0).gameObject.SetActive(false);
+			policeMode.enabled = false;
 		}
 	}
 

@@ -2,19 +2,19 @@ using UnityEngine;
 
 public class TriggerEnableHelicopter : MonoBehaviour {
 
-	HelicopterController temp;
+	HelicopterController helicopter;
 
 	void Start ()
 	{
-		temp = FindObjectOfType(typeof(HelicopterController)) as HelicopterController;
+		helicopter = FindObjectOfType(typeof(HelicopterController)) as HelicopterController;
 	}
 
 	void OnTriggerEnter (Collider other)
 	{
-		if(other.tag == "Player" && temp)
+		if(other.tag == "Player" && helicopter)
 		{
-			temp.transform.GetChild(0).gameObject.SetActive(true);
-			temp.GetComponent<PoliceModeController>().enabled = true;
+			helicopter.transform.GetChild(0).gameObject.SetActive(true);
+			helicopter.GetComponent<PoliceModeController>().enabled = true;
 		}
 	}
 }
