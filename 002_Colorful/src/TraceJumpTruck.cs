@@ -91,11 +91,11 @@ public class TraceJumpTruck : MonoBehaviour
 	{
 		if (enabledData)
 		{
-			int num = (int)Mathf.Clamp((float)currentFrame * coefficient, 0f, 150f);
-			if (num < 50)
+			int frame = (int)Mathf.Clamp((float)currentFrame * coefficient, 0f, 150f);
+			if (frame < 50)
 			{
-				base.transform.position = Vector3.Lerp(base.transform.position, truck.position - fromFile[num].pos, 10f * coefficient * Time.deltaTime);
-				base.transform.rotation = Quaternion.Lerp(base.transform.rotation, fromFile[num].rot, 15f * coefficient * Time.deltaTime);
+				base.transform.position = Vector3.Lerp(base.transform.position, truck.position - fromFile[frame].pos, 10f * coefficient * Time.deltaTime);
+				base.transform.rotation = Quaternion.Lerp(base.transform.rotation, fromFile[frame].rot, 15f * coefficient * Time.deltaTime);
 				startTimeAir = Time.time;
 			}
 			else
@@ -108,8 +108,8 @@ public class TraceJumpTruck : MonoBehaviour
 			timeAssistance += Time.deltaTime;
 			currentFrame = (int)(timeAssistance / 0.02f);
 			player.gasInput = 1f;
-			player.speed = fromFile[num].velocity.magnitude * coefficient * 3.6f;
-			if (num <= 50)
+			player.speed = fromFile[frame].velocity.magnitude * coefficient * 3.6f;
+			if (frame <= 50)
 			{
 				return;
 			}
@@ -137,15 +137,15 @@ public class TraceJumpTruck : MonoBehaviour
 
 	private Vector3 GetPointOnFlightPath(Vector3 startPos, Vector3 currentVelocity, float endPosY, float inTime)
 	{
-		float num = 0f;
+		float time = 0f;
 		Vector3 result = Vector3.zero;
-		while (num < inTime)
+		while (time < inTime)
 		{
-			result = new Vector3(startPos.x + currentVelocity.x * num, startPos.y + currentVelocity.y * num + Physics.gravity.y * num * num / 2f, startPos.z + currentVelocity.z * num);
-			num += 0.01f;
-			float num2 = 0.05f;
-			currentVelocity -= currentVelocity.normalized * num2 * 0.01f;
-			if (num > 5f)
+			result = new Vector3(startPos.x + currentVelocity.x * time, startPos.y + currentVelocity.y * time + Physics.gravity.y * time * time / 2f, startPos.z + currentVelocity.z * time);
+			time += 0.01f;
+			float drag = 0.05f;
+			currentVelocity -= currentVelocity.normalized * drag * 0.01f;
+			if (time > 5f)
 			{
 				break;
 			}
@@ -155,20 +155,20 @@ public class TraceJumpTruck : MonoBehaviour
 
 	private float GetTimeFlight(Vector3 startPos, Vector3 currentVelocity, float endPosY)
 	{
-		float num = 0f;
-		Vector3 vector = new Vector3(0f, 50f, 0f);
-		while (vector.y > endPosY)
+		float time = 0f;
+		Vector3 point = new Vector3(0f, 50f, 0f);
+		while (point.y > endPosY)
 		{
-			vector = new Vector3(startPos.x + currentVelocity.x * num, startPos.y + currentVelocity.y * num + Physics.gravity.y * num * num / 2f, startPos.z + currentVelocity.z * num);
-			num += 0.01f;
-			float num2 = 0.05f;
-			currentVelocity -= currentVelocity.normalized * num2 * 0.01f;
-			if (num > 5f)
+			point = new Vector3(startPos.x + currentVelocity.x * time, startPos.y + currentVelocity.y * time + Physics.gravity.y * time * time / 2f, startPos.z + currentVelocity.z * time);
+			time += 0.01f;
+			float drag = 0.05f;
+			currentVelocity -= currentVelocity.normalized * drag * 0.01f;
+			if (time > 5f)
 			{
 				break;
 			}
 		}
-		return num;
+		return time;
 	}
 
 	private void ChangeDistance(float distance, float height, float speed)
