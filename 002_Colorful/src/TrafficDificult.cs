@@ -20,7 +20,7 @@ public class TrafficDificult : MonoBehaviour
 
 	public int currentStep;
 
-	private float deltaTime;
+	private float lastStepTime;
 
 	private float defCountCar;
 
@@ -41,7 +41,7 @@ public class TrafficDificult : MonoBehaviour
 		{
 			car.Add(base.transform.GetChild(j).GetComponent<trafic>());
 		}
-		deltaTime = Time.time;
+		lastStepTime = Time.time;
 		defCountCar = car.Count;
 	}
 
@@ -55,14 +55,14 @@ public class TrafficDificult : MonoBehaviour
 			{
 				car[j].gameObject.SetActive(value: true);
 			}
-			int num = currentCarOnRoad - count;
-			for (int i = 0; i < num; i++)
+			int carsToAdd = currentCarOnRoad - count;
+			for (int i = 0; i < carsToAdd; i++)
 			{
 				int index = car.Count;
-				GameObject gameObject = UnityEngine.Object.Instantiate(prefabsTrafficCar[UnityEngine.Random.Range(0, prefabsTrafficCar.Length)]);
-				gameObject.transform.SetParent(base.transform);
-				gameObject.transform.position = new Vector3(car[index - 1].transform.position.x, car[index - 1].transform.position.y, gameObject.transform.position.z);
-				car.Add(gameObject.GetComponent<trafic>());
+				GameObject newCar = UnityEngine.Object.Instantiate(prefabsTrafficCar[UnityEngine.Random.Range(0, prefabsTrafficCar.Length)]);
+				newCar.transform.SetParent(base.transform);
+				newCar.transform.position = new Vector3(car[index - 1].transform.position.x, car[index - 1].transform.position.y, newCar.transform.position.z);
+				car.Add(newCar.GetComponent<trafic>());
 			}
 		}
 		else
@@ -81,12 +81,12 @@ public class TrafficDificult : MonoBehaviour
 		{
 			base.transform.GetComponent<TrafficDificult>().enabled = false;
 		}
-		deltaTime = Time.time;
+		lastStepTime = Time.time;
 	}
 
 	private void Update()
 	{
-		if (Time.time - deltaTime > steps[currentStep].delay && defCountCar * steps[currentStep].procentCar < 40f * ((float)countLine / 8f))
+		if (Time.time - lastStepTime > steps[currentStep].delay && defCountCar * steps[currentStep].procentCar < 40f * ((float)countLine / 8f))
 		{
 			ChangeStep();
 		}
