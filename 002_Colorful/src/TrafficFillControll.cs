@@ -34,13 +34,13 @@ public class TrafficFillControll : MonoBehaviour
 
 	private int SelectLine()
 	{
-		float num = procentFillLine[0];
+		float minFill = procentFillLine[0];
 		int result = 0;
 		for (int i = 0; i < procentFillLine.Length; i++)
 		{
-			if (num > procentFillLine[i])
+			if (minFill > procentFillLine[i])
 			{
-				num = procentFillLine[i];
+				minFill = procentFillLine[i];
 				result = i;
 			}
 		}

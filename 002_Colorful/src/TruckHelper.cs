@@ -14,15 +14,15 @@ public class TruckHelper : MonoBehaviour
 		{
 			return;
 		}
-		float num = other.attachedRigidbody.velocity.magnitude * 3.6f - traficScript.currentspeed * 5f;
-		if (!(num > 15f) || !GetComponent<Rigidbody>().isKinematic)
+		float speedDifference = other.attachedRigidbody.velocity.magnitude * 3.6f - traficScript.currentspeed * 5f;
+		if (!(speedDifference > 15f) || !GetComponent<Rigidbody>().isKinematic)
 		{
 			return;
 		}
 		if (!GameManager.Instance.endRace)
 		{
 			player = other.attachedRigidbody;
-			Debug.Log("Dif speed " + num);
+			Debug.Log("Dif speed " + speedDifference);
 			enableAssistance = true;
 			player.SendMessage("EnableTraceJump", base.transform, SendMessageOptions.DontRequireReceiver);
 			ClearJumpLine();

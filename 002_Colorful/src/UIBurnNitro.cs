@@ -20,14 +20,14 @@ public class UIBurnNitro : MonoBehaviour
 	{
 		if (GameManager.Instance.useJump)
 		{
-			float num = Mathf.Clamp01(1f - (Time.time - timeStart) / GameManager.Instance.timeUsingJump);
-			if (num < 0.1f && !enableOut)
+			float fill = Mathf.Clamp01(1f - (Time.time - timeStart) / GameManager.Instance.timeUsingJump);
+			if (fill < 0.1f && !enableOut)
 			{
 				base.transform.GetChild(0).GetComponent<FadeUI>().EnableOut();
 				enableOut = true;
 			}
-			nitroString.fillAmount = num;
-			burnAnim.anchoredPosition = new Vector2(nitroString.rectTransform.anchoredPosition.x - nitroString.rectTransform.sizeDelta.x / 2f + nitroString.rectTransform.sizeDelta.x * num, burnAnim.anchoredPosition.y);
+			nitroString.fillAmount = fill;
+			burnAnim.anchoredPosition = new Vector2(nitroString.rectTransform.anchoredPosition.x - nitroString.rectTransform.sizeDelta.x / 2f + nitroString.rectTransform.sizeDelta.x * fill, burnAnim.anchoredPosition.y);
 		}
 	}
 
