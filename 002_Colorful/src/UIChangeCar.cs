@@ -63,13 +63,13 @@ public class UIChangeCar : MonoBehaviour
         ChangeCar(GetIntCurrentCar());
     }
 
-    IEnumerator DestroyCar(GameObject obj)
+    IEnumerator DestroyCar(GameObject carObject)
     {
-        obj.GetComponent<Animator>().SetBool("AnimOut", true);
-        Debug.Log("anim out car: " + obj.name) ;
+        carObject.GetComponent<Animator>().SetBool("AnimOut", true);
+        Debug.Log("anim out car: " + carObject.name) ;
         yield return new WaitForSeconds(1);
-        Destroy(obj);
-        Debug.Log("destroy car: " + obj.name);
+        Destroy(carObject);
+        Debug.Log("destroy car: " + carObject.name);
     }
 
 
