@@ -16,11 +16,11 @@ public class IAPTimer : MonoBehaviour
         textTimer.text = GetFormat(timeToEnd - (Time.time - startTime));
     }
 
-    string GetFormat(float val)
+    string GetFormat(float seconds)
     {
-        val = (int)val;
-        return (((int)(val / 3600)) > 9 ? "" + ((int)(val / 3600)) : "0" + ((int)(val / 3600))) + ":" +
-            (((int)(val % 3600) / 60) > 9 ? "" + ((int)(val % 3600) / 60) : "0" + ((int)(val % 3600) / 60)) + ":" +
-            (((int)(val % 60)) > 9 ? "" + ((int)(val % 60)) : "0" + ((int)(val % 60)));
+        seconds = (int)seconds;
+        return (((int)(seconds / 3600)) > 9 ? "" + ((int)(seconds / 3600)) : "0" + ((int)(seconds / 3600))) + ":" +
+            (((int)(seconds % 3600) / 60) > 9 ? "" + ((int)(seconds % 3600) / 60) : "0" + ((int)(seconds % 3600) / 60)) + ":" +
+            (((int)(seconds % 60)) > 9 ? "" + ((int)(seconds % 60)) : "0" + ((int)(seconds % 60)));
     }
 }

@@ -129,8 +129,8 @@ public class TimeRaceManager : MonoBehaviour {
 		return Mathf.Clamp(Time.time - startTime - startDelay - crashDelta, 0, 9999);
 	}
 
-	string GetFormat (float time)
+	string GetFormat (float seconds)
 	{
-		return (time >= 10 ? "" + (int)time : "0" + (int)time) + ":" + ((time%1*100)>=10 ? "" + (int)(time%1*100) : "0" + (int)(time%1*100));
+		return (seconds >= 10 ? "" + (int)seconds : "0" + (int)seconds) + ":" + ((seconds%1*100)>=10 ? "" + (int)(seconds%1*100) : "0" + (int)(seconds%1*100));
 	}
 }
